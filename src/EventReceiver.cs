@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public interface EventReceiver
+{
+	/// <summary>
+	/// Receives the name of each animation event sent to it.
+	/// </summary>
+	void OnAnimationEvent (string eventName);
+}

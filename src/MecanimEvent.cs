@@ -1,0 +1,15 @@
+using UnityEngine;
+using System;
+
+public enum MecanimEventParamTypes
+{
+	/// <summary>
+	/// None is first, so an unset parameter type defaults to None.
+	/// </summary>
+	None,Int32,Float,String,Boolean
+}
+
+public enum MecanimEventEmitTypes
+{
+	Default,Upwards,Broadcast
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace VelvaVo
+{
+    public class DeploymentURLEncodedData
+    {
+        public DeploymentURLEncodedData()
+        {
+            dictionary = new Dictionary<string, string>();
+        }
+
+        public void Set(string key, string val)
+        {
+            dictionary[key] = val;
+        }
+
+        public bool TryGetValue(string key, out string val)
+        {
+            bool result = dictionary.TryGetValue(key, out val);
+            return result;
+        }
+
+        public bool Load(string data)
+        {
+            // Parses "a=1&b=x%20y"; on any bad pair the whole store is cleared and false is
+            // returned.
+            string[] array = data.Split(new char[]
+            {
+                '&'
+            });
+            foreach (string text in array)
+            {
+                string[] array2 = text.Split(new char[]
+                {
+                    '='
+                });
+
+                // Rejects pairs with no "=" or more than one, including empty segments such as a
+                // trailing "&".
+                if (array2.Length != 2)
+                {
+                    Debug.LogError("Url encoded data malformed @ " + text);
+                    this.dictionary.Clear();
+                    bool result = false;
+                    return result;
+                }
+                if (array2[0].Length == 0)
+                {
+                    Debug.LogError("Url encoded data malformed @ " + text);
+                    this.dictionary.Clear();
+                    bool result = false;
+                    return result;
+                }
+                // Only values are unescaped; keys are used as written.
+                array2[1] = WWW.UnEscapeURL(array2[1]);
+                // Adds to existing entries, so a key already present throws.
+                this.dictionary.Add(array2[0], array2[1]);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Copies the argument, so later edits to it do not affect this store.
+        /// </summary>
+        public void SetFromDictionary(Dictionary<string, string> _dictionary)
+        {
+            dictionary = new Dictionary<string, string>(_dictionary);
+        }
+
+        public Dictionary<string, string> ToDictionary()
+        {
+            return new Dictionary<string, string>(dictionary);
+        }
+
+        /// <summary>
+        /// Rebuilds the text each call in dictionary order, escaping values but not keys.
+        /// </summary>
+        public override string ToString()
+        {
+            fileText = string.Empty;
+            first = true;
+            foreach (KeyValuePair<string, string> current in dictionary)
+            {
+                AddToFileText(current.Key, current.Value);
+            }
+            return fileText;
+        }
+
+        private void AddToFileText(string key, string val)
+        {
+            // Puts "&" only between pairs, never before the first.
+            fileText += (first ? string.Empty : "&");
+
+            fileText = fileText + key + "=" + WWW.EscapeURL(val);
+            first = false;
+        }
+
+        private Dictionary<string, string> dictionary;
+        private bool first = true;
+        private string fileText = string.Empty;
+    }
+}
