@@ -1,12 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Objects that a destroyer asks to go away; the object decides what that means.
-/// </summary>
-public interface DestoryableObject2D{
-	void DestroyByDestroier();
-}
-
 public class IcecreamBall2DCollider : MonoBehaviour,DestoryableObject2D {
 	[SerializeField]
 	private bool cone;

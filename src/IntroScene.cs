@@ -33,7 +33,7 @@ public class IntroScene : GameScene
 		Invoke("FocusCamera", focusDelay);
 		Invoke("PlayBusComeSound", busSoundDelay);
 		
-		if (SceneStepManager.GetPreviousSceneType() == SceneType.Start)
+		if (SceneStepManager.GetPreviousSceneType() == SceneType.None)
 			startScreen.FadeOut(1.5f);
 		else
 			startScreen.DisableStartScreen();

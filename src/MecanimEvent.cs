@@ -13,3 +13,10 @@ public enum MecanimEventEmitTypes
 {
 	Default,Upwards,Broadcast
 }
+
+[Serializable]
+public class MecanimEvent
+{
+	public MecanimEvent() { }
+	public MecanimEvent(MecanimEvent other) { }
+}

@@ -1,0 +1,98 @@
+// Helpers for the level and prefab builders: objects, components with their serialized fields set by name, and
+// the plain engine parts (cameras, colliders, clips).
+using System;
+using System.Reflection;
+using UnityEngine;
+
+namespace Play
+{
+	public static class Build
+	{
+		public static GameObject Object(string name, GameObject parent = null, Vector3? localPosition = null)
+		{
+			GameObject go = new GameObject(name);
+			if (parent != null) go.transform.parent = parent.transform;
+			go.transform.localPosition = localPosition ?? Vector3.zero;
+			return go;
+		}
+
+		/// <summary>Adds a component and sets its fields or properties by name (private and inherited ones too).</summary>
+		public static T Add<T>(GameObject go, params (string name, object value)[] fields) where T : Component
+		{
+			T c = go.AddComponent<T>();
+			foreach ((string name, object value) in fields) Set(c, name, value);
+			return c;
+		}
+
+		public static void Set(object target, string name, object value)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				FieldInfo f = t.GetField(name, flags);
+				if (f != null)
+				{
+					f.SetValue(target, value);
+					return;
+				}
+				PropertyInfo p = t.GetProperty(name, flags);
+				if (p != null && p.CanWrite)
+				{
+					p.SetValue(target, value);
+					return;
+				}
+			}
+			throw new ArgumentException(target.GetType().Name + " has no field " + name);
+		}
+
+		public static T Get<T>(object target, string name)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				FieldInfo f = t.GetField(name, flags);
+				if (f != null) return (T)f.GetValue(target);
+				PropertyInfo p = t.GetProperty(name, flags);
+				if (p != null && p.CanRead) return (T)p.GetValue(target);
+			}
+			throw new ArgumentException(target.GetType().Name + " has no field " + name);
+		}
+
+		/// <summary>A camera at a position looking at a point; the main one is tagged "MainCamera".</summary>
+		public static Camera Camera(string name, GameObject parent, Vector3 position, Vector3 lookAt, float fieldOfView = 60f, bool main = false)
+		{
+			GameObject go = Object(name, parent);
+			go.transform.position = position;
+			go.transform.LookAt(lookAt);
+			if (main) go.tag = "MainCamera";
+			Camera camera = go.AddComponent<Camera>();
+			camera.fieldOfView = fieldOfView;
+			return camera;
+		}
+
+		public static BoxCollider Box(GameObject go, Vector3 size, Vector3? center = null, bool trigger = false)
+		{
+			BoxCollider box = go.AddComponent<BoxCollider>();
+			box.size = size;
+			box.center = center ?? Vector3.zero;
+			box.isTrigger = trigger;
+			return box;
+		}
+
+		public static SphereCollider Sphere(GameObject go, float radius, bool trigger = false)
+		{
+			SphereCollider sphere = go.AddComponent<SphereCollider>();
+			sphere.radius = radius;
+			sphere.isTrigger = trigger;
+			return sphere;
+		}
+
+		/// <summary>A legacy animation clip with events at the given times (seconds, method name).</summary>
+		public static AnimationClip Clip(string name, float length, bool loop, params (float time, string function)[] events)
+		{
+			AnimationClip clip = new AnimationClip(name, length, loop);
+			foreach ((float time, string function) in events) clip.AddEvent(time, function);
+			return clip;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+public enum AddOnSutffType
+{
+	None,
+	Chocolate,
+	Cookie
+}

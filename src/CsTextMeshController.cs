@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CsTextMeshController : MonoBehaviour
+{
+	public void Awake() { }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker for objects that an ObjectDestroier may destroy.
+/// </summary>
+public interface DestoryableObject
+{
+}

@@ -1,0 +1,5 @@
+public class MecanimEventManager
+{
+	public static void SetEventDataSource(MecanimEventData dataSource) { }
+	public static void SetEventDataSource(MecanimEventData[] dataSources) { }
+}

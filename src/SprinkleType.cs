@@ -1,0 +1,5 @@
+public enum SprinkleType
+{
+	Chocolate1,
+	Chocolate2
+}

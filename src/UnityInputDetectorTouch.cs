@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UnityInputDetectorTouch
+{
+	public int fingerId;
+	public Vector3 worldPosition;
+}

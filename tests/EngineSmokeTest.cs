@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace Tests
+{
+	public class EngineSmokeTest
+	{
+		[Fact]
+		public void Builds() { Assert.True(true); }
+	}
+}
