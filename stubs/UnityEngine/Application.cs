@@ -92,6 +92,7 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get { return time; } }
+		public static int frameCount { get { return Host.frameCount; } }
 
 		internal static void Advance(float dt)
 		{

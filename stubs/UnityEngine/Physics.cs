@@ -31,7 +31,7 @@ namespace UnityEngine
 		public Collider collider { get { return hitCollider; } }
 		public Vector3 point { get { return hitPoint; } }
 		public Transform transform { get { return hitCollider == null ? null : hitCollider.transform; } }
-		internal float distance { get { return hitDistance; } }
+		public float distance { get { return hitDistance; } }
 	}
 
 	public class Collider : Component
