@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's animation and particles. Nothing moves on screen: a legacy Animation plays named
 // clips over time at a speed (0 freezes) and sends each clip's events as messages when it passes them; an Animator
-// keeps its parameters, layer weights and the state that CrossFade set; a ParticleSystem plays for its duration.
+// keeps its parameters, layer weights and the state that CrossFade set (a state given a length returns to the default
+// state after it); a ParticleSystem plays for its duration.
 using System;
 using System.Collections.Generic;
 
@@ -203,24 +204,32 @@ namespace UnityEngine
 		[NonSerialized] Dictionary<int, float> layerWeights = new Dictionary<int, float>();
 		[NonSerialized] Dictionary<int, string> current = new Dictionary<int, string>();
 		[NonSerialized] Dictionary<int, (string state, float endTime)> next = new Dictionary<int, (string, float)>();
+		[NonSerialized] Dictionary<int, float> since = new Dictionary<int, float>();
+		// The controller's part, kept by Instantiate: each layer's default state and the states that play once.
+		Dictionary<int, string> defaultStates = new Dictionary<int, string>();
+		Dictionary<string, float> stateLengths = new Dictionary<string, float>();
 
 		internal override void OnAdded()
 		{
 			parameters = new Dictionary<string, object>();
 			layerWeights = new Dictionary<int, float>();
-			current = new Dictionary<int, string>();
+			current = new Dictionary<int, string>(defaultStates);
 			next = new Dictionary<int, (string, float)>();
+			since = new Dictionary<int, float>();
 		}
 
 		/// <summary>Host hook: the state a layer starts in.</summary>
-		public void SetDefaultState(int layer, string state) { current[layer] = state; }
+		public void SetDefaultState(int layer, string state) { defaultStates[layer] = current[layer] = state; }
+
+		/// <summary>Host hook: a state that plays once for that many seconds, then goes back to its layer's default state (an exit-time transition).</summary>
+		public void SetStateLength(string state, float length) { stateLengths[state] = length; }
 
 		public void CrossFade(string stateName, float transitionDuration) { CrossFade(stateName, transitionDuration, 0, 0f); }
 
 		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime)
 		{
 			if (layer < 0) layer = 0;
-			if (transitionDuration <= 0) { current[layer] = stateName; next.Remove(layer); }
+			if (transitionDuration <= 0) { current[layer] = stateName; next.Remove(layer); since[layer] = Time.time; }
 			else next[layer] = (stateName, Time.time + transitionDuration);
 		}
 
@@ -254,6 +263,13 @@ namespace UnityEngine
 			{
 				current[layer] = n.state;
 				next.Remove(layer);
+				since[layer] = n.endTime;
+			}
+			if (current.TryGetValue(layer, out string s) && stateLengths.TryGetValue(s, out float length) && !next.ContainsKey(layer)
+				&& since.TryGetValue(layer, out float start) && Time.time >= start + length && defaultStates.TryGetValue(layer, out string back))
+			{
+				current[layer] = back;
+				since[layer] = start + length;
 			}
 		}
 	}
