@@ -7,6 +7,7 @@ namespace Play
 	{
 		public static void Register()
 		{
+			AnimalPrefab.Register();
 		}
 	}
 }
