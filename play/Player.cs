@@ -100,7 +100,8 @@ namespace Play
 
 		/// <summary>
 		/// The active object of that name (or "Parent/Child" path) with an enabled collider, last created first, and the
-		/// screen point of its collider's centre through the first camera whose ray there meets that collider.
+		/// screen point of its collider's centre through the first on-screen camera whose nearest hit there is that
+		/// collider (colliders without a UnityInputDetectorBehaviour are looked through, as the game sets it).
 		/// </summary>
 		public static Vector3 ScreenPointOf(string name)
 		{
@@ -111,19 +112,14 @@ namespace Play
 			foreach (Camera camera in Cameras())
 			{
 				Vector3 p = camera.WorldToScreenPoint(center);
-				if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
+				if (camera.targetTexture != null || p.z <= 0 || p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) continue;
 				foreach (RaycastHit hit in Physics.RaycastAll(camera.ScreenPointToRay(p), Mathf.Infinity, ~0))
+				{
 					if (hit.collider == target) return new Vector3(p.x, p.y, 0);
+					if (hit.collider.GetComponent<UnityInputDetectorBehaviour>() != null) break;
+				}
 			}
 			throw new ArgumentException("not on screen: " + name);
-		}
-
-		static IEnumerable<Camera> Cameras()
-		{
-			Camera main = Camera.main;
-			if (main != null) yield return main;
-			foreach (Camera c in Camera.allCameras)
-				if (c != main) yield return c;
 		}
 
 		public static Collider Find(string name)
