@@ -122,6 +122,14 @@ namespace Play
 			throw new ArgumentException("not on screen: " + name);
 		}
 
+		static IEnumerable<Camera> Cameras()
+		{
+			Camera main = Camera.main;
+			if (main != null) yield return main;
+			foreach (Camera c in Camera.allCameras)
+				if (c != main) yield return c;
+		}
+
 		public static Collider Find(string name)
 		{
 			string[] path = name.Split('/');
