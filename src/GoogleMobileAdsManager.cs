@@ -170,6 +170,7 @@ public class GoogleMobileAdsManager : MonoBehaviour {
 		
 		// Initialize an InterstitialAd.
 		interstitial = new InterstitialAd(adUnitId);
+		interstitial.SetInAppPurchaseProcessor(new GoogleMobileAdsManagerHandler());
 		// Register for ad events.
 		interstitial.OnAdLoaded += HandleInterstitialLoaded;
 		interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;

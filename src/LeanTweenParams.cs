@@ -1,6 +1,10 @@
 using UnityEngine;
 using System.Collections;
 
+/// <summary>
+/// Options for one LeanTween call; ToHash turns them into the option Hashtable that LeanTween reads. The ease is
+/// always given (a curve, when set, instead of easeType); the other options only when set.
+/// </summary>
 public class LeanTweenParams
 {
 	public LeanTweenType easeType;
@@ -10,5 +14,14 @@ public class LeanTweenParams
 	public float delay;
 	public AnimationCurve animationCurve;
 
-	public Hashtable ToHash() { return new Hashtable(); }
+	public Hashtable ToHash()
+	{
+		Hashtable hash = new Hashtable();
+		hash["ease"] = animationCurve != null ? (object)animationCurve : easeType;
+		if (onComplete != null) hash["onComplete"] = onComplete;
+		if (onCompleteParams != null) hash["onCompleteParam"] = onCompleteParams;
+		if (onCompleteTarget != null) hash["onCompleteTarget"] = onCompleteTarget;
+		if (delay > 0) hash["delay"] = delay;
+		return hash;
+	}
 }

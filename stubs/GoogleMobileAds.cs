@@ -1,5 +1,9 @@
-// Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api). Skeleton: declarations only.
+// Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): banners, interstitials, reward videos and the
+// in-app purchase processor that an interstitial hands purchases to. No ad network is reached: a load answers on a
+// later frame with OnAdLoaded, or OnAdFailedToLoad when a test asked the next load to fail; a shown interstitial
+// opens on the next frame and the viewer closes it on the frame after. Host hooks (for tests) say so.
 using System;
+using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -16,57 +20,154 @@ namespace GoogleMobileAds.Api
 		public static readonly AdSize SmartBanner = new AdSize();
 	}
 
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Top }
 
 	public class AdFailedToLoadEventArgs : EventArgs
 	{
-		public string Message { get; set; }
+		public string Message { get; internal set; }
 	}
 
 	public class Reward : EventArgs
 	{
-		public string Type { get; set; }
-		public double Amount { get; set; }
+		public string Type { get; internal set; }
+		public double Amount { get; internal set; }
 	}
 
 	public class BannerView
 	{
-		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
+		/// <summary>Host hooks: the banners made and not destroyed; whether the next banner load fails.</summary>
+		public static readonly List<BannerView> live = new List<BannerView>();
+		public static bool failNextLoad;
+
+		/// <summary>Host hooks: whether an ad has loaded, and whether the banner is asked to be on screen.</summary>
+		public bool isLoaded { get; private set; }
+		public bool isShown { get; private set; }
+
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
-		public void LoadAd(AdRequest request) { }
-		public void Show() { }
-		public void Hide() { }
-		public void Destroy() { }
+
+		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { live.Add(this); }
+
+		public void LoadAd(AdRequest request)
+		{
+			bool fail = failNextLoad;
+			failNextLoad = false;
+			NativeCallbacks.Later(() =>
+			{
+				if (!live.Contains(this)) return;
+				if (fail) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+				else
+				{
+					isLoaded = true;
+					OnAdLoaded?.Invoke(this, EventArgs.Empty);
+				}
+			});
+		}
+
+		public void Show() { isShown = true; }
+		public void Hide() { isShown = false; }
+
+		public void Destroy()
+		{
+			isShown = false;
+			live.Remove(this);
+		}
 	}
 
 	public class InterstitialAd
 	{
-		public InterstitialAd(string adUnitId) { }
+		/// <summary>Host hooks: every interstitial made; whether the next interstitial load fails.</summary>
+		public static readonly List<InterstitialAd> all = new List<InterstitialAd>();
+		public static bool failNextLoad;
+
+		/// <summary>Host hook: how many times it was shown.</summary>
+		public int showCount { get; private set; }
+
+		bool loaded;
+		IDefaultInAppPurchaseProcessor processor;
+
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
-		public void LoadAd(AdRequest request) { }
-		public bool IsLoaded() { return false; }
-		public void Show() { }
-		public void SetInAppPurchaseProcessor(IDefaultInAppPurchaseProcessor processor) { }
+
+		public InterstitialAd(string adUnitId) { all.Add(this); }
+
+		public void LoadAd(AdRequest request)
+		{
+			bool fail = failNextLoad;
+			failNextLoad = false;
+			NativeCallbacks.Later(() =>
+			{
+				if (fail) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+				else
+				{
+					loaded = true;
+					OnAdLoaded?.Invoke(this, EventArgs.Empty);
+				}
+			});
+		}
+
+		public bool IsLoaded() { return loaded; }
+
+		public void Show()
+		{
+			if (!loaded) return;
+			showCount++;
+			NativeCallbacks.Later(() =>
+			{
+				OnAdOpening?.Invoke(this, EventArgs.Empty);
+				NativeCallbacks.Later(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+			});
+		}
+
+		public void SetInAppPurchaseProcessor(IDefaultInAppPurchaseProcessor processor) { this.processor = processor; }
+
+		/// <summary>
+		/// Host hook: the viewer buys this product from the ad. The processor vets the product and, when it takes it,
+		/// gets the completed purchase. Null when there is no processor or it refuses the product.
+		/// </summary>
+		public InAppPurchaseResult SimulatePurchase(string sku)
+		{
+			if (processor == null || !processor.IsValidPurchase(sku)) return null;
+			InAppPurchaseResult result = new InAppPurchaseResult(sku);
+			processor.ProcessCompletedInAppPurchase(result);
+			return result;
+		}
 	}
 
 	public class RewardBasedVideoAd
 	{
-		public void LoadAd(AdRequest request, string adUnitId) { }
-		public bool IsLoaded() { return false; }
+		bool loaded;
+
+		public void LoadAd(AdRequest request, string adUnitId) { loaded = true; }
+		public bool IsLoaded() { return loaded; }
 		public void Show() { }
 	}
 
-	public interface IDefaultInAppPurchaseProcessor { }
+	public interface IDefaultInAppPurchaseProcessor
+	{
+		void ProcessCompletedInAppPurchase(IInAppPurchaseResult result);
+		bool IsValidPurchase(string sku);
+		string AndroidPublicKey { get; }
+	}
 
 	public interface IInAppPurchaseResult
 	{
 		void FinishPurchase();
+	}
+
+	/// <summary>Host hook: the completed purchase that SimulatePurchase hands on; it records being finished.</summary>
+	public class InAppPurchaseResult : IInAppPurchaseResult
+	{
+		public string ProductId { get; private set; }
+		public bool isFinished { get; private set; }
+
+		public InAppPurchaseResult(string productId) { ProductId = productId; }
+
+		public void FinishPurchase() { isFinished = true; }
 	}
 }
