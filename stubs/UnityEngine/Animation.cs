@@ -2,6 +2,7 @@
 // clips over time at a speed (0 freezes) and sends each clip's events as messages when it passes them; an Animator
 // keeps its parameters, layer weights and the state that CrossFade set; a ParticleSystem plays for its duration.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -57,7 +58,7 @@ namespace UnityEngine
 		public string name { get { return clip.name; } }
 	}
 
-	public class Animation : Behaviour
+	public class Animation : Behaviour, IEnumerable
 	{
 		internal List<AnimationClip> clips = new List<AnimationClip>();
 		[NonSerialized] Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -77,6 +78,12 @@ namespace UnityEngine
 		}
 
 		public AnimationState this[string name] { get { return State(name); } }
+
+		/// <summary>The state of every clip, as foreach over an Animation gives.</summary>
+		public IEnumerator GetEnumerator()
+		{
+			foreach (AnimationClip c in clips.ToArray()) yield return State(c.name);
+		}
 
 		AnimationState State(string name)
 		{

@@ -247,7 +247,7 @@ namespace UnityEngine
 			return m < 1e-9f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
 		}
 
-		internal static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01(t);
 			float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
@@ -334,6 +334,7 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static float MoveTowards(float current, float target, float maxDelta) { return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta; }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 	}
 
