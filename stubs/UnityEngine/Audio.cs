@@ -25,6 +25,7 @@ namespace UnityEngine
 	{
 		[NonSerialized] bool playing;
 		[NonSerialized] float playTime;
+		[NonSerialized] bool startSet;
 		[NonSerialized] List<float> oneShots = new List<float>();
 
 		public AudioClip clip { get; set; }
@@ -43,14 +44,15 @@ namespace UnityEngine
 		public float time
 		{
 			get { return playing ? playTime : 0f; }
-			set { playTime = clip == null ? 0 : Mathf.Clamp(value, 0, clip.length); }
+			set { playTime = clip == null ? 0 : Mathf.Clamp(value, 0, clip.length); startSet = !playing; }
 		}
 
 		public void Play()
 		{
 			if (clip == null) return;
+			if (!startSet) playTime = 0;
+			startSet = false;
 			playing = true;
-			playTime = 0;
 			playCount++;
 		}
 
@@ -58,6 +60,7 @@ namespace UnityEngine
 		{
 			playing = false;
 			playTime = 0;
+			startSet = false;
 			oneShots.Clear();
 		}
 
