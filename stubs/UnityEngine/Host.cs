@@ -273,22 +273,29 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (Runs(mb) && mb.started) mb.CallMessage("LateUpdate");
 
-			while (pendingDestroys.Count > 0)
-			{
-				Object[] batch = pendingDestroys.ToArray();
-				pendingDestroys.Clear();
-				foreach (Object o in batch) DestroyNow(o);
-			}
+			DestroyPending();
 			foreach (LevelLoad load in levelLoads.ToArray())
 			{
 				if (load.frame > frameCount) continue;
 				levelLoads.Remove(load);
 				Load(load);
 			}
+			// Objects destroyed in the Awake of a level just built go before any of its scripts start, as in Unity.
+			DestroyPending();
 			sceneObjects.RemoveAll(g => g.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
 			engineComponents.RemoveAll(c => c.destroyed);
 			coroutines.RemoveAll(c => c.done);
+		}
+
+		static void DestroyPending()
+		{
+			while (pendingDestroys.Count > 0)
+			{
+				Object[] batch = pendingDestroys.ToArray();
+				pendingDestroys.Clear();
+				foreach (Object o in batch) DestroyNow(o);
+			}
 		}
 
 		static void RunStarts()
