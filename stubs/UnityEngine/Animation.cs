@@ -3,6 +3,7 @@
 // keeps its parameters, layer weights and the state that CrossFade set (a state given a length returns to the default
 // state after it); a ParticleSystem plays for its duration.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -58,7 +59,7 @@ namespace UnityEngine
 		public string name { get { return clip.name; } }
 	}
 
-	public class Animation : Behaviour
+	public class Animation : Behaviour, IEnumerable
 	{
 		internal List<AnimationClip> clips = new List<AnimationClip>();
 		[NonSerialized] Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -78,6 +79,12 @@ namespace UnityEngine
 		}
 
 		public AnimationState this[string name] { get { return State(name); } }
+
+		/// <summary>The state of every clip, as foreach over an Animation gives.</summary>
+		public IEnumerator GetEnumerator()
+		{
+			foreach (AnimationClip c in clips.ToArray()) yield return State(c.name);
+		}
 
 		AnimationState State(string name)
 		{
