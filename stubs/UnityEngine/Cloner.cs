@@ -134,7 +134,7 @@ namespace UnityEngine
 			}
 			Type t = value.GetType();
 			if (!t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace != "UnityEngine" && t.Namespace != "UnityEngine.Events") return value;
-			// Unity's serializer needs no parameterless constructor; without one the copy starts uninitialized.
+			// Unity's serializer makes a class without a parameterless constructor without calling one.
 			object clone = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
 				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 			for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
