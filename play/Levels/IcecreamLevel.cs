@@ -65,7 +65,11 @@ namespace Play
 			Play.Build.Box(Play.Build.Object("SwipeRight", swipePanel, new Vector3(3, 2.8f, 0)), new Vector3(1, 1, 0.1f));
 			GameObject burp = Play.Build.Object("BurpHelper", rig, new Vector3(0, 0, 7));
 			for (int i = 0; i < 2; i++)
-				Play.Build.Object("BurpSplash" + i, burp, new Vector3(i * 0.6f - 0.3f, 0, 0)).AddComponent<SpriteRenderer>().gameObject.AddComponent<BurpSplash>();
+			{
+				GameObject splash = Play.Build.Object("BurpSplash" + i, burp, new Vector3(i * 0.6f - 0.3f, 0, 0));
+				splash.AddComponent<SpriteRenderer>();
+				splash.AddComponent<BurpSplash>();
+			}
 			burp.AddComponent<BurpHelper>();
 
 			// The ice-cream world: its camera (and the syrup camera), the ice cream's places, the lean check points and
