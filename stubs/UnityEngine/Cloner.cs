@@ -134,7 +134,9 @@ namespace UnityEngine
 			}
 			Type t = value.GetType();
 			if (!t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace != "UnityEngine" && t.Namespace != "UnityEngine.Events") return value;
-			object clone = Activator.CreateInstance(t, true);
+			// Unity's serializer makes a class without a parameterless constructor without calling one.
+			object clone = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 			for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
 				foreach (FieldInfo f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsInitOnly && !f.IsNotSerialized) f.SetValue(clone, CopyValue(f.GetValue(value), depth + 1));

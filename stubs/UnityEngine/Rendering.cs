@@ -15,7 +15,10 @@ namespace UnityEngine
 
 		public bool enabled { get { return enabledState; } set { enabledState = value; } }
 
-		/// <summary>The renderer's own copy of its material, made on first use, as in Unity.</summary>
+		/// <summary>
+		/// The renderer's own copy of its material, made on first use, as in Unity; a material assigned here is
+		/// copied on the next read too, so renderers given the same material do not share changes.
+		/// </summary>
 		public Material material
 		{
 			get
@@ -30,7 +33,7 @@ namespace UnityEngine
 			set
 			{
 				sharedMat = value;
-				ownMat = value;
+				ownMat = null;
 			}
 		}
 
