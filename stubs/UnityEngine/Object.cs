@@ -304,6 +304,9 @@ namespace UnityEngine
 			set
 			{
 				if (value == parentTransform) return;
+				// A transform cannot go under itself or its own children: the parent stays as it was.
+				for (Transform t = value; t != null; t = t.parentTransform)
+					if (t == this) return;
 				Vector3 pos = position, scale = lossyScale;
 				Quaternion rot = rotation;
 				bool wasActive = gameObject.activeInHierarchy;
