@@ -171,7 +171,8 @@ namespace Play
 				Play.Build.Add<SprinkleBottle>(bottle, ("shakeDelay", 1f + i * 0.3f), ("emitter", emitter));
 			}
 			SprinkleBottleManager sprinkleManager = sprinkleRoot.AddComponent<SprinkleBottleManager>();
-			Play.Build.Add<ObjectsPoolerScript>(Play.Build.Object("SprinklePool"), ("pooledObject", Resources.Load(Template + "sprinkle")),
+			// Sprinkles go back under the pool when their ball goes; it is out of every camera's way, below the ice cream.
+			Play.Build.Add<ObjectsPoolerScript>(Play.Build.Object("SprinklePool", null, icecreamWorld + new Vector3(0, -40, 4)), ("pooledObject", Resources.Load(Template + "sprinkle")),
 				("pooledAmout", 20), ("willGrow", true));
 
 			// Decoration boxes at sight 4; the decoration waiting in a box is the box's child.
