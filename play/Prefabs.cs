@@ -8,6 +8,7 @@ namespace Play
 		public static void Register()
 		{
 			AnimalPrefab.Register();
+			StartLevel.RegisterPrefabs();
 		}
 	}
 }
