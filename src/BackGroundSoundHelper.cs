@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Reflection;
 
-public class BackGroundSoundHelper : MonoBehaviour {
+public class BackGroundSoundHelper : MonoBehaviour, EventReceiver {
 
     [SerializeField]
     private AudioSource leftFootSound;
@@ -28,7 +28,7 @@ public class BackGroundSoundHelper : MonoBehaviour {
     /// Animation events pass a method name; only public methods are found by GetMethod without
     /// binding flags.
     /// </summary>
-    void OnAnimationEvent(string eventName)
+    public void OnAnimationEvent(string eventName)
     {
         MethodInfo method = this.GetType().GetMethod(eventName);
         if (method != null)

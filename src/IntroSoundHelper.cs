@@ -1,12 +1,12 @@
 using UnityEngine;
 
-public class IntroSoundHelper : MonoBehaviour 
+public class IntroSoundHelper : MonoBehaviour, EventReceiver
 {
     /// <summary>
     /// Called by animation events; the event name must match a public method name, since GetMethod
     /// finds only public members. Unknown names are ignored.
     /// </summary>
-    private void OnAnimationEvent(string eventName)
+    public void OnAnimationEvent(string eventName)
     {
         System.Reflection.MethodInfo mi = GetType().GetMethod(eventName);
         if (mi != null)

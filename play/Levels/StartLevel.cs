@@ -57,7 +57,10 @@ namespace Play
 				("focusCamera", focusCamera), ("focusDelay", 1f), ("busSoundDelay", 0.5f), ("resetButton", resetButton),
 				("startButton", startInput), ("backGround", introBackGround), ("startScreen", introStartScreen),
 				("OnPandaWaveHandle", onPandaWave));
-			intro.AddComponent<IntroSoundHelper>();
+			// The intro's sound events reach the sound helper through the animation event receiver.
+			GameObject introSounds = Play.Build.Object("IntroSoundHelper", intro);
+			introSounds.AddComponent<IntroSoundHelper>();
+			Play.Build.Add<AnimationEventReceiver>(intro, ("receiver", introSounds));
 			Animation introAnimation = intro.AddComponent<Animation>();
 			introAnimation.AddClip(IntroClip());
 			introAnimation.playAutomatically = true;
@@ -85,7 +88,7 @@ namespace Play
 			AnimationClip clip = Play.Build.Clip("intro", 6f, false, (PandaWaveTime, "OnPandaWave"));
 			foreach ((float time, string sound) in new[] { (0.4f, "OnFootHitGround"), (0.8f, "OnFootHitGround"), (1.2f, "OnHippoRun"),
 				(1.6f, "OnPigSound"), (2.2f, "OnPigJump"), (4.0f, "OnPigLick"), (4.3f, "OnHippoLick"), (4.8f, "OnPigHappy"),
-				(5.0f, "OnHippoHappy"), (5.4f, "OnHippoLaugh") })
+				(5.0f, "OnHippoHappy"), (5.4f, "OnHippoLaugh"), (PandaWaveTime, "OnPandaWave") })
 				clip.AddEvent(time, "OnAnimationEvent", sound);
 			return clip;
 		}
