@@ -9,6 +9,7 @@ namespace Play
 		{
 			AnimalPrefab.Register();
 			StartLevel.RegisterPrefabs();
+			IcecreamLevel.RegisterPrefabs();
 		}
 	}
 }
