@@ -13,11 +13,7 @@ namespace Play
 
 		public static void Frames(int count)
 		{
-			for (int i = 0; i < count && !quit; i++)
-			{
-				Game.Frame();
-				if (Application.quitRequested) quit = true;
-			}
+			for (int i = 0; i < count; i++) Game.Frame();
 		}
 
 		public static void Wait(float seconds) { Frames(Math.Max(1, (int)Math.Ceiling(seconds / FrameTime))); }

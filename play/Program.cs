@@ -1,6 +1,7 @@
 // The start: boots the game and runs the commands typed on standard input, one a line.
 using System;
 using System.IO;
+using UnityEngine;
 
 namespace Play
 {
@@ -14,7 +15,7 @@ namespace Play
 
 			Game.Boot(Path.GetFullPath(dataFolder));
 			string line;
-			while (!Player.quit && (line = Console.ReadLine()) != null)
+			while (!Player.quit && !Application.quitRequested && (line = Console.ReadLine()) != null)
 			{
 				if (!Player.Run(line)) Console.WriteLine("? " + line.Trim());
 			}

@@ -41,14 +41,15 @@ namespace Tests
 			return condition();
 		}
 
-		/// <summary>The intro after its panda wave, with no load running: where a player starts.</summary>
+		/// <summary>The intro freshly loaded, after its panda wave, with no load running: where a player starts.</summary>
 		public static void ToIntro()
 		{
+			bool booting = Data == null;
 			Boot();
-			if (!(Scene is IntroScene) || CustomLoader.IsLoading())
+			Assert.True(WaitFor(() => Scene != null && !CustomLoader.IsLoading()));
+			if (!booting)
 			{
-				Assert.True(WaitFor(() => !CustomLoader.IsLoading()));
-				if (!(Scene is IntroScene)) SceneStepManager.GoToScene(SceneType.IntroScene);
+				GameSceneLoader.LoadScene(SceneType.IntroScene);
 				Assert.True(WaitFor(() => Scene is IntroScene && !CustomLoader.IsLoading()));
 			}
 			Player.Wait(4f);

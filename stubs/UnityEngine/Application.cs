@@ -22,8 +22,8 @@ namespace UnityEngine
 
 		public static int targetFrameRate { get; set; }
 
-		/// <summary>Set when the game asks to quit; the host ends its loop.</summary>
-		public static bool quitRequested { get; private set; }
+		/// <summary>Host hook: set when the game asks to quit; the host ends its loop.</summary>
+		public static bool quitRequested { get; set; }
 
 		public static void LoadLevel(string name) { Host.QueueLevelLoad(name, false, null); }
 		public static void LoadLevelAdditive(string name) { Host.QueueLevelLoad(name, true, null); }

@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Linq;
+using Play;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The rules the shop jobs rest on: swiping between sights, the page dots and the customer's coins.</summary>
+	public class ShopRuleTests : GameTest
+	{
+		static void Swipe(float pixels)
+		{
+			Input.mousePosition = Player.ScreenPointOf("SwipeRight");
+			Input.SetMouseButton(true);
+			Player.Frames(1);
+			Input.mousePosition += new Vector3(pixels, 0, 0);
+			Player.Frames(2);
+			Input.SetMouseButton(false);
+			Player.Wait(1f);
+		}
+
+		[Fact]
+		public void AShortSwipeSnapsBackAndALongOneMovesOneSightWithinTheEnds()
+		{
+			ShopTests.ToShop();
+			Swipe(-20);
+			Assert.Equal(0, CameraDrag.Instance.currentSightNum);
+			Assert.Equal(0f, CameraDrag.Instance.transform.position.x, 2);
+			Swipe(-300);
+			Assert.Equal(1, CameraDrag.Instance.currentSightNum);
+			ShopTests.Swipe("SwipeRight", "SwipeLeft", 4);
+			Swipe(-300);
+			Assert.Equal(4, CameraDrag.Instance.currentSightNum);
+			Swipe(300);
+			Assert.Equal(3, CameraDrag.Instance.currentSightNum);
+		}
+
+		[Fact]
+		public void ThePageDotsBlendBetweenTheTwoNearestPages()
+		{
+			ShopTests.ToShop();
+			PagePositionHelper dots = InGameUI.GetPageHelper();
+			float first = Object.FindObjectsOfType(typeof(MakeIcecreamSight)).Cast<MakeIcecreamSight>().Min(s => s.transform.position.x);
+			float last = Object.FindObjectsOfType(typeof(MakeIcecreamSight)).Cast<MakeIcecreamSight>().Max(s => s.transform.position.x);
+			dots.SetPointPosition(first + (last - first) * 0.375f);
+			float[] blends = Build.Get<List<PageHelperPoint>>(dots, "pointList")
+				.Select(p => p.GetComponentInChildren<Renderer>().material.GetFloat("_Blend")).ToArray();
+			Assert.Equal(new[] { 0f, 0.5f, 0.5f, 0f, 0f }, blends);
+		}
+
+		[Theory]
+		[InlineData(47, 4, 1, 1, 0)]
+		[InlineData(38, 3, 1, 1, 1)]
+		public void TheCustomerPaysInTheFewestCoins(int price, int tens, int fives, int twos, int ones)
+		{
+			ShopTests.ToShop();
+			Cashes cashes = (Cashes)Object.FindObjectOfType(typeof(Cashes));
+			IcecreamSaveDataManager.currentIcecreamPrice = price;
+			cashes.GetPriceAndInitializeCash();
+			int Count(CashType type) => cashes.GetComponentsInChildren<CashCoin>().Count(c => Build.Get<CashType>(c, "cashType") == type);
+			Assert.Equal(new[] { tens, fives, twos, ones }, new[] { Count(CashType.TenCoin), Count(CashType.FiveCoin), Count(CashType.TwoCoin), Count(CashType.OneCoin) });
+			foreach (CashCoin coin in cashes.GetComponentsInChildren<CashCoin>()) Object.Destroy(coin.gameObject);
+			IcecreamSaveDataManager.currentIcecreamPrice = 0;
+		}
+	}
+}
