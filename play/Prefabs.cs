@@ -8,6 +8,8 @@ namespace Play
 		public static void Register()
 		{
 			AnimalPrefab.Register();
+			StartLevel.RegisterPrefabs();
+			IcecreamLevel.RegisterPrefabs();
 		}
 	}
 }
