@@ -23,7 +23,7 @@ namespace Play
 		static readonly AddOnSutffType[] addOns = { AddOnSutffType.Chocolate, AddOnSutffType.Cookie };
 
 		const float PageWidth = 20f;
-		const string TastePrefabPath = "kitchenlevel/originaltaste";
+		const string TastePrefabPath = "play/kitchenlevel/originaltaste";
 		const string BallSoundPrefix = "ball";
 		const string AddOnSoundPrefix = "decoration";
 
