@@ -41,7 +41,7 @@ namespace Play
 			Collider[] dragColliders = { Play.Build.Box(dragPlane, new Vector3(60, 30, 0.1f)) };
 
 			NewTaste newTaste;
-			Blender blender = BuildBlender(scene, out newTaste);
+			BuildBlender(scene, out newTaste);
 			TasteContainerManager containerManager;
 			SwapPageDragChecker dragChecker = BuildContainer(scene, dragColliders, out containerManager);
 			Play.Build.Add<KitchenScene>(scene, ("sceneType", SceneType.KitchenScene), ("startCamera", startCamera),
