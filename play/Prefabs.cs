@@ -10,6 +10,7 @@ namespace Play
 			AnimalPrefab.Register();
 			StartLevel.RegisterPrefabs();
 			IcecreamLevel.RegisterPrefabs();
+			KitchenLevel.RegisterPrefabs();
 		}
 	}
 }
