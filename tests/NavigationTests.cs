@@ -29,6 +29,14 @@ namespace Tests
 		}
 
 		[Fact]
+		public void BackInTheKitchenReturnsToTheShop()
+		{
+			KitchenTests.ToKitchen();
+			Player.Tap("BackButton");
+			Assert.True(WaitFor(() => Scene is MakeIcecreamScene && !CustomLoader.IsLoading()));
+		}
+
+		[Fact]
 		public void TheBackKeyQuitsOnlyAnUncoveredIntroAndElsewhereActsAsHome()
 		{
 			ToIntro();
