@@ -42,6 +42,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SoundsAreFoundByLowercaseNameInTheNamedDictionaryAndNotRestarted()
+		{
+			ShopTests.ToShop();
+			AudioSource pick = SoundManager.Play("PickBall", "shop", 0.3f);
+			Assert.Same(Source("shop", "pickball"), pick);
+			Assert.Equal(0.3f, pick.volume, 3);
+			Assert.Null(SoundManager.Play("pickball", "shop"));
+			Assert.Null(SoundManager.Play("pickball", "balleffect"));
+			Assert.True(SoundManager.IsPlayingSound("shop"));
+			SoundManager.StopAllSoundInDictionary("shop");
+			Assert.False(pick.isPlaying);
+		}
+
+		[Fact]
 		public void BallSoundsFollowTheShopsRhythm()
 		{
 			ShopTests.ToShop();
