@@ -1,7 +1,8 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): banners, interstitials, reward videos and the
 // in-app purchase processor that an interstitial hands purchases to. No ad network is reached: a load answers on a
-// later frame with OnAdLoaded, or OnAdFailedToLoad when a test asked the next load to fail; a shown interstitial
-// opens on the next frame and the viewer closes it on the frame after. Host hooks (for tests) say so.
+// later frame with OnAdLoaded, or OnAdFailedToLoad when a test asked the next load to fail; a banner's Show and Hide
+// have nothing to draw; a shown interstitial opens on the next frame and the viewer closes it on the frame after.
+// Host hooks (for tests) say so.
 using System;
 using System.Collections.Generic;
 
@@ -39,10 +40,6 @@ namespace GoogleMobileAds.Api
 		public static readonly List<BannerView> live = new List<BannerView>();
 		public static bool failNextLoad;
 
-		/// <summary>Host hooks: whether an ad has loaded, and whether the banner is asked to be on screen.</summary>
-		public bool isLoaded { get; private set; }
-		public bool isShown { get; private set; }
-
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<EventArgs> OnAdClosed;
@@ -58,22 +55,13 @@ namespace GoogleMobileAds.Api
 			{
 				if (!live.Contains(this)) return;
 				if (fail) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
-				else
-				{
-					isLoaded = true;
-					OnAdLoaded?.Invoke(this, EventArgs.Empty);
-				}
+				else OnAdLoaded?.Invoke(this, EventArgs.Empty);
 			});
 		}
 
-		public void Show() { isShown = true; }
-		public void Hide() { isShown = false; }
-
-		public void Destroy()
-		{
-			isShown = false;
-			live.Remove(this);
-		}
+		public void Show() { }
+		public void Hide() { }
+		public void Destroy() { live.Remove(this); }
 	}
 
 	public class InterstitialAd
@@ -81,9 +69,6 @@ namespace GoogleMobileAds.Api
 		/// <summary>Host hooks: every interstitial made; whether the next interstitial load fails.</summary>
 		public static readonly List<InterstitialAd> all = new List<InterstitialAd>();
 		public static bool failNextLoad;
-
-		/// <summary>Host hook: how many times it was shown.</summary>
-		public int showCount { get; private set; }
 
 		bool loaded;
 		IDefaultInAppPurchaseProcessor processor;
@@ -116,7 +101,6 @@ namespace GoogleMobileAds.Api
 		public void Show()
 		{
 			if (!loaded) return;
-			showCount++;
 			NativeCallbacks.Later(() =>
 			{
 				OnAdOpening?.Invoke(this, EventArgs.Empty);
@@ -133,7 +117,7 @@ namespace GoogleMobileAds.Api
 		public InAppPurchaseResult SimulatePurchase(string sku)
 		{
 			if (processor == null || !processor.IsValidPurchase(sku)) return null;
-			InAppPurchaseResult result = new InAppPurchaseResult(sku);
+			InAppPurchaseResult result = new InAppPurchaseResult();
 			processor.ProcessCompletedInAppPurchase(result);
 			return result;
 		}
@@ -152,7 +136,6 @@ namespace GoogleMobileAds.Api
 	{
 		void ProcessCompletedInAppPurchase(IInAppPurchaseResult result);
 		bool IsValidPurchase(string sku);
-		string AndroidPublicKey { get; }
 	}
 
 	public interface IInAppPurchaseResult
@@ -163,10 +146,7 @@ namespace GoogleMobileAds.Api
 	/// <summary>Host hook: the completed purchase that SimulatePurchase hands on; it records being finished.</summary>
 	public class InAppPurchaseResult : IInAppPurchaseResult
 	{
-		public string ProductId { get; private set; }
 		public bool isFinished { get; private set; }
-
-		public InAppPurchaseResult(string productId) { ProductId = productId; }
 
 		public void FinishPurchase() { isFinished = true; }
 	}

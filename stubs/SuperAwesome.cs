@@ -11,12 +11,8 @@ namespace SuperAwesome
 	{
 		public static readonly SuperAwesome instance = new SuperAwesome();
 
-		/// <summary>Host hooks: the configuration the game chose.</summary>
-		public bool isProduction { get; private set; }
-		public bool isTestMode { get; private set; } = true;
-
-		public void setConfigurationProduction() { isProduction = true; }
-		public void disableTestMode() { isTestMode = false; }
+		public void setConfigurationProduction() { }
+		public void disableTestMode() { }
 	}
 
 	public class SAAd
@@ -33,18 +29,11 @@ namespace SuperAwesome
 	public interface SAAdInterface
 	{
 		void adWasShown(int placementId);
-		void adFailedToShow(int placementId);
 		void adWasClosed(int placementId);
-		void adWasClicked(int placementId);
-		void adHasIncorrectPlacement(int placementId);
 	}
 
-	public interface SAParentalGateInterface
-	{
-		void parentalGateWasCanceled(int placementId);
-		void parentalGateWasFailed(int placementId);
-		void parentalGateWasSucceded(int placementId);
-	}
+	/// <summary>No parental gate is shown here, so none of its answers is sent.</summary>
+	public interface SAParentalGateInterface { }
 
 	public interface SAVideoAdInterface
 	{
@@ -92,8 +81,7 @@ namespace SuperAwesome
 		public BannerColor color;
 		public SAAdInterface adDelegate;
 		public bool isParentalGateEnabled;
-		/// <summary>Host hook: the ad it plays.</summary>
-		public SAAd ad { get; private set; }
+		SAAd ad;
 
 		public static SABannerAd createInstance() { return new SABannerAd(); }
 
