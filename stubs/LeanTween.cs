@@ -31,7 +31,7 @@ public static class LeanTween
 		Towards(gameObject, to, time, optional, t => t.localPosition, (t, v) => t.localPosition = v);
 	}
 
-	public static void moveLocal(GameObject gameObject, Vector3 to, float time, object[] optional) { moveLocal(gameObject, to, time, Hash(optional)); }
+	public static void moveLocal(GameObject gameObject, Vector3 to, float time, object[] optional) { moveLocal(gameObject, to, time, Tween.Hash(optional)); }
 
 	public static void moveLocalX(GameObject gameObject, float to, float time) { Along(gameObject, new Vector3(1, 0, 0), to, time, null, false); }
 	public static void moveLocalY(GameObject gameObject, float to, float time, Hashtable optional) { Along(gameObject, Vector3.up, to, time, optional, false); }
@@ -45,7 +45,7 @@ public static class LeanTween
 		Towards(gameObject, to, time, optional, t => t.localScale, (t, v) => t.localScale = v);
 	}
 
-	public static void scale(GameObject gameObject, Vector3 to, float time, object[] optional) { scale(gameObject, to, time, Hash(optional)); }
+	public static void scale(GameObject gameObject, Vector3 to, float time, object[] optional) { scale(gameObject, to, time, Tween.Hash(optional)); }
 
 	/// <summary>Turns the object to these world euler angles the short way round.</summary>
 	public static void rotate(GameObject gameObject, Vector3 to, float time, Hashtable optional)
@@ -91,20 +91,13 @@ public static class LeanTween
 
 	public static void value(GameObject gameObject, string callOnUpdate, float from, float to, float time, object[] optional)
 	{
-		value(gameObject, callOnUpdate, from, to, time, Hash(optional));
+		value(gameObject, callOnUpdate, from, to, time, Tween.Hash(optional));
 	}
 
 	/// <summary>Stops the object's tweens where they are, without their callbacks.</summary>
 	public static void cancel(GameObject gameObject) { Tween.Stop(gameObject, false); }
 
 	public static bool isTweening(GameObject gameObject) { return Tween.IsRunning(gameObject, false); }
-
-	static Hashtable Hash(object[] optional)
-	{
-		Hashtable hash = new Hashtable();
-		for (int i = 0; i + 1 < optional.Length; i += 2) hash[optional[i]] = optional[i + 1];
-		return hash;
-	}
 
 	static void Towards(GameObject go, Vector3 to, float time, Hashtable optional, Func<Transform, Vector3> get, Action<Transform, Vector3> put)
 	{
@@ -176,6 +169,14 @@ internal sealed class Tween
 		this.gameObject = gameObject;
 		this.iTween = iTween;
 		onCompleteTarget = gameObject;
+	}
+
+	/// <summary>Options given as a key/value list, as a Hashtable.</summary>
+	internal static Hashtable Hash(object[] args)
+	{
+		Hashtable hash = new Hashtable();
+		for (int i = 0; i + 1 < args.Length; i += 2) hash[args[i]] = args[i + 1];
+		return hash;
 	}
 
 	internal static void Start(Tween t) { running.Add(t); }

@@ -10,12 +10,7 @@ public class iTween
 {
 	public enum EaseType { linear }
 
-	public static Hashtable Hash(params object[] args)
-	{
-		Hashtable h = new Hashtable();
-		for (int i = 0; i + 1 < args.Length; i += 2) h[args[i]] = args[i + 1];
-		return h;
-	}
+	public static Hashtable Hash(params object[] args) { return Tween.Hash(args); }
 
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
