@@ -52,9 +52,9 @@ public class UnityInputDetectorBehaviour : MonoBehaviour
 		}
 		handledFrame = Time.frameCount;
 
-		List<UnityInputDetectorTouch> touches = new List<UnityInputDetectorTouch>();
+		List<UnityInputDetectorTouch> touches;
 		if (InputChecker.GetTouchDown()) {
-			touchedDetectors = FindTouchedDetectors(touches);
+			touchedDetectors = FindTouchedDetectors(out touches);
 			// A handler may switch input off (a scene load); the rest of the touch is dropped then.
 			for (int i = 0; i < touchedDetectors.Count && inputEnabled; i++) {
 				if (touchedDetectors[i].OnTouch != null) {
@@ -64,7 +64,7 @@ public class UnityInputDetectorBehaviour : MonoBehaviour
 		}
 
 		if (InputChecker.GetTouchUp()) {
-			List<UnityInputDetectorBehaviour> detectors = FindTouchedDetectors(touches);
+			List<UnityInputDetectorBehaviour> detectors = FindTouchedDetectors(out touches);
 			for (int i = 0; i < detectors.Count && inputEnabled; i++) {
 				if (touchedDetectors.Contains(detectors[i]) && detectors[i].OnTouchAndRelease != null) {
 					detectors[i].OnTouchAndRelease(touches[i]);
@@ -82,11 +82,12 @@ public class UnityInputDetectorBehaviour : MonoBehaviour
 
 	/// <summary>
 	/// Camera.main is cast first, so a detector seen by several cameras gets the main camera's hit
-	/// point. Cameras that draw into a texture are not on screen and are skipped.
+	/// point. Cameras that draw into a texture are not on screen and are skipped. Each detector's
+	/// touch is at the same index in touches.
 	/// </summary>
-	private static List<UnityInputDetectorBehaviour> FindTouchedDetectors(List<UnityInputDetectorTouch> touches) {
+	private static List<UnityInputDetectorBehaviour> FindTouchedDetectors(out List<UnityInputDetectorTouch> touches) {
 		List<UnityInputDetectorBehaviour> detectors = new List<UnityInputDetectorBehaviour>();
-		touches.Clear();
+		touches = new List<UnityInputDetectorTouch>();
 
 		List<Camera> cameras = new List<Camera>(Camera.allCameras);
 		if (Camera.main != null) {
