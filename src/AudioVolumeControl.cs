@@ -45,9 +45,21 @@ public class AudioVolumeControl : MonoBehaviour
 		controls.Remove(this);
 	}
 
+	void Start()
+	{
+		ApplyVolume();
+	}
+
+	/// <summary>
+	/// Only a running fade changes the volume from frame to frame; everything else applies it
+	/// when it changes.
+	/// </summary>
 	void Update()
 	{
-		Step(Time.deltaTime);
+		if (relativeVolume != fadeTarget)
+		{
+			Step(Time.deltaTime);
+		}
 	}
 
 	/// <summary>
