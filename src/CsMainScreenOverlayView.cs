@@ -15,11 +15,6 @@ public class CsMainScreenOverlayView : MonoBehaviour
 	private Vector3 hiddenPosition;
 	private bool isShown;
 
-	/// <summary>
-	/// Seconds since the animation began, or below 0 while none runs.
-	/// </summary>
-	private float animateInTimer = -1f;
-
 	public static CsMainScreenOverlayView Create(Camera camera)
 	{
 		GameObject overlay = new GameObject("CsMainScreenOverlay");
@@ -49,7 +44,13 @@ public class CsMainScreenOverlayView : MonoBehaviour
 		isShown = true;
 		parentsButton.gameObject.SetActive(true);
 		parentsButton.transform.localPosition = animate ? hiddenPosition : shownPosition;
-		animateInTimer = animate ? 0f : -1f;
+
+		if (animate)
+		{
+			LeanTweenParams slide = new LeanTweenParams();
+			slide.easeType = LeanTweenType.easeOutQuad;
+			LeanTween.moveLocal(parentsButton.gameObject, shownPosition, animateInTime, slide.ToHash());
+		}
 	}
 
 	public bool IsShown()
@@ -59,19 +60,6 @@ public class CsMainScreenOverlayView : MonoBehaviour
 
 	public bool IsAnimating()
 	{
-		return animateInTimer >= 0f;
-	}
-
-	void Update()
-	{
-		if (animateInTimer < 0f)
-			return;
-
-		animateInTimer += Time.deltaTime;
-		float t = Mathf.Clamp01(animateInTimer / animateInTime);
-		parentsButton.transform.localPosition = Vector3.Lerp(hiddenPosition, shownPosition, t * (2f - t));
-
-		if (t >= 1f)
-			animateInTimer = -1f;
+		return LeanTween.isTweening(parentsButton.gameObject);
 	}
 }
