@@ -33,7 +33,7 @@ public static class LeanTween
 
 	public static void moveLocal(GameObject gameObject, Vector3 to, float time, object[] optional) { moveLocal(gameObject, to, time, Tween.Hash(optional)); }
 
-	public static void moveLocalX(GameObject gameObject, float to, float time) { Along(gameObject, new Vector3(1, 0, 0), to, time, null, false); }
+	public static void moveLocalX(GameObject gameObject, float to, float time) { Along(gameObject, Vector3.right, to, time, null, false); }
 	public static void moveLocalY(GameObject gameObject, float to, float time, Hashtable optional) { Along(gameObject, Vector3.up, to, time, optional, false); }
 	public static void moveLocalZ(GameObject gameObject, float to, float time) { moveLocalZ(gameObject, to, time, null); }
 	public static void moveLocalZ(GameObject gameObject, float to, float time, Hashtable optional) { Along(gameObject, Vector3.forward, to, time, optional, false); }
