@@ -70,6 +70,14 @@ namespace Play
 			return camera;
 		}
 
+		/// <summary>A camera that only gives a pose: TargetCamera untags and disables it.</summary>
+		public static Camera PoseCamera(string name, GameObject parent, Vector3 position, Vector3 lookAt)
+		{
+			Camera camera = Camera(name, parent, position, lookAt);
+			camera.gameObject.AddComponent<TargetCamera>();
+			return camera;
+		}
+
 		public static BoxCollider Box(GameObject go, Vector3 size, Vector3? center = null, bool trigger = false)
 		{
 			BoxCollider box = go.AddComponent<BoxCollider>();

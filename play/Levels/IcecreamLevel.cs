@@ -51,8 +51,8 @@ namespace Play
 				sights[i] = Play.Build.Object("Sight" + i, sightsRoot, new Vector3(i * SightSpacing, 0, 0)).AddComponent<MakeIcecreamSight>();
 
 			GameObject rig = Play.Build.Object("CameraRig");
-			Camera shopCamera = PoseCamera("ShopCamera", rig, Vector3.zero, Vector3.forward);
-			Camera eatCamera = PoseCamera("EatCamera", rig, new Vector3(0, -0.3f, 2), new Vector3(0, -0.3f, 3));
+			Camera shopCamera = Play.Build.PoseCamera("ShopCamera", rig, Vector3.zero, Vector3.forward);
+			Camera eatCamera = Play.Build.PoseCamera("EatCamera", rig, new Vector3(0, -0.3f, 2), new Vector3(0, -0.3f, 3));
 			GameObject dragPlane = Play.Build.Object("DragPlane", rig, new Vector3(0, 0, 4.5f));
 			Collider dragCollider = Play.Build.Box(dragPlane, new Vector3(40, 20, 0.05f));
 			GameObject releasePanel = Play.Build.Object("ReleasePanel", rig, new Vector3(0, 0.8f, 4));
@@ -233,7 +233,7 @@ namespace Play
 				("drawerOpenPosition", Play.Build.Object("DrawerOpen", register, new Vector3(0, -0.4f, -0.8f)).transform),
 				("drawerClosePosition", Play.Build.Object("DrawerClosed", register, new Vector3(0, -0.4f, 0)).transform),
 				("coinReleasePosition", Play.Build.Object("CoinRelease", register, new Vector3(0, -0.2f, -0.8f)).transform));
-			Play.Build.Add<CashRegisterScene>(pay, ("startCamera", PoseCamera("RegisterCamera", pay, new Vector3(-10, 0, 0), new Vector3(-10, 0, 1))),
+			Play.Build.Add<CashRegisterScene>(pay, ("startCamera", Play.Build.PoseCamera("RegisterCamera", pay, new Vector3(-10, 0, 0), new Vector3(-10, 0, 1))),
 				("sceneType", SceneType.CashRegisterScene), ("cameraDrag", rig.GetComponent<CameraDrag>()));
 
 			// Scenery: the sky that follows the balls' colours and showers sprinkles, background walkers, clouds,
@@ -292,14 +292,6 @@ namespace Play
 		}
 
 		// ---- level parts ----
-
-		/// <summary>A camera that only gives a pose (TargetCamera turns it off).</summary>
-		static Camera PoseCamera(string name, GameObject parent, Vector3 position, Vector3 lookAt)
-		{
-			Camera camera = Play.Build.Camera(name, parent, position, lookAt);
-			camera.gameObject.AddComponent<TargetCamera>();
-			return camera;
-		}
 
 		/// <summary>A bottle that is dragged by touch, with a model that shakes; its collider blocks camera swipes.</summary>
 		static GameObject Bottle(string name, GameObject parent, int sight, int side)

@@ -34,8 +34,8 @@ namespace Play
 			BuildSounds(mainCamera);
 
 			GameObject scene = Play.Build.Object("KitchenScene");
-			Camera startCamera = PoseCamera("KitchenCamera", scene, new Vector3(0, 0, -10), new Vector3(0, 0, 0));
-			Camera focusCamera = PoseCamera("FocusCamera", scene, new Vector3(0, 1.5f, -5), new Vector3(0, 1.5f, 3));
+			Camera startCamera = Play.Build.PoseCamera("KitchenCamera", scene, new Vector3(0, 0, -10), new Vector3(0, 0, 0));
+			Camera focusCamera = Play.Build.PoseCamera("FocusCamera", scene, new Vector3(0, 1.5f, -5), new Vector3(0, 1.5f, 3));
 
 			GameObject dragPlane = Play.Build.Object("DragPlane", scene, new Vector3(0, 0, -2));
 			Collider[] dragColliders = { Play.Build.Box(dragPlane, new Vector3(60, 30, 0.1f)) };
@@ -56,7 +56,7 @@ namespace Play
 			// background fades its shadow in and turns on the ice-cream camera.
 			Vector3 show = new Vector3(0, 1.5f, -1);
 			GameObject showScene = Play.Build.Object("ShowNewTasteScene");
-			Camera showCamera = PoseCamera("ShowCamera", showScene, show + new Vector3(0, 0, -4), show);
+			Camera showCamera = Play.Build.PoseCamera("ShowCamera", showScene, show + new Vector3(0, 0, -4), show);
 			GameObject showPosition = Play.Build.Object("ShowPosition", showScene, show);
 			GameObject backGround = Play.Build.Camera("ShowBackGround", showScene, show + new Vector3(0, 0, -4), show).gameObject;
 			backGround.GetComponent<Camera>().enabled = false;
@@ -185,14 +185,6 @@ namespace Play
 			Play.Build.Box(go, new Vector3(18, 1, 1), new Vector3(0, 0, 6), true);
 			go.AddComponent<Rigidbody>().isKinematic = true;
 			return go.AddComponent<SwapPageTrigger>();
-		}
-
-		/// <summary>A pose-only camera for CameraHelper (TargetCamera turns it off).</summary>
-		static Camera PoseCamera(string name, GameObject parent, Vector3 position, Vector3 lookAt)
-		{
-			Camera camera = Play.Build.Camera(name, parent, position, lookAt);
-			camera.gameObject.AddComponent<TargetCamera>();
-			return camera;
 		}
 
 		static GameObject MeshObject(string name, GameObject parent, Vector3 localPosition)

@@ -29,8 +29,8 @@ namespace Play
 			Camera main = Play.Build.Camera("Main Camera", null, new Vector3(0, 1, -16), new Vector3(0, 1, 0), 60f, true);
 
 			GameObject intro = Play.Build.Object("IntroScene");
-			Camera startCamera = PoseCamera("IntroStartCamera", intro, new Vector3(0, 1, -16), new Vector3(0, 1, 0));
-			Camera focusCamera = PoseCamera("IntroFocusCamera", intro, new Vector3(0, 0.5f, -10), new Vector3(0, 0.5f, 0));
+			Camera startCamera = Play.Build.PoseCamera("IntroStartCamera", intro, new Vector3(0, 1, -16), new Vector3(0, 1, 0));
+			Camera focusCamera = Play.Build.PoseCamera("IntroFocusCamera", intro, new Vector3(0, 0.5f, -10), new Vector3(0, 0.5f, 0));
 
 			GameObject start = Play.Build.Object("StartButton", null, new Vector3(0, -3, 0));
 			Play.Build.Box(start, new Vector3(3, 1.2f, 0.2f));
@@ -69,14 +69,6 @@ namespace Play
 
 			BuildScenery();
 			BuildSounds(main);
-		}
-
-		/// <summary>A camera that only gives a pose: TargetCamera untags and disables it.</summary>
-		static Camera PoseCamera(string name, GameObject parent, Vector3 position, Vector3 lookAt)
-		{
-			Camera camera = Play.Build.Camera(name, parent, position, lookAt);
-			camera.gameObject.AddComponent<TargetCamera>();
-			return camera;
 		}
 
 		/// <summary>
