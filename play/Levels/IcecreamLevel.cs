@@ -306,14 +306,17 @@ namespace Play
 			return bottle;
 		}
 
-		/// <summary>A sound dictionary loaded when the main camera comes in range; every source has a volume control.</summary>
+		/// <summary>
+		/// A sound dictionary loaded when the main camera comes in range; every source has a volume control. The music
+		/// source does not loop until IcecreamScene plays it, so its clip arriving does not start it before the fade-in.
+		/// </summary>
 		static void SoundDictionary(GameObject parent, string dictionary, string[] names)
 		{
 			GameObject container = Play.Build.Object(dictionary, parent);
 			foreach (string name in names)
 			{
 				GameObject source = Play.Build.Object(name, container);
-				source.AddComponent<AudioSource>().loop = name == "music";
+				source.AddComponent<AudioSource>();
 				Play.Build.Add<AudioVolumeControl>(source, ("isMusic", name == "music"));
 			}
 			Play.Build.Add<SoundDictionaryContainer>(container, ("dataName", DataName(dictionary)), ("dictionaryName", dictionary));
