@@ -1,6 +1,7 @@
 // Helpers for the level and prefab builders: objects, components with their serialized fields set by name, and
 // the plain engine parts (cameras, colliders, clips).
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -93,6 +94,35 @@ namespace Play
 			sphere.radius = radius;
 			sphere.isTrigger = trigger;
 			return sphere;
+		}
+
+		/// <summary>
+		/// A sound dictionary: a source per sound, each with a volume control (the "music" source follows the music
+		/// volume), whose clips come from the soundsdata/dataName prefab when a DynamicSoundLoader reaches it. No source
+		/// loops before the game plays it, so a clip arriving does not start it before the game's fade-in.
+		/// </summary>
+		public static GameObject SoundDictionary(string name, GameObject parent, Vector3 localPosition, string dataName, string dictionaryName,
+			IEnumerable<string> sounds)
+		{
+			GameObject go = Object(name, parent, localPosition);
+			foreach (string sound in sounds)
+			{
+				GameObject source = Object(sound, go);
+				source.AddComponent<AudioSource>();
+				Add<AudioVolumeControl>(source, ("isMusic", sound == "music"));
+			}
+			Add<SoundDictionaryContainer>(go, ("dataName", dataName), ("dictionaryName", dictionaryName));
+			return go;
+		}
+
+		/// <summary>A soundsdata prefab: a SoundHolder with a clip of each name and length (seconds).</summary>
+		public static GameObject SoundData(Dictionary<string, float> lengths)
+		{
+			Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
+			foreach (KeyValuePair<string, float> sound in lengths) clips[sound.Key] = new AudioClip(sound.Key, sound.Value);
+			GameObject data = Object("SoundData");
+			data.AddComponent<SoundHolder>().ResetSounds(clips);
+			return data;
 		}
 
 		/// <summary>A legacy animation clip with events at the given times (seconds, method name).</summary>

@@ -40,8 +40,9 @@ namespace Play
 			// Sound first: the "shop" dictionary is the first one the loader activates, before the music is asked for.
 			Camera main = Play.Build.Camera("Main Camera", null, Vector3.zero, Vector3.forward, 60f, true);
 			GameObject sounds = Play.Build.Object("Sounds", null, new Vector3(15, 0, 5));
-			SoundDictionary(sounds, "shop", shopSounds);
-			foreach (string dictionary in effectDictionaries) SoundDictionary(sounds, dictionary, EffectNames());
+			Play.Build.SoundDictionary("shop", sounds, Vector3.zero, "shop", "shop", shopSounds);
+			foreach (string dictionary in effectDictionaries)
+				Play.Build.SoundDictionary(dictionary, sounds, Vector3.zero, DataName(dictionary), dictionary, EffectNames());
 			Play.Build.Add<DynamicSoundLoader>(sounds, ("referenceObject", main.transform));
 
 			// The sights and the camera rig with what moves with the view.
@@ -270,8 +271,9 @@ namespace Play
 		/// <summary>The prefabs this level loads by path, and its own templates (balls, syrup, sprinkles, ...).</summary>
 		public static void RegisterPrefabs()
 		{
-			Host.RegisterPrefab("soundsdata/shop", () => SoundData(shopSounds));
-			foreach (string dictionary in effectDictionaries) Host.RegisterPrefab("soundsdata/" + DataName(dictionary), () => SoundData(EffectNames()));
+			Host.RegisterPrefab("soundsdata/shop", () => Play.Build.SoundData(Lengths(shopSounds)));
+			foreach (string dictionary in effectDictionaries)
+				Host.RegisterPrefab("soundsdata/" + DataName(dictionary), () => Play.Build.SoundData(Lengths(EffectNames())));
 			foreach (AnimalType type in backGroundAnimals)
 			{
 				AnimalType t = type;
@@ -304,22 +306,6 @@ namespace Play
 			bottle.AddComponent<Drag>();
 			Play.Build.Object("Model", bottle).AddComponent<Animation>().AddClip(Play.Build.Clip("shake", 0.5f, false));
 			return bottle;
-		}
-
-		/// <summary>
-		/// A sound dictionary loaded when the main camera comes in range; every source has a volume control. The music
-		/// source does not loop until IcecreamScene plays it, so its clip arriving does not start it before the fade-in.
-		/// </summary>
-		static void SoundDictionary(GameObject parent, string dictionary, string[] names)
-		{
-			GameObject container = Play.Build.Object(dictionary, parent);
-			foreach (string name in names)
-			{
-				GameObject source = Play.Build.Object(name, container);
-				source.AddComponent<AudioSource>();
-				Play.Build.Add<AudioVolumeControl>(source, ("isMusic", name == "music"));
-			}
-			Play.Build.Add<SoundDictionaryContainer>(container, ("dataName", DataName(dictionary)), ("dictionaryName", dictionary));
 		}
 
 		/// <summary>The kitchen has effect dictionaries of the same names, so the shop's sound data has its own names.</summary>
@@ -355,13 +341,12 @@ namespace Play
 
 		// ---- prefabs ----
 
-		static GameObject SoundData(string[] names)
+		/// <summary>The shop's clip lengths: the music lasts a minute, every other sound half a second.</summary>
+		static Dictionary<string, float> Lengths(string[] names)
 		{
-			GameObject data = Play.Build.Object("SoundData");
-			Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
-			foreach (string name in names) clips[name] = new AudioClip(name, name == "music" ? 60f : 0.5f);
-			data.AddComponent<SoundHolder>().ResetSounds(clips);
-			return data;
+			Dictionary<string, float> lengths = new Dictionary<string, float>();
+			foreach (string name in names) lengths[name] = name == "music" ? 60f : 0.5f;
+			return lengths;
 		}
 
 		/// <summary>A background animal: walks with foot-step events and hums now and then.</summary>

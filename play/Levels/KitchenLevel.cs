@@ -207,23 +207,12 @@ namespace Play
 		/// </summary>
 		static void BuildSounds(GameObject mainCamera)
 		{
-			SoundDictionary("KitchenSounds", "kitchen", "kitchen", KitchenClips());
-			SoundDictionary("BallEffectSounds", "kitchenballeffect", "balleffect", EffectClips(BallSoundPrefix));
-			SoundDictionary("DecorationEffectSounds", "kitchendecorationeffect", "decorationeffect", EffectClips(AddOnSoundPrefix));
+			Vector3 nearCamera = new Vector3(0, 0, -8);
+			Play.Build.SoundDictionary("KitchenSounds", null, nearCamera, "kitchen", "kitchen", KitchenClips().Keys);
+			Play.Build.SoundDictionary("BallEffectSounds", null, nearCamera, "kitchenballeffect", "balleffect", EffectClips(BallSoundPrefix).Keys);
+			Play.Build.SoundDictionary("DecorationEffectSounds", null, nearCamera, "kitchendecorationeffect", "decorationeffect",
+				EffectClips(AddOnSoundPrefix).Keys);
 			Play.Build.Add<DynamicSoundLoader>(Play.Build.Object("SoundLoader"), ("referenceObject", mainCamera.transform));
-		}
-
-		/// <summary>A dictionary near the main camera with one source per sound; the clips come from soundsdata/dataName.</summary>
-		static void SoundDictionary(string name, string dataName, string dictionaryName, Dictionary<string, float> clips)
-		{
-			GameObject go = Play.Build.Object(name, null, new Vector3(0, 0, -8));
-			foreach (string sound in clips.Keys)
-			{
-				GameObject source = Play.Build.Object(sound, go);
-				source.AddComponent<AudioSource>();
-				Play.Build.Add<AudioVolumeControl>(source, ("isMusic", sound == "music"));
-			}
-			Play.Build.Add<SoundDictionaryContainer>(go, ("dataName", dataName), ("dictionaryName", dictionaryName));
 		}
 
 		/// <summary>Clip lengths in seconds: blendstart lasts the second before BlenderButton starts the loop.</summary>
@@ -263,9 +252,9 @@ namespace Play
 				piece.AddComponent<OriginalTasteSoundHelper>();
 				return piece;
 			});
-			Host.RegisterPrefab("soundsdata/kitchen", () => SoundsData("kitchen", KitchenClips()));
-			Host.RegisterPrefab("soundsdata/kitchenballeffect", () => SoundsData("kitchenballeffect", EffectClips(BallSoundPrefix)));
-			Host.RegisterPrefab("soundsdata/kitchendecorationeffect", () => SoundsData("kitchendecorationeffect", EffectClips(AddOnSoundPrefix)));
+			Host.RegisterPrefab("soundsdata/kitchen", () => Play.Build.SoundData(KitchenClips()));
+			Host.RegisterPrefab("soundsdata/kitchenballeffect", () => Play.Build.SoundData(EffectClips(BallSoundPrefix)));
+			Host.RegisterPrefab("soundsdata/kitchendecorationeffect", () => Play.Build.SoundData(EffectClips(AddOnSoundPrefix)));
 		}
 
 		/// <summary>
@@ -284,15 +273,6 @@ namespace Play
 			piece.AddComponent<Rigidbody>().isKinematic = true;
 			Play.Build.Sphere(piece, 0.5f);
 			return piece;
-		}
-
-		static GameObject SoundsData(string name, Dictionary<string, float> clips)
-		{
-			Dictionary<string, AudioClip> sounds = new Dictionary<string, AudioClip>();
-			foreach (KeyValuePair<string, float> clip in clips) sounds[clip.Key] = new AudioClip(clip.Key, clip.Value);
-			GameObject go = Play.Build.Object(name);
-			go.AddComponent<SoundHolder>().ResetSounds(sounds);
-			return go;
 		}
 	}
 }

@@ -4,6 +4,7 @@
 // DynamicSoundLoader from soundsdata/intro. The intro clip on the intro scene's object waves the panda at 3 s.
 // Touchable objects: StartButton (live after the wave), ResetButton (shown at the wave), Horn.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -14,11 +15,11 @@ namespace Play
 		/// <summary>Seconds into the intro clip when the panda waves (start button live, reset button shown).</summary>
 		public const float PandaWaveTime = 3f;
 
-		static readonly (string name, float length)[] introSounds =
+		static readonly Dictionary<string, float> introSounds = new Dictionary<string, float>
 		{
-			("music", 30f), ("horn", 0.8f), ("buscome", 2f), ("pandahello1", 1f), ("pandahello2", 1f), ("piglick", 0.5f),
-			("hippolick", 0.5f), ("pighappy", 1f), ("hippohappy", 1f), ("hippolaugh1", 0.7f), ("hippolaugh2", 0.7f),
-			("foot", 0.2f), ("pigsound", 0.5f), ("pigjump", 0.6f), ("hipporun", 1f)
+			{ "music", 30f }, { "horn", 0.8f }, { "buscome", 2f }, { "pandahello1", 1f }, { "pandahello2", 1f }, { "piglick", 0.5f },
+			{ "hippolick", 0.5f }, { "pighappy", 1f }, { "hippohappy", 1f }, { "hippolaugh1", 0.7f }, { "hippolaugh2", 0.7f },
+			{ "foot", 0.2f }, { "pigsound", 0.5f }, { "pigjump", 0.6f }, { "hipporun", 1f }
 		};
 
 		public static void Build()
@@ -124,21 +125,10 @@ namespace Play
 			return animal;
 		}
 
-		/// <summary>
-		/// The "intro" dictionary near the camera, loaded when the DynamicSoundLoader reaches it. The music source
-		/// is not looping until the intro plays it, so its clip arriving does not start it before the fade-in.
-		/// </summary>
+		/// <summary>The "intro" dictionary near the camera, loaded when the DynamicSoundLoader reaches it.</summary>
 		static void BuildSounds(Camera main)
 		{
-			GameObject sounds = Play.Build.Object("IntroSounds", null, new Vector3(0, 1, -8));
-			foreach ((string name, float length) in introSounds)
-			{
-				GameObject source = Play.Build.Object(name, sounds);
-				source.AddComponent<AudioSource>();
-				source.AddComponent<AudioVolumeControl>().isMusic = name == "music";
-			}
-			Play.Build.Add<SoundDictionaryContainer>(sounds, ("dataName", "intro"), ("dictionaryName", "intro"));
-
+			Play.Build.SoundDictionary("IntroSounds", null, new Vector3(0, 1, -8), "intro", "intro", introSounds.Keys);
 			Play.Build.Add<DynamicSoundLoader>(Play.Build.Object("DynamicSoundLoader"), ("referenceObject", main.transform));
 		}
 
@@ -148,7 +138,7 @@ namespace Play
 		/// </summary>
 		public static void RegisterPrefabs()
 		{
-			Host.RegisterPrefab("soundsdata/intro", () => SoundData("intro", introSounds));
+			Host.RegisterPrefab("soundsdata/intro", () => Play.Build.SoundData(introSounds));
 
 			foreach (AddOnSutffType addOn in Enum.GetValues(typeof(AddOnSutffType)))
 				Placeholder("texture/decoration/", addOn.ToString().ToLower());
@@ -171,16 +161,6 @@ namespace Play
 		static void Placeholder(string folder, string name)
 		{
 			Host.RegisterAsset(folder + name, () => new Texture2D(4, 4, TextureFormat.RGB24, false) { name = name });
-		}
-
-		/// <summary>A soundsdata prefab: a SoundHolder with a clip of each name.</summary>
-		public static GameObject SoundData(string name, (string name, float length)[] sounds)
-		{
-			GameObject data = Play.Build.Object(name);
-			System.Collections.Generic.Dictionary<string, AudioClip> clips = new System.Collections.Generic.Dictionary<string, AudioClip>();
-			foreach ((string soundName, float length) in sounds) clips[soundName] = new AudioClip(soundName, length);
-			data.AddComponent<SoundHolder>().ResetSounds(clips);
-			return data;
 		}
 	}
 }
