@@ -115,6 +115,14 @@ namespace Play
 			return go;
 		}
 
+		/// <summary>A source that has its clip already: half a second of the same name.</summary>
+		public static AudioSource Source(string name, GameObject parent)
+		{
+			AudioSource source = Object(name, parent).AddComponent<AudioSource>();
+			source.clip = new AudioClip(name, 0.5f);
+			return source;
+		}
+
 		/// <summary>A soundsdata prefab: a SoundHolder with a clip of each name and length (seconds).</summary>
 		public static GameObject SoundData(Dictionary<string, float> lengths)
 		{

@@ -360,16 +360,9 @@ namespace Play
 			clip.AddEvent(0.75f, "OnAnimationEvent", "OnRightFootGrounded");
 			walk.AddClip(clip);
 			walk.playAutomatically = true;
-			Play.Build.Add<BackGroundSoundHelper>(animal, ("leftFootSound", Source(animal, "leftfoot")),
-				("rightFootSound", Source(animal, "rightfoot")), ("humming", Source(animal, "humming")));
+			Play.Build.Add<BackGroundSoundHelper>(animal, ("leftFootSound", Play.Build.Source("leftfoot", animal)),
+				("rightFootSound", Play.Build.Source("rightfoot", animal)), ("humming", Play.Build.Source("humming", animal)));
 			return animal;
-		}
-
-		static AudioSource Source(GameObject parent, string name)
-		{
-			AudioSource source = Play.Build.Object(name, parent).AddComponent<AudioSource>();
-			source.clip = new AudioClip(name, 0.5f);
-			return source;
 		}
 
 		/// <summary>

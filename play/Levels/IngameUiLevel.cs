@@ -35,12 +35,7 @@ namespace Play
 
 			// Registered at once with its clips: it lives in no level that a DynamicSoundLoader measures from.
 			GameObject sounds = Play.Build.Object("UISounds", root);
-			foreach (string name in new[] { "home", "done" })
-			{
-				GameObject source = Play.Build.Object(name, sounds);
-				source.AddComponent<AudioSource>().clip = new AudioClip(name, 0.5f);
-				source.AddComponent<AudioVolumeControl>();
-			}
+			foreach (string name in new[] { "home", "done" }) Play.Build.Source(name, sounds).gameObject.AddComponent<AudioVolumeControl>();
 			Play.Build.Add<SoundDictionaryContainer>(sounds, ("dataName", "ui"), ("dictionaryName", "ui"), ("registerAudioSourcesOnStart", true));
 
 			// SuperAwesomeManager keeps this whole object, so the billing manager that both ads managers read every
