@@ -6,8 +6,8 @@ namespace Play
 {
 	public static class AnimalPrefab
 	{
-		// The manager never picks None or Giraffe.
-		static readonly AnimalType[] types = { AnimalType.Pig, AnimalType.Hippo, AnimalType.Bear, AnimalType.Cow };
+		/// <summary>The animals that the customer manager and the background generator pick: all but None and Giraffe.</summary>
+		public static readonly AnimalType[] Types = { AnimalType.Pig, AnimalType.Hippo, AnimalType.Bear, AnimalType.Cow };
 
 		// The Animator states that play once (seconds) before going back to Idle; Walk loops.
 		static readonly (string state, float length)[] oneShots =
@@ -18,7 +18,7 @@ namespace Play
 
 		public static void Register()
 		{
-			foreach (AnimalType type in types)
+			foreach (AnimalType type in Types)
 			{
 				AnimalType t = type;
 				Host.RegisterPrefab("prefab/animal/" + t, () => Create(t));

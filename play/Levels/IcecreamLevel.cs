@@ -30,8 +30,6 @@ namespace Play
 		static readonly string[] effectDictionaries = { "balleffect", "syrupeffect", "sprinkleeffect", "decorationeffect" };
 		static readonly string[] decorationTypes = { "Candy", "Chocolate", "Fruit", "Flag" };
 		const int DecorationAmount = 3;
-		// The background animals the generator may pick: every AnimalType but Giraffe and None.
-		static readonly AnimalType[] backGroundAnimals = { AnimalType.Pig, AnimalType.Hippo, AnimalType.Bear, AnimalType.Cow };
 
 		public static void Build()
 		{
@@ -274,7 +272,7 @@ namespace Play
 			Host.RegisterPrefab("soundsdata/shop", () => Play.Build.SoundData(Lengths(shopSounds)));
 			foreach (string dictionary in effectDictionaries)
 				Host.RegisterPrefab("soundsdata/" + DataName(dictionary), () => Play.Build.SoundData(Lengths(EffectNames())));
-			foreach (AnimalType type in backGroundAnimals)
+			foreach (AnimalType type in AnimalPrefab.Types)
 			{
 				AnimalType t = type;
 				Host.RegisterPrefab("prefab/backgroundobject/BackGround" + t, () => BackGroundAnimal(t));
