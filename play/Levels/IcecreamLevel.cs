@@ -25,7 +25,7 @@ namespace Play
 		{
 			"music", "done", "pickball", "ballbuild1", "ballbuild2", "ballbuild3", "ballbuild4", "ballvariation1",
 			"ballvariation2", "balldrop", "poursyrup", "poursprinkle", "confetti", "draweropen", "drawerclose",
-			"coinsondrawer", "coinone", "cointwo", "coinseveral"
+			"coinone", "cointwo", "coinseveral"
 		};
 		static readonly string[] effectDictionaries = { "balleffect", "syrupeffect", "sprinkleeffect", "decorationeffect" };
 		static readonly string[] decorationTypes = { "Candy", "Chocolate", "Fruit", "Flag" };
@@ -190,7 +190,7 @@ namespace Play
 			}
 			DecorationManager decorationManager = decorationRoot.AddComponent<DecorationManager>();
 
-			Play.Build.Add<CameraDrag>(rig, ("sightToStart", 0), ("dragPlane", dragPlane.transform), ("liftLimit", sights[0].transform),
+			Play.Build.Add<CameraDrag>(rig, ("dragPlane", dragPlane.transform), ("liftLimit", sights[0].transform),
 				("rightLimit", sights[sights.Length - 1].transform), ("sights", sights), ("cameraMoveDetector", dragChecker),
 				("pageHelperChecker", rig.transform), ("syrupCamera", syrupCamera));
 

@@ -36,7 +36,7 @@ namespace Play
 			// Registered at once with its clips: it lives in no level that a DynamicSoundLoader measures from.
 			GameObject sounds = Play.Build.Object("UISounds", root);
 			foreach (string name in new[] { "home", "done" }) Play.Build.Source(name, sounds).gameObject.AddComponent<AudioVolumeControl>();
-			Play.Build.Add<SoundDictionaryContainer>(sounds, ("dataName", "ui"), ("dictionaryName", "ui"), ("registerAudioSourcesOnStart", true));
+			Play.Build.Add<SoundDictionaryContainer>(sounds, ("dictionaryName", "ui"), ("registerAudioSourcesOnStart", true));
 
 			// SuperAwesomeManager keeps this whole object, so the billing manager that both ads managers read every
 			// frame lives on with it.

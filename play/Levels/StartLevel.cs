@@ -49,15 +49,11 @@ namespace Play
 			Play.Build.Object("StartScreenImage", startScreen).AddComponent<MeshRenderer>();
 			IntroStartScreen introStartScreen = startScreen.AddComponent<IntroStartScreen>();
 
-			GameObject backGround = Play.Build.Object("IntroBackGround", null, new Vector3(0, 1, 5));
-			IntroBackGround introBackGround = Play.Build.Add<IntroBackGround>(backGround, ("backGround", backGround.AddComponent<MeshRenderer>()));
-
 			UnityEvent onPandaWave = new UnityEvent();
 			onPandaWave.AddListener(resetButton.ShowButton);
 			IntroScene introScene = Play.Build.Add<IntroScene>(intro, ("startCamera", startCamera), ("sceneType", SceneType.IntroScene),
-				("focusCamera", focusCamera), ("focusDelay", 1f), ("busSoundDelay", 0.5f), ("resetButton", resetButton),
-				("startButton", startInput), ("backGround", introBackGround), ("startScreen", introStartScreen),
-				("OnPandaWaveHandle", onPandaWave));
+				("focusCamera", focusCamera), ("focusDelay", 1f), ("busSoundDelay", 0.5f), ("startButton", startInput),
+				("startScreen", introStartScreen), ("OnPandaWaveHandle", onPandaWave));
 			// The intro's sound events reach the sound helper through the animation event receiver.
 			GameObject introSounds = Play.Build.Object("IntroSoundHelper", intro);
 			introSounds.AddComponent<IntroSoundHelper>();
@@ -120,7 +116,7 @@ namespace Play
 		{
 			GameObject animal = Play.Build.Object(name, null, position);
 			Play.Build.Object(name + "Hand", animal, new Vector3(0, 1, -0.3f));
-			animal.AddComponent<Animator>().SetDefaultState(0, "Idle");
+			animal.AddComponent<Animator>();
 			animal.AddComponent<IntroAnimal>();
 			return animal;
 		}
