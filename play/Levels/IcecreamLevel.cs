@@ -154,8 +154,7 @@ namespace Play
 			{
 				GameObject bottle = Bottle("SyrupBottle" + i, syrupRoot, 2, i);
 				SyrupEmitter emitter = Play.Build.Add<SyrupEmitter>(Play.Build.Object("Nozzle", bottle, new Vector3(0, 0.9f, 0)),
-					("timeDuration", 0.3f), ("triggerSpeed", 0.1f), ("colors", syrupColors[i]), ("syrupPrefab", syrupPrefab),
-					("soundEffectName", EffectPrefix), ("syrupSize", 1f));
+					("colors", syrupColors[i]), ("syrupPrefab", syrupPrefab), ("soundEffectName", EffectPrefix));
 				Play.Build.Add<SyrupBottle>(bottle, ("shakeDelay", 1f + i * 0.3f), ("emitter", emitter));
 			}
 			SyrupBottleManager syrupManager = syrupRoot.AddComponent<SyrupBottleManager>();
@@ -166,13 +165,13 @@ namespace Play
 			{
 				GameObject bottle = Bottle("SprinkleBottle" + i, sprinkleRoot, 3, i);
 				SprinkleEmitter emitter = Play.Build.Add<SprinkleEmitter>(Play.Build.Object("Nozzle", bottle, new Vector3(0, 0.9f, 0)),
-					("type", sprinkleTypes[i]), ("soundEffectName", EffectPrefix), ("forceOnY", 10f), ("timeDuration", 0.1f), ("triggerSpeed", 1f));
+					("type", sprinkleTypes[i]), ("soundEffectName", EffectPrefix), ("timeDuration", 0.1f), ("triggerSpeed", 1f));
 				Play.Build.Add<SprinkleBottle>(bottle, ("shakeDelay", 1f + i * 0.3f), ("emitter", emitter));
 			}
 			SprinkleBottleManager sprinkleManager = sprinkleRoot.AddComponent<SprinkleBottleManager>();
 			// Sprinkles go back under the pool when their ball goes; it is out of every camera's way, below the ice cream.
-			Play.Build.Add<ObjectsPoolerScript>(Play.Build.Object("SprinklePool", null, icecreamWorld + new Vector3(0, -40, 4)), ("pooledObject", Resources.Load(Template + "sprinkle")),
-				("pooledAmout", 20), ("willGrow", true));
+			Play.Build.Add<ObjectsPoolerScript>(Play.Build.Object("SprinklePool", null, icecreamWorld + new Vector3(0, -40, 4)),
+				("pooledObject", Resources.Load(Template + "sprinkle")), ("willGrow", true));
 
 			// Decoration boxes at sight 4; the decoration waiting in a box is the box's child.
 			GameObject decorationRoot = Play.Build.Object("Decorations");
@@ -198,7 +197,7 @@ namespace Play
 			Play.Build.Add<IcecreamScene>(Play.Build.Object("IcecreamScene"), ("startCamera", shopCamera),
 				("sceneType", SceneType.IcecreamScene), ("containerManager", containerManager));
 			GameObject make = Play.Build.Object("MakeIcecreamScene");
-			GravityController gravity = Play.Build.Add<GravityController>(make, ("maxChangeAngle", 10f));
+			GravityController gravity = make.AddComponent<GravityController>();
 			Play.Build.Add<ShopDoneButtonHintHelper>(make, ("hintInterval", 5f));
 			Play.Build.Add<MakeIcecreamScene>(make, ("startCamera", shopCamera), ("sceneType", SceneType.MakeIcecreamScene),
 				("gravityController", gravity), ("containerManager", containerManager), ("syrupManager", syrupManager),
@@ -375,7 +374,7 @@ namespace Play
 			Renderer visual = Play.Build.Object("BallVisual", ball).AddComponent<MeshRenderer>();
 			GameObject bounce = Play.Build.Object("BounceHelper", ball);
 			Play.Build.Object("Splash", bounce).AddComponent<ParticleSystem>();
-			Play.Build.Add<IcecreamBounceHelper>(bounce, ("minTriggerSpeed", 1f), ("speedFactor", 1f));
+			bounce.AddComponent<IcecreamBounceHelper>();
 
 			GameObject touch = Play.Build.Object("BallTouch", ball);
 			touch.layer = LayerMask.NameToLayer("icecreamball");
@@ -396,13 +395,12 @@ namespace Play
 			syrupCollider.radius = 0.35f;
 			syrupCollider.isTrigger = true;
 
-			Play.Build.Add<Drag>(ball, ("autoStartAndStop", true));
+			ball.AddComponent<Drag>();
 			Play.Build.Add<IcecreamPhysicsHelper>(ball, ("bounceHelper", bounce.GetComponent<IcecreamBounceHelper>()), ("maxDegree", 0.2f),
 				("maxDegreeSpeed", 5f));
 			LayerMask mask = (1 << LayerMask.NameToLayer("touchpanel")) | (1 << LayerMask.NameToLayer("releasepanel"));
 			Play.Build.Add<IcecreamBall>(ball, ("blockCollider", block.GetComponent<Collider>()), ("syrupCollider", syrupCollider),
-				("mask", mask), ("ballRenderer", visual), ("startSize", 0.8f), ("maxSize", 1.5f), ("growTime", 1f),
-				("eyeFollowObject", Play.Build.Object("EyeFollow", ball).transform));
+				("mask", mask), ("ballRenderer", visual), ("eyeFollowObject", Play.Build.Object("EyeFollow", ball).transform));
 			return ball;
 		}
 

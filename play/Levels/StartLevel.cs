@@ -109,7 +109,7 @@ namespace Play
 			GameObject lamp = Play.Build.Object("IntroLogoLamp", null, new Vector3(0, 4, 1));
 			lamp.AddComponent<SpriteRenderer>();
 			Play.Build.Add<IntroLogoLamp>(lamp, ("on", new Sprite { name = "lampon" }), ("off", new Sprite { name = "lampoff" }),
-				("blinkFrequency", 1f), ("startDelay", 0.5f));
+				("startDelay", 0.5f));
 		}
 
 		static GameObject IntroAnimal(string name, Vector3 position)
