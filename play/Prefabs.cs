@@ -11,6 +11,7 @@ namespace Play
 			StartLevel.RegisterPrefabs();
 			IcecreamLevel.RegisterPrefabs();
 			KitchenLevel.RegisterPrefabs();
+			IngameUiLevel.RegisterPrefabs();
 		}
 	}
 }

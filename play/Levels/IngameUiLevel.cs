@@ -10,7 +10,7 @@ namespace Play
 	public static class IngameUiLevel
 	{
 		/// <summary>Where the page dot template is registered: a prefab, so its script does not wake in the level.</summary>
-		const string PagePointPath = "play/ui/pagehelperpoint";
+		const string PagePointPath = "play/ingameui/pagehelperpoint";
 
 		public static void Build()
 		{
@@ -22,14 +22,14 @@ namespace Play
 
 			// The camera sees 5.77 units up and 10.26 to the side at the buttons' depth. A button is shown at local
 			// y -1 below its anchor at the top edge, and Done hides by sliding up to local y 1, off the screen.
-			Button<UIHomeButton>("HomeButton", Anchor(root, "HomeAnchor", -9f), UIButtonType.Home, true);
-			Button<UIBackButton>("BackButton", Anchor(root, "BackAnchor", -7.2f), UIButtonType.Back, false);
-			GameObject done = Button<UIDoneButton>("DoneButton", Anchor(root, "DoneAnchor", 9f), UIButtonType.Done, false);
+			GameObject home = Button<UIHomeButton>("HomeButton", Anchor(root, "HomeAnchor", -9f), UIButtonType.Home);
+			Play.Build.Set(home.GetComponent<UIHomeButton>(), "r", home.GetComponent<Renderer>());
+			Button<UIBackButton>("BackButton", Anchor(root, "BackAnchor", -7.2f), UIButtonType.Back);
+			GameObject done = Button<UIDoneButton>("DoneButton", Anchor(root, "DoneAnchor", 9f), UIButtonType.Done);
 			Animation doneAnimation = done.AddComponent<Animation>();
 			foreach (string clip in new[] { "wavedown", "clicked", "shake" }) doneAnimation.AddClip(new AnimationClip(clip, 0.5f, false));
 			Play.Build.Set(done.GetComponent<UIDoneButton>(), "clickEffect", Play.Build.Object("ClickEffect", done).AddComponent<ParticleSystem>());
 
-			Host.RegisterPrefab(PagePointPath, PagePoint);
 			Play.Build.Add<PagePositionHelper>(Play.Build.Object("PageHelper", root, new Vector3(0, -5, 0)),
 				("pointPrefab", ((GameObject)Resources.Load(PagePointPath)).GetComponent<PageHelperPoint>()));
 
@@ -46,19 +46,24 @@ namespace Play
 			ads.AddComponent<SuperAwesomeManagerLoader>();
 		}
 
+		/// <summary>The page dot template that PagePositionHelper copies.</summary>
+		public static void RegisterPrefabs()
+		{
+			Host.RegisterPrefab(PagePointPath, PagePoint);
+		}
+
 		static GameObject Anchor(GameObject root, string name, float x)
 		{
 			return Play.Build.Object(name, root, new Vector3(x, 5.6f, 0));
 		}
 
-		static GameObject Button<T>(string name, GameObject anchor, UIButtonType type, bool flipBlend) where T : UIButton
+		static GameObject Button<T>(string name, GameObject anchor, UIButtonType type) where T : UIButton
 		{
 			GameObject button = Play.Build.Object(name, anchor, new Vector3(0, -1, 0));
 			Play.Build.Box(button, new Vector3(1.4f, 1.4f, 0.2f));
-			MeshRenderer renderer = button.AddComponent<MeshRenderer>();
+			button.AddComponent<MeshRenderer>();
 			button.AddComponent<UnityInputDetectorBehaviour>();
-			T ui = Play.Build.Add<T>(button, ("type", type));
-			if (flipBlend) Play.Build.Set(ui, "r", renderer);
+			Play.Build.Add<T>(button, ("type", type));
 			return button;
 		}
 
