@@ -1,5 +1,5 @@
 // Helpers for the level and prefab builders: objects, components with their serialized fields set by name, and
-// the plain engine parts (cameras, colliders, clips).
+// the plain engine parts (cameras, colliders, sound sources and dictionaries, clips).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -27,48 +27,37 @@ namespace Play
 
 		public static void Set(object target, string name, object value)
 		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-				FieldInfo f = t.GetField(name, flags);
-				if (f != null)
-				{
-					f.SetValue(target, value);
-					return;
-				}
-				PropertyInfo p = t.GetProperty(name, flags);
-				if (p != null && p.CanWrite)
-				{
-					p.SetValue(target, value);
-					return;
-				}
-			}
-			throw new ArgumentException(target.GetType().Name + " has no field " + name);
+			MemberInfo member = Member(target, name);
+			if (member is FieldInfo field) field.SetValue(target, value);
+			else ((PropertyInfo)member).SetValue(target, value);
 		}
 
 		public static T Get<T>(object target, string name)
 		{
+			MemberInfo member = Member(target, name);
+			return (T)(member is FieldInfo field ? field.GetValue(target) : ((PropertyInfo)member).GetValue(target));
+		}
+
+		/// <summary>The field, or else the property, of that name on the target's class or the nearest base class.</summary>
+		static MemberInfo Member(object target, string name)
+		{
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			for (Type t = target.GetType(); t != null; t = t.BaseType)
 			{
-				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-				FieldInfo f = t.GetField(name, flags);
-				if (f != null) return (T)f.GetValue(target);
-				PropertyInfo p = t.GetProperty(name, flags);
-				if (p != null && p.CanRead) return (T)p.GetValue(target);
+				MemberInfo member = (MemberInfo)t.GetField(name, flags) ?? t.GetProperty(name, flags);
+				if (member != null) return member;
 			}
 			throw new ArgumentException(target.GetType().Name + " has no field " + name);
 		}
 
 		/// <summary>A camera at a position looking at a point; the main one is tagged "MainCamera".</summary>
-		public static Camera Camera(string name, GameObject parent, Vector3 position, Vector3 lookAt, float fieldOfView = 60f, bool main = false)
+		public static Camera Camera(string name, GameObject parent, Vector3 position, Vector3 lookAt, bool main = false)
 		{
 			GameObject go = Object(name, parent);
 			go.transform.position = position;
 			go.transform.LookAt(lookAt);
 			if (main) go.tag = "MainCamera";
-			Camera camera = go.AddComponent<Camera>();
-			camera.fieldOfView = fieldOfView;
-			return camera;
+			return go.AddComponent<Camera>();
 		}
 
 		/// <summary>A camera that only gives a pose: TargetCamera untags and disables it.</summary>

@@ -36,7 +36,7 @@ namespace Play
 			int touchpanel = LayerMask.NameToLayer("touchpanel");
 
 			// Sound first: the "shop" dictionary is the first one the loader activates, before the music is asked for.
-			Camera main = Play.Build.Camera("Main Camera", null, Vector3.zero, Vector3.forward, 60f, true);
+			Camera main = Play.Build.Camera("Main Camera", null, Vector3.zero, Vector3.forward, true);
 			GameObject sounds = Play.Build.Object("Sounds", null, new Vector3(15, 0, 5));
 			Play.Build.SoundDictionary("shop", sounds, Vector3.zero, "shop", "shop", shopSounds);
 			foreach (string dictionary in effectDictionaries)

@@ -30,7 +30,7 @@ namespace Play
 		public static void Build()
 		{
 			// The kitchen dictionary comes first so the sound loader activates it before KitchenScene plays its music.
-			GameObject mainCamera = Play.Build.Camera("Main Camera", null, new Vector3(0, 0, -10), new Vector3(0, 0, 0), 60f, true).gameObject;
+			GameObject mainCamera = Play.Build.Camera("Main Camera", null, new Vector3(0, 0, -10), new Vector3(0, 0, 0), true).gameObject;
 			BuildSounds(mainCamera);
 
 			GameObject scene = Play.Build.Object("KitchenScene");

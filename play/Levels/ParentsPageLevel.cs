@@ -11,7 +11,7 @@ namespace Play
 	{
 		public static void Build(bool landscape)
 		{
-			Play.Build.Camera("ParentsPageCamera", null, new Vector3(0, 0, -10), Vector3.zero, 60f, true);
+			Play.Build.Camera("ParentsPageCamera", null, new Vector3(0, 0, -10), Vector3.zero, true);
 			GameObject page = Play.Build.Object("ParentsPage");
 
 			// Landscape puts the three settings in a row, portrait in a column.

@@ -27,7 +27,7 @@ namespace Play
 			// SceneStepManager keeps its object alone: a reloaded copy destroys the whole object.
 			GameObject stepManager = Play.Build.Object("SceneStepManager");
 
-			Camera main = Play.Build.Camera("Main Camera", null, new Vector3(0, 1, -16), new Vector3(0, 1, 0), 60f, true);
+			Camera main = Play.Build.Camera("Main Camera", null, new Vector3(0, 1, -16), new Vector3(0, 1, 0), true);
 
 			GameObject intro = Play.Build.Object("IntroScene");
 			Camera startCamera = Play.Build.PoseCamera("IntroStartCamera", intro, new Vector3(0, 1, -16), new Vector3(0, 1, 0));
