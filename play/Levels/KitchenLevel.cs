@@ -30,8 +30,8 @@ namespace Play
 		public static void Build()
 		{
 			// The kitchen dictionary comes first so the sound loader activates it before KitchenScene plays its music.
-			GameObject mainCamera = Play.Build.Camera("Main Camera", null, new Vector3(0, 0, -10), new Vector3(0, 0, 0), true).gameObject;
-			BuildSounds(mainCamera);
+			Camera main = Play.Build.Camera("Main Camera", null, new Vector3(0, 0, -10), new Vector3(0, 0, 0), true);
+			BuildSounds(main);
 
 			GameObject scene = Play.Build.Object("KitchenScene");
 			Camera startCamera = Play.Build.PoseCamera("KitchenCamera", scene, new Vector3(0, 0, -10), new Vector3(0, 0, 0));
@@ -40,8 +40,7 @@ namespace Play
 			GameObject dragPlane = Play.Build.Object("DragPlane", scene, new Vector3(0, 0, -2));
 			Collider[] dragColliders = { Play.Build.Box(dragPlane, new Vector3(60, 30, 0.1f)) };
 
-			NewTaste newTaste;
-			BuildBlender(scene, out newTaste);
+			NewTaste newTaste = BuildBlender(scene);
 			TasteContainerManager containerManager;
 			SwapPageDragChecker dragChecker = BuildContainer(scene, dragColliders, out containerManager);
 			Play.Build.Add<KitchenScene>(scene, ("sceneType", SceneType.KitchenScene), ("startCamera", startCamera),
@@ -58,11 +57,12 @@ namespace Play
 			GameObject showScene = Play.Build.Object("ShowNewTasteScene");
 			Camera showCamera = Play.Build.PoseCamera("ShowCamera", showScene, show + new Vector3(0, 0, -4), show);
 			GameObject showPosition = Play.Build.Object("ShowPosition", showScene, show);
-			GameObject backGround = Play.Build.Camera("ShowBackGround", showScene, show + new Vector3(0, 0, -4), show).gameObject;
-			backGround.GetComponent<Camera>().enabled = false;
+			Camera backGroundCamera = Play.Build.Camera("ShowBackGround", showScene, show + new Vector3(0, 0, -4), show);
+			backGroundCamera.enabled = false;
+			GameObject backGround = backGroundCamera.gameObject;
 			SpriteRenderer shadow = Play.Build.Object("ShowShadow", backGround, new Vector3(0, 0, 8)).AddComponent<SpriteRenderer>();
 			ShowNewTasteBackGround showBackGround = Play.Build.Add<ShowNewTasteBackGround>(backGround,
-				("shadows", new[] { shadow }), ("icecreamCamera", backGround.GetComponent<Camera>()));
+				("shadows", new[] { shadow }), ("icecreamCamera", backGroundCamera));
 			Play.Build.Add<ShowNewTasteScene>(showScene, ("sceneType", SceneType.ShowNewTasteScene), ("startCamera", showCamera),
 				("taste", newTaste), ("backGround", showBackGround), ("showPosition", showPosition.transform));
 
@@ -76,8 +76,8 @@ namespace Play
 				("containerManager", containerManager));
 		}
 
-		/// <summary>The blender, a child of KitchenScene: its collider catches released pieces.</summary>
-		static Blender BuildBlender(GameObject scene, out NewTaste newTaste)
+		/// <summary>The blender, a child of KitchenScene, and the new taste it makes: its collider catches released pieces.</summary>
+		static NewTaste BuildBlender(GameObject scene)
 		{
 			GameObject blender = Play.Build.Object("Blender", scene, new Vector3(0, 2, 3));
 			blender.layer = LayerMask.NameToLayer("raycastreceiver");
@@ -89,8 +89,8 @@ namespace Play
 			Play.Build.Add<OriginalTasteSoundHelper>(jarBottom, ("allowSound", true));
 
 			GameObject taste = Play.Build.Object("NewTaste", blender, new Vector3(0, -1, 0));
-			MeshObject("NewTasteBall", taste, Vector3.zero);
-			newTaste = taste.AddComponent<NewTaste>();
+			Play.Build.Object("NewTasteBall", taste).AddComponent<MeshRenderer>();
+			NewTaste newTaste = taste.AddComponent<NewTaste>();
 
 			GameObject lid = Play.Build.Object("BlenderLid", blender, new Vector3(0, 2.5f, 0));
 			GameObject lidOpen = Play.Build.Object("LidOpenRotation", blender, new Vector3(0, 2.5f, 0));
@@ -104,22 +104,23 @@ namespace Play
 			// The crumbs sit beside the splash, not under it: its own particles all start with the splash.
 			GameObject splash = Play.Build.Object("BlenderSplash", blender, new Vector3(0, -0.5f, 0));
 			Play.Build.Add<BlenderSplash>(splash, ("minSpeed", 0.2f), ("maxSpeed", 2f), ("minEmitRate", 0f), ("maxEmitRate", 40f),
-				("frontSplash", MeshObject("FrontSplash", splash, new Vector3(0, 0, -0.5f)).GetComponent<Renderer>()),
-				("rearSplash", MeshObject("RearSplash", splash, new Vector3(0, 0, 0.5f)).GetComponent<Renderer>()),
+				("frontSplash", Play.Build.Object("FrontSplash", splash, new Vector3(0, 0, -0.5f)).AddComponent<MeshRenderer>()),
+				("rearSplash", Play.Build.Object("RearSplash", splash, new Vector3(0, 0, 0.5f)).AddComponent<MeshRenderer>()),
 				("cookie", Crumbs("CookieCrumbs", blender)), ("chocolate", Crumbs("ChocolateChips", blender)));
 
 			GameObject button = Play.Build.Object("BlenderButton", blender, new Vector3(2.5f, -2.8f, -1.5f));
 			Play.Build.Box(button, new Vector3(1, 1, 0.5f));
 			button.AddComponent<UnityInputDetectorBehaviour>();
 			BlenderButton blenderButton = Play.Build.Add<BlenderButton>(button,
-				("buttonRenderer", MeshObject("ButtonLight", button, Vector3.zero).GetComponent<Renderer>()), ("hintInterval", 0.5f));
+				("buttonRenderer", Play.Build.Object("ButtonLight", button).AddComponent<MeshRenderer>()), ("hintInterval", 0.5f));
 
 			Animation shake = blender.AddComponent<Animation>();
 			shake.AddClip(Play.Build.Clip("shake", 0.5f, true));
 			Play.Build.Add<BlenderShakeController>(blender, ("button", blenderButton), ("shakeAnimation", shake));
 
-			return Play.Build.Add<Blender>(blender, ("tasteWaitPosition", waitPosition.transform), ("maxTasteCount", 3),
+			Play.Build.Add<Blender>(blender, ("tasteWaitPosition", waitPosition.transform), ("maxTasteCount", 3),
 				("maxAddOnCount", 3), ("newTaste", newTaste), ("splashRiseSpeed", 1f), ("splashFallSpeed", 0.5f));
+			return newTaste;
 		}
 
 		/// <summary>
@@ -157,7 +158,7 @@ namespace Play
 				containers.Add(Play.Build.Add<OriginalTasteContainer>(go,
 					("data", new OriginalTasteData { tasteId = i, type = tastes[i] }), ("originalTastePrefab", tastePrefab),
 					("tastePosition", Play.Build.Object("TastePosition", go, new Vector3(0, 1.3f, -0.5f)).transform),
-					("dragColliders", dragColliders), ("tasteRenderer", MeshObject("Cream", go, Vector3.zero).GetComponent<Renderer>()),
+					("dragColliders", dragColliders), ("tasteRenderer", Play.Build.Object("Cream", go).AddComponent<MeshRenderer>()),
 					("soundName", BallSoundPrefix)));
 			}
 			List<AddOnStuffBox> boxes = new List<AddOnStuffBox>();
@@ -187,13 +188,6 @@ namespace Play
 			return go.AddComponent<SwapPageTrigger>();
 		}
 
-		static GameObject MeshObject(string name, GameObject parent, Vector3 localPosition)
-		{
-			GameObject go = Play.Build.Object(name, parent, localPosition);
-			go.AddComponent<MeshRenderer>();
-			return go;
-		}
-
 		static ParticleSystem Crumbs(string name, GameObject parent)
 		{
 			ParticleSystem particles = Play.Build.Object(name, parent, new Vector3(0, -1, 0)).AddComponent<ParticleSystem>();
@@ -205,14 +199,14 @@ namespace Play
 		/// The kitchen's dictionaries, loaded by distance from the main camera: "kitchen" (music, blender, pieces) and
 		/// the rhythm effects of taste pieces ("balleffect") and add-ons ("decorationeffect").
 		/// </summary>
-		static void BuildSounds(GameObject mainCamera)
+		static void BuildSounds(Camera main)
 		{
 			Vector3 nearCamera = new Vector3(0, 0, -8);
 			Play.Build.SoundDictionary("KitchenSounds", null, nearCamera, "kitchen", "kitchen", KitchenClips().Keys);
 			Play.Build.SoundDictionary("BallEffectSounds", null, nearCamera, "kitchenballeffect", "balleffect", EffectClips(BallSoundPrefix).Keys);
 			Play.Build.SoundDictionary("DecorationEffectSounds", null, nearCamera, "kitchendecorationeffect", "decorationeffect",
 				EffectClips(AddOnSoundPrefix).Keys);
-			Play.Build.Add<DynamicSoundLoader>(Play.Build.Object("SoundLoader"), ("referenceObject", mainCamera.transform));
+			Play.Build.Add<DynamicSoundLoader>(Play.Build.Object("SoundLoader"), ("referenceObject", main.transform));
 		}
 
 		/// <summary>Clip lengths in seconds: blendstart lasts the second before BlenderButton starts the loop.</summary>
@@ -265,8 +259,8 @@ namespace Play
 		{
 			GameObject piece = Play.Build.Object(name);
 			piece.AddComponent<Drag>();
-			Renderer normal = MeshObject("Normal", piece, Vector3.zero).GetComponent<Renderer>();
-			Renderer blend = MeshObject("Blend", piece, Vector3.zero).GetComponent<Renderer>();
+			Renderer normal = Play.Build.Object("Normal", piece).AddComponent<MeshRenderer>();
+			Renderer blend = Play.Build.Object("Blend", piece).AddComponent<MeshRenderer>();
 			T stuff = Play.Build.Add<T>(piece, fields);
 			Play.Build.Set(stuff, "normalRenderer", normal);
 			Play.Build.Set(stuff, "blendRenderer", blend);
