@@ -316,13 +316,13 @@ namespace Play
 		}
 
 		/// <summary>A trigger below a world: 2D balls and syrup (and, in the ice-cream world, 3D decorations and sprinkles).</summary>
-		static void Destroyer(GameObject go, bool icecreamWorld)
+		static void Destroyer(GameObject go, bool inIcecreamWorld)
 		{
 			BoxCollider2D box2D = go.AddComponent<BoxCollider2D>();
 			box2D.size = new Vector2(80, 2);
 			box2D.isTrigger = true;
 			go.AddComponent<ObjectDestroier2D>();
-			if (!icecreamWorld) return;
+			if (!inIcecreamWorld) return;
 			Play.Build.Box(go, new Vector3(80, 2, 80), null, true);
 			go.AddComponent<ObjectDestroier>();
 			go.AddComponent<RecyclePlane>();

@@ -13,7 +13,7 @@ namespace Play
 	public static class StartLevel
 	{
 		/// <summary>Seconds into the intro clip when the panda waves (start button live, reset button shown).</summary>
-		public const float PandaWaveTime = 3f;
+		const float PandaWaveTime = 3f;
 
 		static readonly Dictionary<string, float> introSounds = new Dictionary<string, float>
 		{
@@ -55,9 +55,9 @@ namespace Play
 				("focusCamera", focusCamera), ("focusDelay", 1f), ("busSoundDelay", 0.5f), ("startButton", startInput),
 				("startScreen", introStartScreen), ("OnPandaWaveHandle", onPandaWave));
 			// The intro's sound events reach the sound helper through the animation event receiver.
-			GameObject introSounds = Play.Build.Object("IntroSoundHelper", intro);
-			introSounds.AddComponent<IntroSoundHelper>();
-			Play.Build.Add<AnimationEventReceiver>(intro, ("receiver", introSounds));
+			GameObject soundHelper = Play.Build.Object("IntroSoundHelper", intro);
+			soundHelper.AddComponent<IntroSoundHelper>();
+			Play.Build.Add<AnimationEventReceiver>(intro, ("receiver", soundHelper));
 			Animation introAnimation = intro.AddComponent<Animation>();
 			introAnimation.AddClip(IntroClip());
 			introAnimation.playAutomatically = true;
