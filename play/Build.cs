@@ -1,6 +1,7 @@
 // Helpers for the level and prefab builders: objects, components with their serialized fields set by name, and
-// the plain engine parts (cameras, colliders, clips).
+// the plain engine parts (cameras, colliders, sound sources and dictionaries, clips).
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -26,47 +27,44 @@ namespace Play
 
 		public static void Set(object target, string name, object value)
 		{
-			for (Type t = target.GetType(); t != null; t = t.BaseType)
-			{
-				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-				FieldInfo f = t.GetField(name, flags);
-				if (f != null)
-				{
-					f.SetValue(target, value);
-					return;
-				}
-				PropertyInfo p = t.GetProperty(name, flags);
-				if (p != null && p.CanWrite)
-				{
-					p.SetValue(target, value);
-					return;
-				}
-			}
-			throw new ArgumentException(target.GetType().Name + " has no field " + name);
+			MemberInfo member = Member(target, name);
+			if (member is FieldInfo field) field.SetValue(target, value);
+			else ((PropertyInfo)member).SetValue(target, value);
 		}
 
 		public static T Get<T>(object target, string name)
 		{
+			MemberInfo member = Member(target, name);
+			return (T)(member is FieldInfo field ? field.GetValue(target) : ((PropertyInfo)member).GetValue(target));
+		}
+
+		/// <summary>The field, or else the property, of that name on the target's class or the nearest base class.</summary>
+		static MemberInfo Member(object target, string name)
+		{
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			for (Type t = target.GetType(); t != null; t = t.BaseType)
 			{
-				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-				FieldInfo f = t.GetField(name, flags);
-				if (f != null) return (T)f.GetValue(target);
-				PropertyInfo p = t.GetProperty(name, flags);
-				if (p != null && p.CanRead) return (T)p.GetValue(target);
+				MemberInfo member = (MemberInfo)t.GetField(name, flags) ?? t.GetProperty(name, flags);
+				if (member != null) return member;
 			}
 			throw new ArgumentException(target.GetType().Name + " has no field " + name);
 		}
 
 		/// <summary>A camera at a position looking at a point; the main one is tagged "MainCamera".</summary>
-		public static Camera Camera(string name, GameObject parent, Vector3 position, Vector3 lookAt, float fieldOfView = 60f, bool main = false)
+		public static Camera Camera(string name, GameObject parent, Vector3 position, Vector3 lookAt, bool main = false)
 		{
 			GameObject go = Object(name, parent);
 			go.transform.position = position;
 			go.transform.LookAt(lookAt);
 			if (main) go.tag = "MainCamera";
-			Camera camera = go.AddComponent<Camera>();
-			camera.fieldOfView = fieldOfView;
+			return go.AddComponent<Camera>();
+		}
+
+		/// <summary>A camera that only gives a pose: TargetCamera untags and disables it.</summary>
+		public static Camera PoseCamera(string name, GameObject parent, Vector3 position, Vector3 lookAt)
+		{
+			Camera camera = Camera(name, parent, position, lookAt);
+			camera.gameObject.AddComponent<TargetCamera>();
 			return camera;
 		}
 
@@ -85,6 +83,43 @@ namespace Play
 			sphere.radius = radius;
 			sphere.isTrigger = trigger;
 			return sphere;
+		}
+
+		/// <summary>
+		/// A sound dictionary: a source per sound, each with a volume control (the "music" source follows the music
+		/// volume), whose clips come from the soundsdata/dataName prefab when a DynamicSoundLoader reaches it. No source
+		/// loops before the game plays it, so a clip arriving does not start it before the game's fade-in.
+		/// </summary>
+		public static GameObject SoundDictionary(string name, GameObject parent, Vector3 localPosition, string dataName, string dictionaryName,
+			IEnumerable<string> sounds)
+		{
+			GameObject go = Object(name, parent, localPosition);
+			foreach (string sound in sounds)
+			{
+				GameObject source = Object(sound, go);
+				source.AddComponent<AudioSource>();
+				Add<AudioVolumeControl>(source, ("isMusic", sound == "music"));
+			}
+			Add<SoundDictionaryContainer>(go, ("dataName", dataName), ("dictionaryName", dictionaryName));
+			return go;
+		}
+
+		/// <summary>A source that has its clip already: half a second of the same name.</summary>
+		public static AudioSource Source(string name, GameObject parent)
+		{
+			AudioSource source = Object(name, parent).AddComponent<AudioSource>();
+			source.clip = new AudioClip(name, 0.5f);
+			return source;
+		}
+
+		/// <summary>A soundsdata prefab: a SoundHolder with a clip of each name and length (seconds).</summary>
+		public static GameObject SoundData(Dictionary<string, float> lengths)
+		{
+			Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
+			foreach (KeyValuePair<string, float> sound in lengths) clips[sound.Key] = new AudioClip(sound.Key, sound.Value);
+			GameObject data = Object("SoundData");
+			data.AddComponent<SoundHolder>().ResetSounds(clips);
+			return data;
 		}
 
 		/// <summary>A legacy animation clip with events at the given times (seconds, method name).</summary>

@@ -25,23 +25,22 @@ namespace Play
 		{
 			"music", "done", "pickball", "ballbuild1", "ballbuild2", "ballbuild3", "ballbuild4", "ballvariation1",
 			"ballvariation2", "balldrop", "poursyrup", "poursprinkle", "confetti", "draweropen", "drawerclose",
-			"coinsondrawer", "coinone", "cointwo", "coinseveral"
+			"coinone", "cointwo", "coinseveral"
 		};
 		static readonly string[] effectDictionaries = { "balleffect", "syrupeffect", "sprinkleeffect", "decorationeffect" };
 		static readonly string[] decorationTypes = { "Candy", "Chocolate", "Fruit", "Flag" };
 		const int DecorationAmount = 3;
-		// The background animals the generator may pick: every AnimalType but Giraffe and None.
-		static readonly AnimalType[] backGroundAnimals = { AnimalType.Pig, AnimalType.Hippo, AnimalType.Bear, AnimalType.Cow };
 
 		public static void Build()
 		{
 			int touchpanel = LayerMask.NameToLayer("touchpanel");
 
 			// Sound first: the "shop" dictionary is the first one the loader activates, before the music is asked for.
-			Camera main = Play.Build.Camera("Main Camera", null, Vector3.zero, Vector3.forward, 60f, true);
+			Camera main = Play.Build.Camera("Main Camera", null, Vector3.zero, Vector3.forward, true);
 			GameObject sounds = Play.Build.Object("Sounds", null, new Vector3(15, 0, 5));
-			SoundDictionary(sounds, "shop", shopSounds);
-			foreach (string dictionary in effectDictionaries) SoundDictionary(sounds, dictionary, EffectNames());
+			Play.Build.SoundDictionary("shop", sounds, Vector3.zero, "shop", "shop", shopSounds);
+			foreach (string dictionary in effectDictionaries)
+				Play.Build.SoundDictionary(dictionary, sounds, Vector3.zero, DataName(dictionary), dictionary, EffectNames());
 			Play.Build.Add<DynamicSoundLoader>(sounds, ("referenceObject", main.transform));
 
 			// The sights and the camera rig with what moves with the view.
@@ -51,8 +50,8 @@ namespace Play
 				sights[i] = Play.Build.Object("Sight" + i, sightsRoot, new Vector3(i * SightSpacing, 0, 0)).AddComponent<MakeIcecreamSight>();
 
 			GameObject rig = Play.Build.Object("CameraRig");
-			Camera shopCamera = PoseCamera("ShopCamera", rig, Vector3.zero, Vector3.forward);
-			Camera eatCamera = PoseCamera("EatCamera", rig, new Vector3(0, -0.3f, 2), new Vector3(0, -0.3f, 3));
+			Camera shopCamera = Play.Build.PoseCamera("ShopCamera", rig, Vector3.zero, Vector3.forward);
+			Camera eatCamera = Play.Build.PoseCamera("EatCamera", rig, new Vector3(0, -0.3f, 2), new Vector3(0, -0.3f, 3));
 			GameObject dragPlane = Play.Build.Object("DragPlane", rig, new Vector3(0, 0, 4.5f));
 			Collider dragCollider = Play.Build.Box(dragPlane, new Vector3(40, 20, 0.05f));
 			GameObject releasePanel = Play.Build.Object("ReleasePanel", rig, new Vector3(0, 0.8f, 4));
@@ -155,8 +154,7 @@ namespace Play
 			{
 				GameObject bottle = Bottle("SyrupBottle" + i, syrupRoot, 2, i);
 				SyrupEmitter emitter = Play.Build.Add<SyrupEmitter>(Play.Build.Object("Nozzle", bottle, new Vector3(0, 0.9f, 0)),
-					("timeDuration", 0.3f), ("triggerSpeed", 0.1f), ("colors", syrupColors[i]), ("syrupPrefab", syrupPrefab),
-					("soundEffectName", EffectPrefix), ("syrupSize", 1f));
+					("colors", syrupColors[i]), ("syrupPrefab", syrupPrefab), ("soundEffectName", EffectPrefix));
 				Play.Build.Add<SyrupBottle>(bottle, ("shakeDelay", 1f + i * 0.3f), ("emitter", emitter));
 			}
 			SyrupBottleManager syrupManager = syrupRoot.AddComponent<SyrupBottleManager>();
@@ -167,13 +165,13 @@ namespace Play
 			{
 				GameObject bottle = Bottle("SprinkleBottle" + i, sprinkleRoot, 3, i);
 				SprinkleEmitter emitter = Play.Build.Add<SprinkleEmitter>(Play.Build.Object("Nozzle", bottle, new Vector3(0, 0.9f, 0)),
-					("type", sprinkleTypes[i]), ("soundEffectName", EffectPrefix), ("forceOnY", 10f), ("timeDuration", 0.1f), ("triggerSpeed", 1f));
+					("type", sprinkleTypes[i]), ("soundEffectName", EffectPrefix), ("timeDuration", 0.1f), ("triggerSpeed", 1f));
 				Play.Build.Add<SprinkleBottle>(bottle, ("shakeDelay", 1f + i * 0.3f), ("emitter", emitter));
 			}
 			SprinkleBottleManager sprinkleManager = sprinkleRoot.AddComponent<SprinkleBottleManager>();
 			// Sprinkles go back under the pool when their ball goes; it is out of every camera's way, below the ice cream.
-			Play.Build.Add<ObjectsPoolerScript>(Play.Build.Object("SprinklePool", null, icecreamWorld + new Vector3(0, -40, 4)), ("pooledObject", Resources.Load(Template + "sprinkle")),
-				("pooledAmout", 20), ("willGrow", true));
+			Play.Build.Add<ObjectsPoolerScript>(Play.Build.Object("SprinklePool", null, icecreamWorld + new Vector3(0, -40, 4)),
+				("pooledObject", Resources.Load(Template + "sprinkle")), ("willGrow", true));
 
 			// Decoration boxes at sight 4; the decoration waiting in a box is the box's child.
 			GameObject decorationRoot = Play.Build.Object("Decorations");
@@ -191,7 +189,7 @@ namespace Play
 			}
 			DecorationManager decorationManager = decorationRoot.AddComponent<DecorationManager>();
 
-			Play.Build.Add<CameraDrag>(rig, ("sightToStart", 0), ("dragPlane", dragPlane.transform), ("liftLimit", sights[0].transform),
+			Play.Build.Add<CameraDrag>(rig, ("dragPlane", dragPlane.transform), ("liftLimit", sights[0].transform),
 				("rightLimit", sights[sights.Length - 1].transform), ("sights", sights), ("cameraMoveDetector", dragChecker),
 				("pageHelperChecker", rig.transform), ("syrupCamera", syrupCamera));
 
@@ -199,7 +197,7 @@ namespace Play
 			Play.Build.Add<IcecreamScene>(Play.Build.Object("IcecreamScene"), ("startCamera", shopCamera),
 				("sceneType", SceneType.IcecreamScene), ("containerManager", containerManager));
 			GameObject make = Play.Build.Object("MakeIcecreamScene");
-			GravityController gravity = Play.Build.Add<GravityController>(make, ("maxChangeAngle", 10f));
+			GravityController gravity = make.AddComponent<GravityController>();
 			Play.Build.Add<ShopDoneButtonHintHelper>(make, ("hintInterval", 5f));
 			Play.Build.Add<MakeIcecreamScene>(make, ("startCamera", shopCamera), ("sceneType", SceneType.MakeIcecreamScene),
 				("gravityController", gravity), ("containerManager", containerManager), ("syrupManager", syrupManager),
@@ -233,7 +231,7 @@ namespace Play
 				("drawerOpenPosition", Play.Build.Object("DrawerOpen", register, new Vector3(0, -0.4f, -0.8f)).transform),
 				("drawerClosePosition", Play.Build.Object("DrawerClosed", register, new Vector3(0, -0.4f, 0)).transform),
 				("coinReleasePosition", Play.Build.Object("CoinRelease", register, new Vector3(0, -0.2f, -0.8f)).transform));
-			Play.Build.Add<CashRegisterScene>(pay, ("startCamera", PoseCamera("RegisterCamera", pay, new Vector3(-10, 0, 0), new Vector3(-10, 0, 1))),
+			Play.Build.Add<CashRegisterScene>(pay, ("startCamera", Play.Build.PoseCamera("RegisterCamera", pay, new Vector3(-10, 0, 0), new Vector3(-10, 0, 1))),
 				("sceneType", SceneType.CashRegisterScene), ("cameraDrag", rig.GetComponent<CameraDrag>()));
 
 			// Scenery: the sky that follows the balls' colours and showers sprinkles, background walkers, clouds,
@@ -270,9 +268,10 @@ namespace Play
 		/// <summary>The prefabs this level loads by path, and its own templates (balls, syrup, sprinkles, ...).</summary>
 		public static void RegisterPrefabs()
 		{
-			Host.RegisterPrefab("soundsdata/shop", () => SoundData(shopSounds));
-			foreach (string dictionary in effectDictionaries) Host.RegisterPrefab("soundsdata/" + DataName(dictionary), () => SoundData(EffectNames()));
-			foreach (AnimalType type in backGroundAnimals)
+			Host.RegisterPrefab("soundsdata/shop", () => Play.Build.SoundData(Lengths(shopSounds)));
+			foreach (string dictionary in effectDictionaries)
+				Host.RegisterPrefab("soundsdata/" + DataName(dictionary), () => Play.Build.SoundData(Lengths(EffectNames())));
+			foreach (AnimalType type in AnimalPrefab.Types)
 			{
 				AnimalType t = type;
 				Host.RegisterPrefab("prefab/backgroundobject/BackGround" + t, () => BackGroundAnimal(t));
@@ -293,14 +292,6 @@ namespace Play
 
 		// ---- level parts ----
 
-		/// <summary>A camera that only gives a pose (TargetCamera turns it off).</summary>
-		static Camera PoseCamera(string name, GameObject parent, Vector3 position, Vector3 lookAt)
-		{
-			Camera camera = Play.Build.Camera(name, parent, position, lookAt);
-			camera.gameObject.AddComponent<TargetCamera>();
-			return camera;
-		}
-
 		/// <summary>A bottle that is dragged by touch, with a model that shakes; its collider blocks camera swipes.</summary>
 		static GameObject Bottle(string name, GameObject parent, int sight, int side)
 		{
@@ -314,19 +305,6 @@ namespace Play
 			return bottle;
 		}
 
-		/// <summary>A sound dictionary loaded when the main camera comes in range; every source has a volume control.</summary>
-		static void SoundDictionary(GameObject parent, string dictionary, string[] names)
-		{
-			GameObject container = Play.Build.Object(dictionary, parent);
-			foreach (string name in names)
-			{
-				GameObject source = Play.Build.Object(name, container);
-				source.AddComponent<AudioSource>().loop = name == "music";
-				Play.Build.Add<AudioVolumeControl>(source, ("isMusic", name == "music"));
-			}
-			Play.Build.Add<SoundDictionaryContainer>(container, ("dataName", DataName(dictionary)), ("dictionaryName", dictionary));
-		}
-
 		/// <summary>The kitchen has effect dictionaries of the same names, so the shop's sound data has its own names.</summary>
 		static string DataName(string dictionary) { return dictionary == "shop" ? dictionary : "shop" + dictionary; }
 
@@ -338,13 +316,13 @@ namespace Play
 		}
 
 		/// <summary>A trigger below a world: 2D balls and syrup (and, in the ice-cream world, 3D decorations and sprinkles).</summary>
-		static void Destroyer(GameObject go, bool icecreamWorld)
+		static void Destroyer(GameObject go, bool inIcecreamWorld)
 		{
 			BoxCollider2D box2D = go.AddComponent<BoxCollider2D>();
 			box2D.size = new Vector2(80, 2);
 			box2D.isTrigger = true;
 			go.AddComponent<ObjectDestroier2D>();
-			if (!icecreamWorld) return;
+			if (!inIcecreamWorld) return;
 			Play.Build.Box(go, new Vector3(80, 2, 80), null, true);
 			go.AddComponent<ObjectDestroier>();
 			go.AddComponent<RecyclePlane>();
@@ -360,13 +338,12 @@ namespace Play
 
 		// ---- prefabs ----
 
-		static GameObject SoundData(string[] names)
+		/// <summary>The shop's clip lengths: the music lasts a minute, every other sound half a second.</summary>
+		static Dictionary<string, float> Lengths(string[] names)
 		{
-			GameObject data = Play.Build.Object("SoundData");
-			Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
-			foreach (string name in names) clips[name] = new AudioClip(name, name == "music" ? 60f : 0.5f);
-			data.AddComponent<SoundHolder>().ResetSounds(clips);
-			return data;
+			Dictionary<string, float> lengths = new Dictionary<string, float>();
+			foreach (string name in names) lengths[name] = name == "music" ? 60f : 0.5f;
+			return lengths;
 		}
 
 		/// <summary>A background animal: walks with foot-step events and hums now and then.</summary>
@@ -380,16 +357,9 @@ namespace Play
 			clip.AddEvent(0.75f, "OnAnimationEvent", "OnRightFootGrounded");
 			walk.AddClip(clip);
 			walk.playAutomatically = true;
-			Play.Build.Add<BackGroundSoundHelper>(animal, ("leftFootSound", Source(animal, "leftfoot")),
-				("rightFootSound", Source(animal, "rightfoot")), ("humming", Source(animal, "humming")));
+			Play.Build.Add<BackGroundSoundHelper>(animal, ("leftFootSound", Play.Build.Source("leftfoot", animal)),
+				("rightFootSound", Play.Build.Source("rightfoot", animal)), ("humming", Play.Build.Source("humming", animal)));
 			return animal;
-		}
-
-		static AudioSource Source(GameObject parent, string name)
-		{
-			AudioSource source = Play.Build.Object(name, parent).AddComponent<AudioSource>();
-			source.clip = new AudioClip(name, 0.5f);
-			return source;
 		}
 
 		/// <summary>
@@ -404,7 +374,7 @@ namespace Play
 			Renderer visual = Play.Build.Object("BallVisual", ball).AddComponent<MeshRenderer>();
 			GameObject bounce = Play.Build.Object("BounceHelper", ball);
 			Play.Build.Object("Splash", bounce).AddComponent<ParticleSystem>();
-			Play.Build.Add<IcecreamBounceHelper>(bounce, ("minTriggerSpeed", 1f), ("speedFactor", 1f));
+			bounce.AddComponent<IcecreamBounceHelper>();
 
 			GameObject touch = Play.Build.Object("BallTouch", ball);
 			touch.layer = LayerMask.NameToLayer("icecreamball");
@@ -425,13 +395,12 @@ namespace Play
 			syrupCollider.radius = 0.35f;
 			syrupCollider.isTrigger = true;
 
-			Play.Build.Add<Drag>(ball, ("autoStartAndStop", true));
+			ball.AddComponent<Drag>();
 			Play.Build.Add<IcecreamPhysicsHelper>(ball, ("bounceHelper", bounce.GetComponent<IcecreamBounceHelper>()), ("maxDegree", 0.2f),
 				("maxDegreeSpeed", 5f));
 			LayerMask mask = (1 << LayerMask.NameToLayer("touchpanel")) | (1 << LayerMask.NameToLayer("releasepanel"));
 			Play.Build.Add<IcecreamBall>(ball, ("blockCollider", block.GetComponent<Collider>()), ("syrupCollider", syrupCollider),
-				("mask", mask), ("ballRenderer", visual), ("startSize", 0.8f), ("maxSize", 1.5f), ("growTime", 1f),
-				("eyeFollowObject", Play.Build.Object("EyeFollow", ball).transform));
+				("mask", mask), ("ballRenderer", visual), ("eyeFollowObject", Play.Build.Object("EyeFollow", ball).transform));
 			return ball;
 		}
 

@@ -4,6 +4,7 @@
 // DynamicSoundLoader from soundsdata/intro. The intro clip on the intro scene's object waves the panda at 3 s.
 // Touchable objects: StartButton (live after the wave), ResetButton (shown at the wave), Horn.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -12,13 +13,13 @@ namespace Play
 	public static class StartLevel
 	{
 		/// <summary>Seconds into the intro clip when the panda waves (start button live, reset button shown).</summary>
-		public const float PandaWaveTime = 3f;
+		const float PandaWaveTime = 3f;
 
-		static readonly (string name, float length)[] introSounds =
+		static readonly Dictionary<string, float> introSounds = new Dictionary<string, float>
 		{
-			("music", 30f), ("horn", 0.8f), ("buscome", 2f), ("pandahello1", 1f), ("pandahello2", 1f), ("piglick", 0.5f),
-			("hippolick", 0.5f), ("pighappy", 1f), ("hippohappy", 1f), ("hippolaugh1", 0.7f), ("hippolaugh2", 0.7f),
-			("foot", 0.2f), ("pigsound", 0.5f), ("pigjump", 0.6f), ("hipporun", 1f)
+			{ "music", 30f }, { "horn", 0.8f }, { "buscome", 2f }, { "pandahello1", 1f }, { "pandahello2", 1f }, { "piglick", 0.5f },
+			{ "hippolick", 0.5f }, { "pighappy", 1f }, { "hippohappy", 1f }, { "hippolaugh1", 0.7f }, { "hippolaugh2", 0.7f },
+			{ "foot", 0.2f }, { "pigsound", 0.5f }, { "pigjump", 0.6f }, { "hipporun", 1f }
 		};
 
 		public static void Build()
@@ -26,11 +27,11 @@ namespace Play
 			// SceneStepManager keeps its object alone: a reloaded copy destroys the whole object.
 			GameObject stepManager = Play.Build.Object("SceneStepManager");
 
-			Camera main = Play.Build.Camera("Main Camera", null, new Vector3(0, 1, -16), new Vector3(0, 1, 0), 60f, true);
+			Camera main = Play.Build.Camera("Main Camera", null, new Vector3(0, 1, -16), new Vector3(0, 1, 0), true);
 
 			GameObject intro = Play.Build.Object("IntroScene");
-			Camera startCamera = PoseCamera("IntroStartCamera", intro, new Vector3(0, 1, -16), new Vector3(0, 1, 0));
-			Camera focusCamera = PoseCamera("IntroFocusCamera", intro, new Vector3(0, 0.5f, -10), new Vector3(0, 0.5f, 0));
+			Camera startCamera = Play.Build.PoseCamera("IntroStartCamera", intro, new Vector3(0, 1, -16), new Vector3(0, 1, 0));
+			Camera focusCamera = Play.Build.PoseCamera("IntroFocusCamera", intro, new Vector3(0, 0.5f, -10), new Vector3(0, 0.5f, 0));
 
 			GameObject start = Play.Build.Object("StartButton", null, new Vector3(0, -3, 0));
 			Play.Build.Box(start, new Vector3(3, 1.2f, 0.2f));
@@ -48,19 +49,15 @@ namespace Play
 			Play.Build.Object("StartScreenImage", startScreen).AddComponent<MeshRenderer>();
 			IntroStartScreen introStartScreen = startScreen.AddComponent<IntroStartScreen>();
 
-			GameObject backGround = Play.Build.Object("IntroBackGround", null, new Vector3(0, 1, 5));
-			IntroBackGround introBackGround = Play.Build.Add<IntroBackGround>(backGround, ("backGround", backGround.AddComponent<MeshRenderer>()));
-
 			UnityEvent onPandaWave = new UnityEvent();
 			onPandaWave.AddListener(resetButton.ShowButton);
 			IntroScene introScene = Play.Build.Add<IntroScene>(intro, ("startCamera", startCamera), ("sceneType", SceneType.IntroScene),
-				("focusCamera", focusCamera), ("focusDelay", 1f), ("busSoundDelay", 0.5f), ("resetButton", resetButton),
-				("startButton", startInput), ("backGround", introBackGround), ("startScreen", introStartScreen),
-				("OnPandaWaveHandle", onPandaWave));
+				("focusCamera", focusCamera), ("focusDelay", 1f), ("busSoundDelay", 0.5f), ("startButton", startInput),
+				("startScreen", introStartScreen), ("OnPandaWaveHandle", onPandaWave));
 			// The intro's sound events reach the sound helper through the animation event receiver.
-			GameObject introSounds = Play.Build.Object("IntroSoundHelper", intro);
-			introSounds.AddComponent<IntroSoundHelper>();
-			Play.Build.Add<AnimationEventReceiver>(intro, ("receiver", introSounds));
+			GameObject soundHelper = Play.Build.Object("IntroSoundHelper", intro);
+			soundHelper.AddComponent<IntroSoundHelper>();
+			Play.Build.Add<AnimationEventReceiver>(intro, ("receiver", soundHelper));
 			Animation introAnimation = intro.AddComponent<Animation>();
 			introAnimation.AddClip(IntroClip());
 			introAnimation.playAutomatically = true;
@@ -69,14 +66,6 @@ namespace Play
 
 			BuildScenery();
 			BuildSounds(main);
-		}
-
-		/// <summary>A camera that only gives a pose: TargetCamera untags and disables it.</summary>
-		static Camera PoseCamera(string name, GameObject parent, Vector3 position, Vector3 lookAt)
-		{
-			Camera camera = Play.Build.Camera(name, parent, position, lookAt);
-			camera.gameObject.AddComponent<TargetCamera>();
-			return camera;
 		}
 
 		/// <summary>
@@ -120,33 +109,22 @@ namespace Play
 			GameObject lamp = Play.Build.Object("IntroLogoLamp", null, new Vector3(0, 4, 1));
 			lamp.AddComponent<SpriteRenderer>();
 			Play.Build.Add<IntroLogoLamp>(lamp, ("on", new Sprite { name = "lampon" }), ("off", new Sprite { name = "lampoff" }),
-				("blinkFrequency", 1f), ("startDelay", 0.5f));
+				("startDelay", 0.5f));
 		}
 
 		static GameObject IntroAnimal(string name, Vector3 position)
 		{
 			GameObject animal = Play.Build.Object(name, null, position);
 			Play.Build.Object(name + "Hand", animal, new Vector3(0, 1, -0.3f));
-			animal.AddComponent<Animator>().SetDefaultState(0, "Idle");
+			animal.AddComponent<Animator>();
 			animal.AddComponent<IntroAnimal>();
 			return animal;
 		}
 
-		/// <summary>
-		/// The "intro" dictionary near the camera, loaded when the DynamicSoundLoader reaches it. The music source
-		/// is not looping until the intro plays it, so its clip arriving does not start it before the fade-in.
-		/// </summary>
+		/// <summary>The "intro" dictionary near the camera, loaded when the DynamicSoundLoader reaches it.</summary>
 		static void BuildSounds(Camera main)
 		{
-			GameObject sounds = Play.Build.Object("IntroSounds", null, new Vector3(0, 1, -8));
-			foreach ((string name, float length) in introSounds)
-			{
-				GameObject source = Play.Build.Object(name, sounds);
-				source.AddComponent<AudioSource>();
-				source.AddComponent<AudioVolumeControl>().isMusic = name == "music";
-			}
-			Play.Build.Add<SoundDictionaryContainer>(sounds, ("dataName", "intro"), ("dictionaryName", "intro"));
-
+			Play.Build.SoundDictionary("IntroSounds", null, new Vector3(0, 1, -8), "intro", "intro", introSounds.Keys);
 			Play.Build.Add<DynamicSoundLoader>(Play.Build.Object("DynamicSoundLoader"), ("referenceObject", main.transform));
 		}
 
@@ -156,7 +134,7 @@ namespace Play
 		/// </summary>
 		public static void RegisterPrefabs()
 		{
-			Host.RegisterPrefab("soundsdata/intro", () => SoundData("intro", introSounds));
+			Host.RegisterPrefab("soundsdata/intro", () => Play.Build.SoundData(introSounds));
 
 			foreach (AddOnSutffType addOn in Enum.GetValues(typeof(AddOnSutffType)))
 				Placeholder("texture/decoration/", addOn.ToString().ToLower());
@@ -179,16 +157,6 @@ namespace Play
 		static void Placeholder(string folder, string name)
 		{
 			Host.RegisterAsset(folder + name, () => new Texture2D(4, 4, TextureFormat.RGB24, false) { name = name });
-		}
-
-		/// <summary>A soundsdata prefab: a SoundHolder with a clip of each name.</summary>
-		public static GameObject SoundData(string name, (string name, float length)[] sounds)
-		{
-			GameObject data = Play.Build.Object(name);
-			System.Collections.Generic.Dictionary<string, AudioClip> clips = new System.Collections.Generic.Dictionary<string, AudioClip>();
-			foreach ((string soundName, float length) in sounds) clips[soundName] = new AudioClip(soundName, length);
-			data.AddComponent<SoundHolder>().ResetSounds(clips);
-			return data;
 		}
 	}
 }
