@@ -81,7 +81,7 @@ namespace Play
 					case "move" when parts.Length == 2: Move(parts[1]); return true;
 					case "release": Release(); return true;
 					case "drag" when parts.Length == 3: Drag(parts[1], parts[2]); return true;
-					case "wait" when parts.Length == 2: Wait(float.Parse(parts[1], CultureInfo.InvariantCulture)); return true;
+					case "wait" when parts.Length == 2 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds): Wait(seconds); return true;
 					case "key" when parts.Length == 2 && parts[1] == "escape": Key(KeyCode.Escape); return true;
 					case "quit": quit = true; return true;
 				}
