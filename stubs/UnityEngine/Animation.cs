@@ -28,8 +28,6 @@ namespace UnityEngine
 			clipLoops = loop;
 		}
 
-		public float length { get { return clipLength; } }
-
 		/// <summary>Host hook: at that time the clip sends a message of that name to its object's scripts.</summary>
 		public void AddEvent(float time, string functionName, object parameter = null)
 		{
@@ -54,9 +52,6 @@ namespace UnityEngine
 			get { return clip.clipLength > 0 ? stateTime / clip.clipLength : 1f; }
 			set { stateTime = value * clip.clipLength; }
 		}
-
-		/// <summary>Host hook.</summary>
-		public string name { get { return clip.name; } }
 	}
 
 	public class Animation : Behaviour, IEnumerable

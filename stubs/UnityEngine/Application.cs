@@ -9,7 +9,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		internal static int loadedLevelIndex = -1;
-		internal static string loadedLevelName = "";
 
 		public static int loadedLevel { get { return loadedLevelIndex; } }
 		public static bool isLoadingLevel { get { return Host.IsLoadingLevel; } }
@@ -103,7 +102,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27,
 		T = 116
 	}

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView { get; set; } = 60f;
 		internal float nearClipPlane = 0.3f;
-		internal float farClipPlane = 1000f;
 
 		/// <summary>Host hook: the colour that Render clears a target texture to.</summary>
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 1f);

@@ -99,7 +99,6 @@ namespace UnityEngine
 				foreach (GameObject go in sceneObjects.ToArray())
 					if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
 				Application.loadedLevelIndex = LevelIndex(load.name);
-				Application.loadedLevelName = load.name;
 			}
 			BeginBuild();
 			try { levelBuilders[load.name](); }
@@ -326,13 +325,6 @@ namespace UnityEngine
 					mb.CallMessage(i.methodName);
 				}
 			}
-		}
-
-		/// <summary>Sends OnApplicationPause to every script, as the player does when the app goes to the background.</summary>
-		public static void Pause(bool paused)
-		{
-			foreach (MonoBehaviour mb in behaviours.ToArray())
-				if (Runs(mb)) mb.CallMessage("OnApplicationPause", paused, true);
 		}
 	}
 }

@@ -54,8 +54,6 @@ namespace UnityEngine
 			return a + (b - a) * t;
 		}
 
-		internal static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
-
 		/// <summary>Turns current towards target by at most maxRadiansDelta and changes its length by at most maxMagnitudeDelta.</summary>
 		public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
 		{
@@ -283,12 +281,10 @@ namespace UnityEngine
 		public float r, g, b, a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		internal Color(float r, float g, float b) : this(r, g, b, 1) { }
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public static Color blue { get { return new Color(0, 0, 1, 1); } }
-		internal static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public static Color Lerp(Color a, Color b, float t)
 		{
@@ -340,10 +336,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random(1);
-
-		/// <summary>Host hook: seeds the generator so a run can be repeated.</summary>
-		public static void InitState(int seed) { random = new System.Random(seed); }
+		static readonly System.Random random = new System.Random(1);
 
 		/// <summary>Both ends included, as in Unity.</summary>
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
@@ -387,15 +380,6 @@ namespace UnityEngine
 		}
 
 		public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(normal, point) + distance; }
-
-		internal bool Raycast(Ray ray, out float enter)
-		{
-			float a = Vector3.Dot(ray.direction, normal);
-			float num = -Vector3.Dot(ray.origin, normal) - distance;
-			if (Math.Abs(a) < 1e-6f) { enter = 0; return false; }
-			enter = num / a;
-			return enter > 0;
-		}
 	}
 
 	public struct Rect

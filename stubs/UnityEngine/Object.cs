@@ -2,7 +2,6 @@
 // a plain in-process version with Unity's rules for creation, Awake/OnEnable, destruction at the end of the frame,
 // Instantiate as a deep copy and the "destroyed object equals null" comparison. Not the real engine.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -254,7 +253,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 localPos = Vector3.zero;
 		internal Quaternion localRot = Quaternion.identity;
@@ -289,7 +288,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		internal Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 up
 		{
@@ -342,8 +340,6 @@ namespace UnityEngine
 				return t;
 			}
 		}
-
-		internal int childCount { get { return children.Count; } }
 
 		/// <summary>Host hook.</summary>
 		public Vector3 TransformPoint(Vector3 p)
@@ -401,8 +397,6 @@ namespace UnityEngine
 				if (!c.destroyed && c is T t) list.Add(t);
 			foreach (Transform child in children.ToArray()) child.CollectInChildren(list, activeOnly);
 		}
-
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
 	/// <summary>

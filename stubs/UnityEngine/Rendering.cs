@@ -65,33 +65,24 @@ namespace UnityEngine
 
 	public class MeshFilter : Component
 	{
-		internal Mesh sharedMeshValue;
-		[NonSerialized] internal Mesh ownMesh;
+		[NonSerialized] Mesh ownMesh;
 
+		/// <summary>The filter's own mesh, made on first use.</summary>
 		public Mesh mesh
 		{
 			get
 			{
-				if (ownMesh == null) ownMesh = sharedMeshValue != null ? sharedMeshValue.Copy() : new Mesh();
+				if (ownMesh == null) ownMesh = new Mesh();
 				return ownMesh;
 			}
 		}
-
-		/// <summary>Host hook.</summary>
-		public Mesh sharedMesh { get { return ownMesh ?? sharedMeshValue; } set { sharedMeshValue = value; ownMesh = null; } }
 	}
 
 	public class Mesh : Object
 	{
-		internal int vertexCount = 4;
 		Color[] meshColors = new Color[0];
 
 		public Color[] colors { get { return (Color[])meshColors.Clone(); } set { meshColors = value == null ? new Color[0] : (Color[])value.Clone(); } }
-
-		internal Mesh Copy()
-		{
-			return new Mesh { vertexCount = vertexCount, meshColors = (Color[])meshColors.Clone(), name = name };
-		}
 	}
 
 	public class Material : Object
@@ -119,9 +110,6 @@ namespace UnityEngine
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 		public int renderQueue { get; set; } = 2000;
 
-		/// <summary>Host hook: the main colour.</summary>
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
 		public Color GetColor(string propertyName)
 		{
 			return colors.TryGetValue(propertyName, out Color c) ? c : Color.white;
@@ -148,8 +136,7 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		RGB24 = 3,
-		RGBA32 = 4
+		RGB24 = 3
 	}
 
 	public class Texture : Object
@@ -162,21 +149,14 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		internal Color32[] pixels;
-		readonly TextureFormat format;
 
+		/// <summary>RGB24 is the only format, so the alpha channel is not kept in a PNG.</summary>
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			texWidth = width;
 			texHeight = height;
-			this.format = format;
 			pixels = new Color32[width * height];
 		}
-
-		/// <summary>Host hook: a pixel, (0, 0) at the bottom left as in Unity.</summary>
-		public Color GetPixel(int x, int y) { return pixels[y * texWidth + x]; }
-
-		/// <summary>Host hook.</summary>
-		public void SetPixel(int x, int y, Color color) { pixels[y * texWidth + x] = Color32.From(color); }
 
 		public void Apply() { }
 
@@ -199,25 +179,21 @@ namespace UnityEngine
 
 		public byte[] EncodeToPNG()
 		{
-			bool alpha = format != TextureFormat.RGB24;
-			int channels = alpha ? 4 : 3;
-			byte[] data = new byte[texWidth * texHeight * channels];
+			byte[] data = new byte[texWidth * texHeight * 3];
 			for (int y = 0; y < texHeight; y++)
 			{
 				for (int x = 0; x < texWidth; x++)
 				{
 					Color32 c = pixels[(texHeight - 1 - y) * texWidth + x];
-					int i = (y * texWidth + x) * channels;
+					int i = (y * texWidth + x) * 3;
 					data[i] = c.r;
 					data[i + 1] = c.g;
 					data[i + 2] = c.b;
-					if (alpha) data[i + 3] = c.a;
 				}
 			}
 			using (MemoryStream ms = new MemoryStream())
 			{
-				new StbImageWriteSharp.ImageWriter().WritePng(data, texWidth, texHeight,
-					alpha ? StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha : StbImageWriteSharp.ColorComponents.RedGreenBlue, ms);
+				new StbImageWriteSharp.ImageWriter().WritePng(data, texWidth, texHeight, StbImageWriteSharp.ColorComponents.RedGreenBlue, ms);
 				return ms.ToArray();
 			}
 		}
