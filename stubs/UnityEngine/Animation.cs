@@ -278,22 +278,8 @@ namespace UnityEngine
 
 	public class AnimationCurve
 	{
-		/// <summary>Host hook: the curve as (time, value) keys, linear between them.</summary>
-		internal readonly List<(float time, float value)> keys = new List<(float, float)>();
-
-		internal float Evaluate(float t)
-		{
-			if (keys.Count == 0) return t;
-			if (t <= keys[0].time) return keys[0].value;
-			for (int i = 1; i < keys.Count; i++)
-			{
-				if (t > keys[i].time) continue;
-				float span = keys[i].time - keys[i - 1].time;
-				float k = span <= 0 ? 1 : (t - keys[i - 1].time) / span;
-				return keys[i - 1].value + (keys[i].value - keys[i - 1].value) * k;
-			}
-			return keys[keys.Count - 1].value;
-		}
+		/// <summary>The scenes' curves (their keys) are not at hand, so a curve is the straight line from 0 to 1.</summary>
+		internal float Evaluate(float t) { return t; }
 	}
 
 	public class ParticleSystem : Component
@@ -301,10 +287,9 @@ namespace UnityEngine
 		[NonSerialized] bool playing;
 		[NonSerialized] float elapsed;
 
-		/// <summary>Host hook: the system's duration in seconds, and whether it loops or starts on waking.</summary>
+		/// <summary>Host hook: the system's duration in seconds, and whether it loops.</summary>
 		public float duration { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool playOnAwake { get; set; }
 
 		public float emissionRate { get; set; } = 10f;
 		public Color startColor { get; set; } = Color.white;
@@ -324,13 +309,7 @@ namespace UnityEngine
 
 		internal override void EngineUpdate(float deltaTime)
 		{
-			if (!awoken) return;
-			if (playOnAwake)
-			{
-				playOnAwake = false;
-				Play();
-			}
-			if (!playing) return;
+			if (!awoken || !playing) return;
 			elapsed += deltaTime;
 			if (!loop && elapsed >= duration) playing = false;
 		}

@@ -33,9 +33,6 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1f;
 		public float volume { get; set; } = 1f;
 
-		/// <summary>Host hook: Unity plays the clip when the source wakes.</summary>
-		public bool playOnAwake { get; set; }
-
 		/// <summary>Host hook: how many times Play or PlayOneShot has started a sound.</summary>
 		public int playCount { get; private set; }
 
@@ -80,9 +77,7 @@ namespace UnityEngine
 
 		internal override void EngineUpdate(float deltaTime)
 		{
-			if (!awoken) return;
-			if (playOnAwake && playCount == 0 && enabled) Play();
-			if (!enabled) return;
+			if (!awoken || !enabled) return;
 			float dt = deltaTime * Math.Abs(pitch);
 			for (int i = oneShots.Count - 1; i >= 0; i--)
 			{

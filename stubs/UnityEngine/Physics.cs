@@ -146,16 +146,16 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A body of unit mass.</summary>
 	public class Rigidbody : Component
 	{
 		internal Vector3 force, angularVelocity;
 		public Vector3 velocity { get; set; }
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
-		internal float mass = 1f;
 
 		public void AddForce(Vector3 force) { this.force += force; }
-		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * 0.02f; }
+		public void AddTorque(Vector3 torque) { angularVelocity += torque * 0.02f; }
 		public void WakeUp() { }
 
 		internal void Integrate(float dt)
@@ -165,7 +165,7 @@ namespace UnityEngine
 				force = Vector3.zero;
 				return;
 			}
-			Vector3 v = velocity + force / mass * dt;
+			Vector3 v = velocity + force * dt;
 			if (useGravity) v += Physics.gravity * dt;
 			force = Vector3.zero;
 			velocity = v;
@@ -312,14 +312,13 @@ namespace UnityEngine
 	/// <summary>Host-side 2D collider: a box in the XY plane.</summary>
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 offset { get; set; }
 		public Vector2 size { get; set; } = Vector2.one;
 
 		internal override void WorldBounds(out Vector2 min, out Vector2 max)
 		{
 			Vector3 s = transform.lossyScale;
 			Vector2 half = new Vector2(Math.Abs(size.x * s.x) * 0.5f, Math.Abs(size.y * s.y) * 0.5f);
-			Vector2 c = transform.TransformPoint(offset);
+			Vector2 c = transform.position;
 			min = c - half;
 			max = c + half;
 		}
@@ -328,10 +327,9 @@ namespace UnityEngine
 	/// <summary>Host-side 2D collider: a circle in the XY plane.</summary>
 	public class CircleCollider2D : Collider2D
 	{
-		public Vector2 offset { get; set; }
 		public float radius { get; set; } = 0.5f;
 
-		internal Vector2 WorldCenter { get { return transform.TransformPoint(offset); } }
+		internal Vector2 WorldCenter { get { return transform.position; } }
 
 		internal float WorldRadius
 		{
