@@ -80,16 +80,11 @@ namespace UnityEngine
 			return found;
 		}
 
-		/// <summary>Runs an engine message if the script has it; exceptions are reported and do not stop the frame.</summary>
-		internal void CallMessage(string methodName, object arg = null, bool hasArg = false)
-		{
-			CallByName(methodName, arg, hasArg);
-		}
-
-		internal bool CallByName(string methodName, object value, bool hasValue)
+		/// <summary>Runs a message (engine or by-name) if the script has it; exceptions are reported and do not stop the frame.</summary>
+		internal void CallMessage(string methodName, object value = null, bool hasValue = false)
 		{
 			MethodInfo m = FindMethod(GetType(), methodName);
-			if (m == null) return false;
+			if (m == null) return;
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = null;
 			if (ps.Length == 1)
@@ -107,9 +102,8 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Host.ReportException(e.InnerException ?? e);
+				Host.ReportException(e);
 			}
-			return true;
 		}
 	}
 

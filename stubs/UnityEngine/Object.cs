@@ -186,7 +186,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed)
-					mb.CallByName(methodName, value, hasValue);
+					mb.CallMessage(methodName, value, hasValue);
 		}
 	}
 
