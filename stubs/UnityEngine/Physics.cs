@@ -263,13 +263,13 @@ namespace UnityEngine
 				if (a.destroyed || b.destroyed) continue;
 				if (a.isTrigger || b.isTrigger)
 				{
-					Send(a.gameObject, "OnTriggerEnter", b);
-					Send(b.gameObject, "OnTriggerEnter", a);
+					a.gameObject.SendMessage("OnTriggerEnter", b, true);
+					b.gameObject.SendMessage("OnTriggerEnter", a, true);
 				}
 				else
 				{
-					Send(a.gameObject, "OnCollisionEnter", new Collision { other = b });
-					Send(b.gameObject, "OnCollisionEnter", new Collision { other = a });
+					a.gameObject.SendMessage("OnCollisionEnter", new Collision { other = b }, true);
+					b.gameObject.SendMessage("OnCollisionEnter", new Collision { other = a }, true);
 				}
 			}
 		}
@@ -277,14 +277,6 @@ namespace UnityEngine
 		internal static bool Overlap(Vector3 minA, Vector3 maxA, Vector3 minB, Vector3 maxB)
 		{
 			return minA.x <= maxB.x && maxA.x >= minB.x && minA.y <= maxB.y && maxA.y >= minB.y && minA.z <= maxB.z && maxA.z >= minB.z;
-		}
-
-		internal static void Send(GameObject go, string message, object arg)
-		{
-			if (go.destroyed) return;
-			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour mb && !mb.destroyed && mb.enabledState && mb.awoken)
-					mb.CallMessage(message, arg, true);
 		}
 	}
 
@@ -419,20 +411,20 @@ namespace UnityEngine
 				if (contacts.Contains((a, b)) || a.destroyed || b.destroyed) continue;
 				if (a.isTrigger || b.isTrigger)
 				{
-					Physics.Send(a.gameObject, "OnTriggerEnter2D", b);
-					Physics.Send(b.gameObject, "OnTriggerEnter2D", a);
+					a.gameObject.SendMessage("OnTriggerEnter2D", b, true);
+					b.gameObject.SendMessage("OnTriggerEnter2D", a, true);
 				}
 				else
 				{
-					Physics.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { otherBody = b.attachedRigidbody });
-					Physics.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { otherBody = a.attachedRigidbody });
+					a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { otherBody = b.attachedRigidbody }, true);
+					b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { otherBody = a.attachedRigidbody }, true);
 				}
 			}
 			foreach ((Collider2D a, Collider2D b) in contacts)
 			{
 				if (now.Contains((a, b)) || !(a.isTrigger || b.isTrigger)) continue;
-				if (!a.destroyed && a.Active && !b.destroyed) Physics.Send(a.gameObject, "OnTriggerExit2D", b);
-				if (!b.destroyed && b.Active && !a.destroyed) Physics.Send(b.gameObject, "OnTriggerExit2D", a);
+				if (!a.destroyed && a.Active && !b.destroyed) a.gameObject.SendMessage("OnTriggerExit2D", b, true);
+				if (!b.destroyed && b.Active && !a.destroyed) b.gameObject.SendMessage("OnTriggerExit2D", a, true);
 			}
 			contacts.Clear();
 			contacts.UnionWith(now);
