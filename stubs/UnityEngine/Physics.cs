@@ -223,10 +223,10 @@ namespace UnityEngine
 		/// <summary>Moves the bodies, then sends the enter messages for pairs that started to overlap.</summary>
 		internal static void Step(float dt)
 		{
-			foreach (GameObject go in Host.sceneObjects.ToArray())
+			foreach (GameObject go in Host.sceneObjects)
 			{
 				if (go.destroyed || !go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
+				foreach (Component c in go.components)
 				{
 					if (c is Rigidbody rb && !rb.destroyed) rb.Integrate(dt);
 					else if (c is Rigidbody2D rb2 && !rb2.destroyed) rb2.Integrate(dt);
@@ -240,7 +240,12 @@ namespace UnityEngine
 		{
 			List<Collider> all = AllColliders();
 			Vector3[] min = new Vector3[all.Count], max = new Vector3[all.Count];
-			for (int i = 0; i < all.Count; i++) all[i].WorldBounds(out min[i], out max[i]);
+			Rigidbody[] bodies = new Rigidbody[all.Count];
+			for (int i = 0; i < all.Count; i++)
+			{
+				all[i].WorldBounds(out min[i], out max[i]);
+				bodies[i] = all[i].attachedRigidbody;
+			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
@@ -248,8 +253,8 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
-					if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+					if (bodies[i] == null && bodies[j] == null) continue;
+					if (bodies[i] != null && bodies[i] == bodies[j]) continue;
 					if (!Overlap(min[i], max[i], min[j], max[j])) continue;
 					if (a is SphereCollider sa && b is SphereCollider sb && Vector3.Distance(sa.WorldCenter, sb.WorldCenter) > sa.WorldRadius + sb.WorldRadius) continue;
 					now.Add((a, b));
