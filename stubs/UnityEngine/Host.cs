@@ -154,7 +154,7 @@ namespace UnityEngine
 				if (c.destroyed) continue;
 				if (!c.awoken)
 				{
-					if (deferAwake > 0) { if (!pendingAwake.Contains(c)) pendingAwake.Add(c); }
+					if (deferAwake > 0) pendingAwake.Add(c);
 					else Wake(c);
 				}
 				else if (c is MonoBehaviour mb && mb.enabledState) mb.CallMessage("OnEnable");

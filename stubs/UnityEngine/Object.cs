@@ -160,7 +160,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponentInChildren<T>() { return (T)(object)objectTransform.FindInChildren(typeof(T), false); }
+		public T GetComponentInChildren<T>() { return (T)(object)objectTransform.FindInChildren(typeof(T)); }
 
 		public T[] GetComponentsInChildren<T>()
 		{
@@ -376,14 +376,15 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal Component FindInChildren(Type type, bool includeInactive)
+		/// <summary>Unity's GetComponentInChildren looks on active objects only.</summary>
+		internal Component FindInChildren(Type type)
 		{
-			if (!includeInactive && !gameObject.activeInHierarchy) return null;
+			if (!gameObject.activeInHierarchy) return null;
 			Component own = gameObject.GetComponent(type);
 			if (own != null) return own;
-			foreach (Transform c in children.ToArray())
+			foreach (Transform c in children)
 			{
-				Component found = c.FindInChildren(type, includeInactive);
+				Component found = c.FindInChildren(type);
 				if (found != null) return found;
 			}
 			return null;
@@ -395,7 +396,7 @@ namespace UnityEngine
 			if (activeOnly && !gameObject.activeInHierarchy) return;
 			foreach (Component c in gameObject.components)
 				if (!c.destroyed && c is T t) list.Add(t);
-			foreach (Transform child in children.ToArray()) child.CollectInChildren(list, activeOnly);
+			foreach (Transform child in children) child.CollectInChildren(list, activeOnly);
 		}
 	}
 
