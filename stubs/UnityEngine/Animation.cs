@@ -145,12 +145,6 @@ namespace UnityEngine
 		/// <summary>Nothing is drawn, so sampling has nothing to apply.</summary>
 		public void Sample() { }
 
-		internal override void OnAdded()
-		{
-			states = new Dictionary<string, AnimationState>();
-			queued = new Queue<string>();
-		}
-
 		internal override bool HasEngineUpdate { get { return true; } }
 
 		internal override void EngineUpdate(float deltaTime)
@@ -211,14 +205,8 @@ namespace UnityEngine
 		Dictionary<int, string> defaultStates = new Dictionary<int, string>();
 		Dictionary<string, float> stateLengths = new Dictionary<string, float>();
 
-		internal override void OnAdded()
-		{
-			parameters = new Dictionary<string, object>();
-			layerWeights = new Dictionary<int, float>();
-			current = new Dictionary<int, string>(defaultStates);
-			next = new Dictionary<int, (string, float)>();
-			since = new Dictionary<int, float>();
-		}
+		/// <summary>A copy made by Instantiate starts in the default states it was given.</summary>
+		internal override void OnAdded() { current = new Dictionary<int, string>(defaultStates); }
 
 		/// <summary>Host hook: the state a layer starts in.</summary>
 		public void SetDefaultState(int layer, string state) { defaultStates[layer] = current[layer] = state; }

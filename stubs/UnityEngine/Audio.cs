@@ -68,11 +68,6 @@ namespace UnityEngine
 			playCount++;
 		}
 
-		internal override void OnAdded()
-		{
-			oneShots = new List<float>();
-		}
-
 		internal override bool HasEngineUpdate { get { return true; } }
 
 		internal override void EngineUpdate(float deltaTime)
