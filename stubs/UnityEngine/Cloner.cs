@@ -15,8 +15,7 @@ namespace UnityEngine
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null) return CloneAsset(original);
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Cloner cloner = new Cloner();
 			int asset = Host.buildingAsset;
 			Host.buildingAsset = 0;
@@ -37,15 +36,6 @@ namespace UnityEngine
 				Host.EndBuild();
 			}
 			return cloner.map[original];
-		}
-
-		/// <summary>Materials and other plain assets are copied field by field.</summary>
-		static Object CloneAsset(Object original)
-		{
-			Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-			new Cloner().CopyAllFields(original, copy, original.GetType(), typeof(Object));
-			copy.name = original.name + "(Clone)";
-			return copy;
 		}
 
 		GameObject CopyTree(GameObject source, Transform parent)
@@ -87,28 +77,28 @@ namespace UnityEngine
 			}
 			else
 			{
-				CopyAllFields(from, to, from.GetType(), typeof(Behaviour));
-				to.CopyFrom(from, this);
+				CopyAllFields(from, to);
+				to.CopyFrom(from);
 			}
 			to.OnAdded();
 			Host.ComponentAdded(to);
 		}
 
-		/// <summary>Copies the fields declared between the object's type and stopAt (exclusive), mapping references.</summary>
-		internal void CopyAllFields(object from, object to, Type type, Type stopAt)
+		/// <summary>Copies an engine component's own fields (not those of Behaviour and Component), mapping references.</summary>
+		void CopyAllFields(Component from, Component to)
 		{
-			for (Type t = type; t != null && t != stopAt && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
+			for (Type t = from.GetType(); t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsInitOnly && !f.IsNotSerialized) f.SetValue(to, CopyValue(f.GetValue(from), 0));
 		}
 
-		internal Object Map(Object o)
+		Object Map(Object o)
 		{
 			if ((object)o != null && map.TryGetValue(o, out Object copy)) return copy;
 			return o;
 		}
 
-		internal object CopyValue(object value, int depth)
+		object CopyValue(object value, int depth)
 		{
 			if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum) return value;
 			if (value is Object o) return Map(o);

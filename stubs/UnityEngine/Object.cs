@@ -229,7 +229,7 @@ namespace UnityEngine
 		/// Instantiate copies an engine component's fields (those not marked [NonSerialized]), then calls this
 		/// for what a plain copy does not get right.
 		/// </summary>
-		internal virtual void CopyFrom(Component source, Cloner cloner) { }
+		internal virtual void CopyFrom(Component source) { }
 
 		/// <summary>Hosts the engine-side parts of a component: advanced once a frame while the object is active.</summary>
 		internal virtual void EngineUpdate(float deltaTime) { }

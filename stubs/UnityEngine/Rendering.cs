@@ -48,7 +48,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal override void CopyFrom(Component source, Cloner cloner)
+		internal override void CopyFrom(Component source)
 		{
 			sharedMat = ((Renderer)source).sharedMaterial;
 		}
