@@ -123,7 +123,7 @@ namespace UnityEngine
 				return copy;
 			}
 			Type t = value.GetType();
-			if (!t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace != "UnityEngine" && t.Namespace != "UnityEngine.Events") return value;
+			if (!Serialization.IsSerializableType(t)) return value;
 			// Unity's serializer makes a class without a parameterless constructor without calling one.
 			object clone = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
 				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);

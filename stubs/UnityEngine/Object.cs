@@ -453,10 +453,8 @@ namespace UnityEngine
 			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
 			if (t.IsValueType) return null;
 			object o = Activator.CreateInstance(t, true);
-			if (!(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsInitOnly && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && IsSerializableType(f.FieldType) && f.GetValue(o) == null)
-						f.SetValue(o, DefaultFor(f.FieldType, depth + 1));
+			foreach (FieldInfo f in SerializedFields(t))
+				if (f.GetValue(o) == null) f.SetValue(o, DefaultFor(f.FieldType, depth + 1));
 			return o;
 		}
 	}
