@@ -58,7 +58,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			Vector3 near = ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, nearClipPlane));
+			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
 			return new Ray(transform.position, near - transform.position);
 		}
 

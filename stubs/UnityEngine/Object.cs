@@ -79,9 +79,9 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 					if (!c.destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
 			}
-			Array typed = Array.CreateInstance(type.IsSubclassOf(typeof(Object)) || type == typeof(Object) ? type : typeof(Object), found.Count);
+			Array typed = Array.CreateInstance(typeof(Object).IsAssignableFrom(type) ? type : typeof(Object), found.Count);
 			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
-			return typed as Object[] ?? found.ToArray();
+			return (Object[])typed;
 		}
 	}
 
