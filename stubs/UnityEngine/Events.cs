@@ -8,18 +8,13 @@ namespace UnityEngine.Events
 	[Serializable]
 	public class UnityEvent
 	{
-		[NonSerialized] List<Action> listeners = new List<Action>();
+		[NonSerialized] readonly List<Action> listeners = new List<Action>();
 
 		/// <summary>Host hook.</summary>
-		public void AddListener(Action call)
-		{
-			if (listeners == null) listeners = new List<Action>();
-			listeners.Add(call);
-		}
+		public void AddListener(Action call) { listeners.Add(call); }
 
 		public void Invoke()
 		{
-			if (listeners == null) return;
 			foreach (Action a in listeners.ToArray()) a();
 		}
 	}
