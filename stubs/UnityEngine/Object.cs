@@ -30,7 +30,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
