@@ -28,8 +28,6 @@ namespace UnityEngine
 			clipLoops = loop;
 		}
 
-		public float length { get { return clipLength; } }
-
 		/// <summary>Host hook: at that time the clip sends a message of that name to its object's scripts.</summary>
 		public void AddEvent(float time, string functionName, object parameter = null)
 		{
@@ -54,9 +52,6 @@ namespace UnityEngine
 			get { return clip.clipLength > 0 ? stateTime / clip.clipLength : 1f; }
 			set { stateTime = value * clip.clipLength; }
 		}
-
-		/// <summary>Host hook.</summary>
-		public string name { get { return clip.name; } }
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -150,12 +145,6 @@ namespace UnityEngine
 		/// <summary>Nothing is drawn, so sampling has nothing to apply.</summary>
 		public void Sample() { }
 
-		internal override void OnAdded()
-		{
-			states = new Dictionary<string, AnimationState>();
-			queued = new Queue<string>();
-		}
-
 		internal override bool HasEngineUpdate { get { return true; } }
 
 		internal override void EngineUpdate(float deltaTime)
@@ -216,14 +205,8 @@ namespace UnityEngine
 		Dictionary<int, string> defaultStates = new Dictionary<int, string>();
 		Dictionary<string, float> stateLengths = new Dictionary<string, float>();
 
-		internal override void OnAdded()
-		{
-			parameters = new Dictionary<string, object>();
-			layerWeights = new Dictionary<int, float>();
-			current = new Dictionary<int, string>(defaultStates);
-			next = new Dictionary<int, (string, float)>();
-			since = new Dictionary<int, float>();
-		}
+		/// <summary>A copy made by Instantiate starts in the default states it was given.</summary>
+		internal override void OnAdded() { current = new Dictionary<int, string>(defaultStates); }
 
 		/// <summary>Host hook: the state a layer starts in.</summary>
 		public void SetDefaultState(int layer, string state) { defaultStates[layer] = current[layer] = state; }
@@ -283,22 +266,8 @@ namespace UnityEngine
 
 	public class AnimationCurve
 	{
-		/// <summary>Host hook: the curve as (time, value) keys, linear between them.</summary>
-		internal readonly List<(float time, float value)> keys = new List<(float, float)>();
-
-		internal float Evaluate(float t)
-		{
-			if (keys.Count == 0) return t;
-			if (t <= keys[0].time) return keys[0].value;
-			for (int i = 1; i < keys.Count; i++)
-			{
-				if (t > keys[i].time) continue;
-				float span = keys[i].time - keys[i - 1].time;
-				float k = span <= 0 ? 1 : (t - keys[i - 1].time) / span;
-				return keys[i - 1].value + (keys[i].value - keys[i - 1].value) * k;
-			}
-			return keys[keys.Count - 1].value;
-		}
+		/// <summary>The scenes' curves (their keys) are not at hand, so a curve is the straight line from 0 to 1.</summary>
+		internal float Evaluate(float t) { return t; }
 	}
 
 	public class ParticleSystem : Component
@@ -306,10 +275,9 @@ namespace UnityEngine
 		[NonSerialized] bool playing;
 		[NonSerialized] float elapsed;
 
-		/// <summary>Host hook: the system's duration in seconds, and whether it loops or starts on waking.</summary>
+		/// <summary>Host hook: the system's duration in seconds, and whether it loops.</summary>
 		public float duration { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool playOnAwake { get; set; }
 
 		public float emissionRate { get; set; } = 10f;
 		public Color startColor { get; set; } = Color.white;
@@ -329,13 +297,7 @@ namespace UnityEngine
 
 		internal override void EngineUpdate(float deltaTime)
 		{
-			if (!awoken) return;
-			if (playOnAwake)
-			{
-				playOnAwake = false;
-				Play();
-			}
-			if (!playing) return;
+			if (!awoken || !playing) return;
 			elapsed += deltaTime;
 			if (!loop && elapsed >= duration) playing = false;
 		}

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView { get; set; } = 60f;
 		internal float nearClipPlane = 0.3f;
-		internal float farClipPlane = 1000f;
 
 		/// <summary>Host hook: the colour that Render clears a target texture to.</summary>
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 1f);
@@ -59,7 +58,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			Vector3 near = ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, nearClipPlane));
+			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
 			return new Ray(transform.position, near - transform.position);
 		}
 

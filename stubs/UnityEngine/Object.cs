@@ -2,7 +2,6 @@
 // a plain in-process version with Unity's rules for creation, Awake/OnEnable, destruction at the end of the frame,
 // Instantiate as a deep copy and the "destroyed object equals null" comparison. Not the real engine.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -31,7 +30,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
@@ -80,9 +78,9 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 					if (!c.destroyed && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
 			}
-			Array typed = Array.CreateInstance(type.IsSubclassOf(typeof(Object)) || type == typeof(Object) ? type : typeof(Object), found.Count);
+			Array typed = Array.CreateInstance(typeof(Object).IsAssignableFrom(type) ? type : typeof(Object), found.Count);
 			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
-			return typed as Object[] ?? found.ToArray();
+			return (Object[])typed;
 		}
 	}
 
@@ -161,7 +159,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponentInChildren<T>() { return (T)(object)objectTransform.FindInChildren(typeof(T), false); }
+		public T GetComponentInChildren<T>() { return (T)(object)objectTransform.FindInChildren(typeof(T)); }
 
 		public T[] GetComponentsInChildren<T>()
 		{
@@ -187,7 +185,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed)
-					mb.CallByName(methodName, value, hasValue);
+					mb.CallMessage(methodName, value, hasValue);
 		}
 	}
 
@@ -230,7 +228,7 @@ namespace UnityEngine
 		/// Instantiate copies an engine component's fields (those not marked [NonSerialized]), then calls this
 		/// for what a plain copy does not get right.
 		/// </summary>
-		internal virtual void CopyFrom(Component source, Cloner cloner) { }
+		internal virtual void CopyFrom(Component source) { }
 
 		/// <summary>Hosts the engine-side parts of a component: advanced once a frame while the object is active.</summary>
 		internal virtual void EngineUpdate(float deltaTime) { }
@@ -254,7 +252,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 localPos = Vector3.zero;
 		internal Quaternion localRot = Quaternion.identity;
@@ -289,7 +287,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		internal Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 up
 		{
@@ -343,8 +340,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal int childCount { get { return children.Count; } }
-
 		/// <summary>Host hook.</summary>
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -380,14 +375,15 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal Component FindInChildren(Type type, bool includeInactive)
+		/// <summary>Unity's GetComponentInChildren looks on active objects only.</summary>
+		internal Component FindInChildren(Type type)
 		{
-			if (!includeInactive && !gameObject.activeInHierarchy) return null;
+			if (!gameObject.activeInHierarchy) return null;
 			Component own = gameObject.GetComponent(type);
 			if (own != null) return own;
-			foreach (Transform c in children.ToArray())
+			foreach (Transform c in children)
 			{
-				Component found = c.FindInChildren(type, includeInactive);
+				Component found = c.FindInChildren(type);
 				if (found != null) return found;
 			}
 			return null;
@@ -399,10 +395,8 @@ namespace UnityEngine
 			if (activeOnly && !gameObject.activeInHierarchy) return;
 			foreach (Component c in gameObject.components)
 				if (!c.destroyed && c is T t) list.Add(t);
-			foreach (Transform child in children.ToArray()) child.CollectInChildren(list, activeOnly);
+			foreach (Transform child in children) child.CollectInChildren(list, activeOnly);
 		}
-
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
 	/// <summary>
@@ -458,10 +452,8 @@ namespace UnityEngine
 			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
 			if (t.IsValueType) return null;
 			object o = Activator.CreateInstance(t, true);
-			if (!(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsInitOnly && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && IsSerializableType(f.FieldType) && f.GetValue(o) == null)
-						f.SetValue(o, DefaultFor(f.FieldType, depth + 1));
+			foreach (FieldInfo f in SerializedFields(t))
+				if (f.GetValue(o) == null) f.SetValue(o, DefaultFor(f.FieldType, depth + 1));
 			return o;
 		}
 	}

@@ -146,16 +146,16 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A body of unit mass.</summary>
 	public class Rigidbody : Component
 	{
 		internal Vector3 force, angularVelocity;
 		public Vector3 velocity { get; set; }
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
-		internal float mass = 1f;
 
 		public void AddForce(Vector3 force) { this.force += force; }
-		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * 0.02f; }
+		public void AddTorque(Vector3 torque) { angularVelocity += torque * 0.02f; }
 		public void WakeUp() { }
 
 		internal void Integrate(float dt)
@@ -165,7 +165,7 @@ namespace UnityEngine
 				force = Vector3.zero;
 				return;
 			}
-			Vector3 v = velocity + force / mass * dt;
+			Vector3 v = velocity + force * dt;
 			if (useGravity) v += Physics.gravity * dt;
 			force = Vector3.zero;
 			velocity = v;
@@ -223,10 +223,10 @@ namespace UnityEngine
 		/// <summary>Moves the bodies, then sends the enter messages for pairs that started to overlap.</summary>
 		internal static void Step(float dt)
 		{
-			foreach (GameObject go in Host.sceneObjects.ToArray())
+			foreach (GameObject go in Host.sceneObjects)
 			{
 				if (go.destroyed || !go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
+				foreach (Component c in go.components)
 				{
 					if (c is Rigidbody rb && !rb.destroyed) rb.Integrate(dt);
 					else if (c is Rigidbody2D rb2 && !rb2.destroyed) rb2.Integrate(dt);
@@ -240,7 +240,12 @@ namespace UnityEngine
 		{
 			List<Collider> all = AllColliders();
 			Vector3[] min = new Vector3[all.Count], max = new Vector3[all.Count];
-			for (int i = 0; i < all.Count; i++) all[i].WorldBounds(out min[i], out max[i]);
+			Rigidbody[] bodies = new Rigidbody[all.Count];
+			for (int i = 0; i < all.Count; i++)
+			{
+				all[i].WorldBounds(out min[i], out max[i]);
+				bodies[i] = all[i].attachedRigidbody;
+			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
@@ -248,8 +253,8 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
-					if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+					if (bodies[i] == null && bodies[j] == null) continue;
+					if (bodies[i] != null && bodies[i] == bodies[j]) continue;
 					if (!Overlap(min[i], max[i], min[j], max[j])) continue;
 					if (a is SphereCollider sa && b is SphereCollider sb && Vector3.Distance(sa.WorldCenter, sb.WorldCenter) > sa.WorldRadius + sb.WorldRadius) continue;
 					now.Add((a, b));
@@ -263,13 +268,13 @@ namespace UnityEngine
 				if (a.destroyed || b.destroyed) continue;
 				if (a.isTrigger || b.isTrigger)
 				{
-					Send(a.gameObject, "OnTriggerEnter", b);
-					Send(b.gameObject, "OnTriggerEnter", a);
+					a.gameObject.SendMessage("OnTriggerEnter", b, true);
+					b.gameObject.SendMessage("OnTriggerEnter", a, true);
 				}
 				else
 				{
-					Send(a.gameObject, "OnCollisionEnter", new Collision { other = b });
-					Send(b.gameObject, "OnCollisionEnter", new Collision { other = a });
+					a.gameObject.SendMessage("OnCollisionEnter", new Collision { other = b }, true);
+					b.gameObject.SendMessage("OnCollisionEnter", new Collision { other = a }, true);
 				}
 			}
 		}
@@ -277,14 +282,6 @@ namespace UnityEngine
 		internal static bool Overlap(Vector3 minA, Vector3 maxA, Vector3 minB, Vector3 maxB)
 		{
 			return minA.x <= maxB.x && maxA.x >= minB.x && minA.y <= maxB.y && maxA.y >= minB.y && minA.z <= maxB.z && maxA.z >= minB.z;
-		}
-
-		internal static void Send(GameObject go, string message, object arg)
-		{
-			if (go.destroyed) return;
-			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour mb && !mb.destroyed && mb.enabledState && mb.awoken)
-					mb.CallMessage(message, arg, true);
 		}
 	}
 
@@ -312,14 +309,13 @@ namespace UnityEngine
 	/// <summary>Host-side 2D collider: a box in the XY plane.</summary>
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 offset { get; set; }
 		public Vector2 size { get; set; } = Vector2.one;
 
 		internal override void WorldBounds(out Vector2 min, out Vector2 max)
 		{
 			Vector3 s = transform.lossyScale;
 			Vector2 half = new Vector2(Math.Abs(size.x * s.x) * 0.5f, Math.Abs(size.y * s.y) * 0.5f);
-			Vector2 c = transform.TransformPoint(offset);
+			Vector2 c = transform.position;
 			min = c - half;
 			max = c + half;
 		}
@@ -328,10 +324,9 @@ namespace UnityEngine
 	/// <summary>Host-side 2D collider: a circle in the XY plane.</summary>
 	public class CircleCollider2D : Collider2D
 	{
-		public Vector2 offset { get; set; }
 		public float radius { get; set; } = 0.5f;
 
-		internal Vector2 WorldCenter { get { return transform.TransformPoint(offset); } }
+		internal Vector2 WorldCenter { get { return transform.position; } }
 
 		internal float WorldRadius
 		{
@@ -421,20 +416,20 @@ namespace UnityEngine
 				if (contacts.Contains((a, b)) || a.destroyed || b.destroyed) continue;
 				if (a.isTrigger || b.isTrigger)
 				{
-					Physics.Send(a.gameObject, "OnTriggerEnter2D", b);
-					Physics.Send(b.gameObject, "OnTriggerEnter2D", a);
+					a.gameObject.SendMessage("OnTriggerEnter2D", b, true);
+					b.gameObject.SendMessage("OnTriggerEnter2D", a, true);
 				}
 				else
 				{
-					Physics.Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { otherBody = b.attachedRigidbody });
-					Physics.Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { otherBody = a.attachedRigidbody });
+					a.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { otherBody = b.attachedRigidbody }, true);
+					b.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { otherBody = a.attachedRigidbody }, true);
 				}
 			}
 			foreach ((Collider2D a, Collider2D b) in contacts)
 			{
 				if (now.Contains((a, b)) || !(a.isTrigger || b.isTrigger)) continue;
-				if (!a.destroyed && a.Active && !b.destroyed) Physics.Send(a.gameObject, "OnTriggerExit2D", b);
-				if (!b.destroyed && b.Active && !a.destroyed) Physics.Send(b.gameObject, "OnTriggerExit2D", a);
+				if (!a.destroyed && a.Active && !b.destroyed) a.gameObject.SendMessage("OnTriggerExit2D", b, true);
+				if (!b.destroyed && b.Active && !a.destroyed) b.gameObject.SendMessage("OnTriggerExit2D", a, true);
 			}
 			contacts.Clear();
 			contacts.UnionWith(now);
