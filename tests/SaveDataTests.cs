@@ -25,6 +25,7 @@ namespace Tests
 		void IDisposable.Dispose()
 		{
 			Application.persistentDataPath = gameData;
+			Directory.Delete(folder, true);
 			IcecreamSaveDataManager.Load();
 			Dispose();
 		}

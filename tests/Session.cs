@@ -26,6 +26,7 @@ namespace Tests
 			if (Data != null) return;
 			Data = Path.Combine(Path.GetTempPath(), "icecream-tests-" + Guid.NewGuid().ToString("N"));
 			Host.log = _ => { };
+			AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Data, true);
 			Game.Boot(Data);
 			Player.Frames(1);
 		}

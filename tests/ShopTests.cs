@@ -85,7 +85,8 @@ namespace Tests
 			Player.Press("SprinkleBottle0");
 			Player.Move("ReleasePanel");
 			Player.Wait(0.6f);
-			for (int i = 0; i < 3; i++)
+			// A sprinkle that meets a ball sticks to it only half of the time, so the bottle is shaken until one does.
+			for (int i = 0; i < 10 && OnIcecream<Sprinkle>() == sprinkles; i++)
 			{
 				Player.Move("BallBlock");
 				Player.Wait(0.1f);

@@ -381,7 +381,8 @@ namespace UnityEngine
 	{
 		public static Vector2 gravity { get; set; } = new Vector2(0, -9.81f);
 
-		static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+		/// <summary>Kept in a list, so messages go out in the same order on every run.</summary>
+		static List<(Collider2D, Collider2D)> contacts = new List<(Collider2D, Collider2D)>();
 
 		internal static void Overlaps()
 		{
@@ -399,7 +400,7 @@ namespace UnityEngine
 				all[i].WorldBounds(out min[i], out max[i]);
 				bodies[i] = all[i].attachedRigidbody;
 			}
-			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+			List<(Collider2D, Collider2D)> now = new List<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Count; i++)
 			{
 				for (int j = i + 1; j < all.Count; j++)
@@ -411,9 +412,10 @@ namespace UnityEngine
 					now.Add((all[i], all[j]));
 				}
 			}
+			HashSet<(Collider2D, Collider2D)> before = new HashSet<(Collider2D, Collider2D)>(contacts), after = new HashSet<(Collider2D, Collider2D)>(now);
 			foreach ((Collider2D a, Collider2D b) in now)
 			{
-				if (contacts.Contains((a, b)) || a.destroyed || b.destroyed) continue;
+				if (before.Contains((a, b)) || a.destroyed || b.destroyed) continue;
 				if (a.isTrigger || b.isTrigger)
 				{
 					a.gameObject.SendMessage("OnTriggerEnter2D", b, true);
@@ -427,12 +429,11 @@ namespace UnityEngine
 			}
 			foreach ((Collider2D a, Collider2D b) in contacts)
 			{
-				if (now.Contains((a, b)) || !(a.isTrigger || b.isTrigger)) continue;
+				if (after.Contains((a, b)) || !(a.isTrigger || b.isTrigger)) continue;
 				if (!a.destroyed && a.Active && !b.destroyed) a.gameObject.SendMessage("OnTriggerExit2D", b, true);
 				if (!b.destroyed && b.Active && !a.destroyed) b.gameObject.SendMessage("OnTriggerExit2D", a, true);
 			}
-			contacts.Clear();
-			contacts.UnionWith(now);
+			contacts = now;
 		}
 	}
 }
