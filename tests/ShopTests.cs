@@ -108,12 +108,16 @@ namespace Tests
 		{
 			ToShop();
 			MakeBall();
+			MakeBall();
 			IcecreamAnimal customer = IcecreamAnimalManager.AnimalInstance;
 			int money = IcecreamSaveDataManager.GetMoney();
 			Player.Tap("DoneButton");
 			Assert.True(WaitFor(() => Scene is EatIcecreamScene, 3f));
 			Player.Wait(2.5f);
-			while (Player.Find("BallBlock") != null) Player.Tap("BallBlock");
+			// After the first bite the other ball falls onto the cone and waits there for its touch.
+			Player.Tap("BallBlock");
+			Player.Wait(1.5f);
+			Player.Tap("BallBlock");
 			Assert.True(WaitFor(() => Scene is CashRegisterScene));
 			int price = IcecreamSaveDataManager.currentIcecreamPrice;
 			Assert.True(price > 0);

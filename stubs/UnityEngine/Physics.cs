@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics: raycasts against box and sphere colliders, layers by name, bodies that
 // fall under gravity and take forces, and trigger/collision enter messages when colliders start to overlap
-// (3D and 2D). There is no collision response.
+// (3D and 2D). Only 2D bodies are stopped by solid colliders: they are pushed out of the overlap, with no bounce,
+// friction or rotation.
 using System;
 using System.Collections.Generic;
 
@@ -434,6 +435,54 @@ namespace UnityEngine
 				if (!b.destroyed && b.Active && !a.destroyed) b.gameObject.SendMessage("OnTriggerExit2D", a, true);
 			}
 			contacts = now;
+			foreach ((Collider2D a, Collider2D b) in now)
+				if (!a.destroyed && !b.destroyed && !a.isTrigger && !b.isTrigger) Separate(a, b);
+		}
+
+		static Rigidbody2D Dynamic(Collider2D c)
+		{
+			Rigidbody2D body = c.attachedRigidbody;
+			return body != null && !body.isKinematic ? body : null;
+		}
+
+		/// <summary>
+		/// Moves the dynamic bodies (half each when both are) out of the overlap by the shortest way and removes the
+		/// part of their velocity that points into the contact. Bounds are read again, as an earlier pair may have
+		/// moved a body already.
+		/// </summary>
+		static void Separate(Collider2D a, Collider2D b)
+		{
+			Rigidbody2D bodyA = Dynamic(a), bodyB = Dynamic(b);
+			if (bodyA == null && bodyB == null) return;
+			Vector2 normal;
+			float depth;
+			if (a is CircleCollider2D ca && b is CircleCollider2D cb)
+			{
+				Vector2 d = ca.WorldCenter - cb.WorldCenter;
+				float distance = d.magnitude;
+				normal = distance > 0 ? d / distance : new Vector2(0, 1);
+				depth = ca.WorldRadius + cb.WorldRadius - distance;
+			}
+			else
+			{
+				a.WorldBounds(out Vector2 minA, out Vector2 maxA);
+				b.WorldBounds(out Vector2 minB, out Vector2 maxB);
+				float dx = Math.Min(maxA.x - minB.x, maxB.x - minA.x), dy = Math.Min(maxA.y - minB.y, maxB.y - minA.y);
+				if (dx < dy) { normal = new Vector2(minA.x + maxA.x < minB.x + maxB.x ? -1 : 1, 0); depth = dx; }
+				else { normal = new Vector2(0, minA.y + maxA.y < minB.y + maxB.y ? -1 : 1); depth = dy; }
+			}
+			if (depth <= 0) return;
+			if (bodyA != null && bodyB != null) depth *= 0.5f;
+			Push(bodyA, normal, depth);
+			Push(bodyB, -normal, depth);
+		}
+
+		static void Push(Rigidbody2D body, Vector2 normal, float depth)
+		{
+			if (body == null) return;
+			body.transform.position += (Vector3)(normal * depth);
+			float into = body.velocity.x * normal.x + body.velocity.y * normal.y;
+			if (into < 0) body.velocity -= normal * into;
 		}
 	}
 }
