@@ -436,7 +436,7 @@ namespace UnityEngine
 			}
 			contacts = now;
 			foreach ((Collider2D a, Collider2D b) in now)
-				if (!a.destroyed && !b.destroyed && !a.isTrigger && !b.isTrigger) Separate(a, b);
+				if (a.Active && b.Active && !a.isTrigger && !b.isTrigger) Separate(a, b);
 		}
 
 		static Rigidbody2D Dynamic(Collider2D c)
