@@ -215,6 +215,17 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() { return attachedGameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return attachedGameObject.GetComponentsInChildren<T>(); }
 
+		/// <summary>The nearest T on this object or its parents: the body a collider belongs to.</summary>
+		internal T InSelfOrParents<T>() where T : Component
+		{
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				T found = t.gameObject.GetComponent<T>();
+				if (found != null) return found;
+			}
+			return null;
+		}
+
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

@@ -41,18 +41,7 @@ namespace UnityEngine
 		public bool enabled { get { return enabledState; } set { enabledState = value; } }
 		public bool isTrigger { get; set; }
 
-		public Rigidbody attachedRigidbody
-		{
-			get
-			{
-				for (Transform t = transform; t != null; t = t.parent)
-				{
-					Rigidbody rb = t.gameObject.GetComponent<Rigidbody>();
-					if (rb != null) return rb;
-				}
-				return null;
-			}
-		}
+		public Rigidbody attachedRigidbody { get { return InSelfOrParents<Rigidbody>(); } }
 
 		internal bool Active { get { return !destroyed && enabledState && gameObject.activeInHierarchy; } }
 		internal virtual bool Raycast(Ray ray, float maxDistance, out float distance) { distance = 0; return false; }
@@ -290,18 +279,7 @@ namespace UnityEngine
 	{
 		public bool isTrigger { get; set; }
 
-		public Rigidbody2D attachedRigidbody
-		{
-			get
-			{
-				for (Transform t = transform; t != null; t = t.parent)
-				{
-					Rigidbody2D rb = t.gameObject.GetComponent<Rigidbody2D>();
-					if (rb != null) return rb;
-				}
-				return null;
-			}
-		}
+		public Rigidbody2D attachedRigidbody { get { return InSelfOrParents<Rigidbody2D>(); } }
 
 		internal bool Active { get { return !destroyed && enabledState && gameObject.activeInHierarchy; } }
 		internal virtual void WorldBounds(out Vector2 min, out Vector2 max) { min = max = transform.position; }
