@@ -35,11 +35,12 @@ public class AddOnStuffBox : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs on every Data set and adds the touch handler again each time, so repeated sets stack
-	/// handlers.
+	/// Runs on every Data set; the touch handler is removed before it is added, so repeated sets
+	/// keep one handler.
 	/// </summary>
 	private void RefreshContainer(){
 		touchTrigger = GetComponentInChildren<UnityInputDetectorBehaviour>();
+		touchTrigger.OnTouch -= HandleOnTouch;
 		touchTrigger.OnTouch += HandleOnTouch;
 		
 		addOnStuffPrefab = GetPrefabByType();

@@ -42,7 +42,8 @@ public class OriginalTasteContainer : MonoBehaviour {
 	
 	private void RefreshContainer(){
 		touchTrigger = GetComponentInChildren<UnityInputDetectorBehaviour>();
-		// Adds the handler on every Data set, so repeated sets stack handlers.
+		// Removed before it is added, so repeated Data sets keep one handler.
+		touchTrigger.OnTouch -= HandleOnTouch;
 		touchTrigger.OnTouch += HandleOnTouch;
 		
 		tasteRenderer.material.SetColor("_AddColor", IcecreamTextureHelper.GetTasteColor(data.type));

@@ -36,6 +36,11 @@ namespace Tests
 			Player.Wait(0.6f);
 			Player.Drag("SwipePanel", "TasteVanilla");
 			Player.Wait(1f);
+			// A box whose data is set again still gives one piece a touch.
+			AddOnStuffBox box = Player.Find("AddOnChocolate").GetComponent<AddOnStuffBox>();
+			box.Data = box.Data;
+			Player.Press("AddOnChocolate");
+			Assert.Single(box.GetComponentsInChildren<AddOnStuff>());
 			Player.Drag("AddOnChocolate", "Blender");
 			Player.Wait(2f);
 			Player.Press("BlenderButton");
