@@ -118,15 +118,17 @@ public class GoogleMobileAdsManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each call builds a new BannerView, so retries after a failure replace the previous one.
+	/// Each call destroys the previous BannerView and builds a new one, so retries after a failure
+	/// replace it.
 	/// </summary>
 	private void RequestBanner()
 	{
+		destroyBanner();
 		string adUnitId = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
 		bannerView = new BannerView (adUnitId, AdSize.SmartBanner, AdPosition.Top);
 		bannerView.OnAdLoaded += HandleAdLoaded;
 		bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-		bannerView.OnAdLoaded += HandleAdOpened;
+		bannerView.OnAdOpening += HandleAdOpened;
 		bannerView.OnAdClosed += HandleAdClosed;
 		bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
 		// Load a banner ad.
@@ -284,6 +286,7 @@ public class GoogleMobileAdsManager : MonoBehaviour {
 	public void HandleInterstitialClosed(object sender, EventArgs args)
 	{
 		print("HandleInterstitialClosed event received");
+		RequestInterstitial();
 		if(InterstitialFinishCallBack != null)
 		{
 			InterstitialFinishCallBack();

@@ -1,8 +1,9 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): banners, interstitials, reward videos and the
 // in-app purchase processor that an interstitial hands purchases to. No ad network is reached: a load answers on a
 // later frame with OnAdLoaded, or OnAdFailedToLoad when a test asked the next load to fail; a banner's Show and Hide
-// have nothing to draw; a shown interstitial opens on the next frame and the viewer closes it on the frame after.
-// Host hooks (for tests) say so.
+// have nothing to draw and only keep whether it is shown; a shown interstitial is spent, opens on the next frame and
+// the viewer closes it on the frame after (no viewer taps a banner, so OnAdOpening never comes). Host hooks (for
+// tests) say so.
 using System;
 using System.Collections.Generic;
 
@@ -42,8 +43,12 @@ namespace GoogleMobileAds.Api
 
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+		public event EventHandler<EventArgs> OnAdOpening;
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+		/// <summary>Host hook: whether Show came after the last Hide.</summary>
+		public bool shown { get; private set; }
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { live.Add(this); }
 
@@ -59,8 +64,8 @@ namespace GoogleMobileAds.Api
 			});
 		}
 
-		public void Show() { }
-		public void Hide() { }
+		public void Show() { shown = true; }
+		public void Hide() { shown = false; }
 		public void Destroy() { live.Remove(this); }
 	}
 
@@ -101,6 +106,7 @@ namespace GoogleMobileAds.Api
 		public void Show()
 		{
 			if (!loaded) return;
+			loaded = false;
 			NativeCallbacks.Later(() =>
 			{
 				OnAdOpening?.Invoke(this, EventArgs.Empty);

@@ -35,6 +35,14 @@ namespace Tests
 			OpenIAB.RemovePurchase("android.test.purchased");
 			Player.Frames(2);
 			Assert.True(SuperAwesomeAds.IsBannerShowing);
+
+			// An AdMob banner shown in the shop stays shown once it has loaded.
+			GameObject other = new GameObject("OtherAds");
+			GoogleMobileAdsManager otherAdMob = other.AddComponent<GoogleMobileAdsManager>();
+			Player.Wait(1f);
+			Assert.True(otherAdMob.IsBannerShowing);
+			Assert.True(BannerView.live.Last().shown);
+			Object.Destroy(other);
 		}
 
 		[Fact]
@@ -68,6 +76,8 @@ namespace Tests
 			Assert.False(AdMob.playInterstitial());
 			Player.Wait(41f);
 			Assert.True(SuperAwesomeAds.playInterstitial());
+			// A closed interstitial is replaced by a new one.
+			Assert.True(AdMob.playInterstitial());
 			AdMob.DisableGoogleAD();
 		}
 
@@ -89,8 +99,11 @@ namespace Tests
 			other.AddComponent<GoogleMobileAdsManager>();
 			Player.Wait(1f);
 			Assert.Equal(banners + 1, BannerView.live.Count);
+			BannerView failed = BannerView.live.Last();
 			Player.Wait(10f);
-			Assert.Equal(banners + 2, BannerView.live.Count);
+			// The retry's banner replaces the failed one.
+			Assert.Equal(banners + 1, BannerView.live.Count);
+			Assert.NotSame(failed, BannerView.live.Last());
 			Object.Destroy(other);
 		}
 
