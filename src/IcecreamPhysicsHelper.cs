@@ -195,7 +195,7 @@ public class IcecreamPhysicsHelper : MonoBehaviour {
 
                 if (!IsInvoking("CheckBounce"))
                 {
-                    CheckBounce();
+                    Invoke("CheckBounce", 0f);
                 }
             }
         }
@@ -244,9 +244,8 @@ public class IcecreamPhysicsHelper : MonoBehaviour {
         bounceHelper.transform.up = dir;
         originalLocalSize = bounceHelper.transform.localScale;
 
-        // Lerp clamps its t to 0..1, so speeds above 1 give full maxDegree no matter what
-        // maxDegreeSpeed is.
-        float deadlineDegree = Mathf.Lerp(0, maxDegree, Mathf.Clamp(speed, 0, maxDegreeSpeed));
+        // The squash grows with speed and is full maxDegree from maxDegreeSpeed on.
+        float deadlineDegree = Mathf.Lerp(0, maxDegree, Mathf.Clamp(speed, 0, maxDegreeSpeed) / maxDegreeSpeed);
 
         GameObject iceCreamObject = GetComponentInChildren<Renderer>().gameObject;
         // The visual is moved under the bounce helper so the squash acts along the bounce

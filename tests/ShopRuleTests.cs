@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The rules the shop jobs rest on: swiping between sights, the page dots and the customer's coins.</summary>
+	/// <summary>The rules the shop jobs rest on: swiping between sights, the page dots, balls landing and the customer's coins.</summary>
 	public class ShopRuleTests : GameTest
 	{
 		static void Swipe(float pixels)
@@ -47,6 +47,53 @@ namespace Tests
 			float[] blends = Build.Get<List<PageHelperPoint>>(dots, "pointList")
 				.Select(p => p.GetComponentInChildren<Renderer>().material.GetFloat("_Blend")).ToArray();
 			Assert.Equal(new[] { 0f, 0.5f, 0.5f, 0f, 0f }, blends);
+		}
+
+		/// <summary>Pulls a ball from container 0 and lets it go over the release panel, x from the cone's centre.</summary>
+		static IcecreamBall Drop(float x)
+		{
+			Vector3 from = Player.ScreenPointOf("Container0");
+			Vector3 over = IcecreamHelper.Instance.IcecreamCamera.WorldToScreenPoint(Icecream.Instance.transform.Find("Cone").position + new Vector3(x, 0, 0));
+			Vector3 to = new Vector3(over.x, Player.ScreenPointOf("ReleasePanel").y, 0);
+			Input.mousePosition = from;
+			Input.SetMouseButton(true);
+			Player.Frames(1);
+			for (int i = 1; i <= 10; i++)
+			{
+				Input.mousePosition = Vector3.Lerp(from, to, i / 10f);
+				Player.Frames(1);
+			}
+			Player.Release();
+			return IcecreamBall.GetIcecreamBalls().Last();
+		}
+
+		[Fact]
+		public void ABallDroppedBetweenTwoRestsOnBothAndASlowerLandingSquashesLess()
+		{
+			ShopTests.ToShop();
+			// Balls left by an earlier test go as a fallen ball does.
+			foreach (IcecreamBall ball in IcecreamBall.GetIcecreamBalls().ToArray())
+				((DestoryableObject2D)ball.GetComponentInChildren<IcecreamBall2DCollider>()).DestroyByDestroier();
+			IcecreamBall left = Drop(-0.3f);
+			Player.Wait(1.5f);
+			Drop(0.3f);
+			Player.Wait(1.5f);
+			IcecreamBall between = Drop(0f);
+			Player.Wait(1.5f);
+			// Either contact alone would push it aside; the two of one frame together hold it up.
+			Assert.True(between.transform.position.y > left.transform.position.y + 0.2f);
+
+			IcecreamPhysicsHelper physics = Drop(0f).GetComponent<IcecreamPhysicsHelper>();
+			Transform bounce = Build.Get<IcecreamBounceHelper>(physics, "bounceHelper").transform;
+			float squash = 0;
+			for (int i = 0; i < 90; i++)
+			{
+				Player.Frames(1);
+				if (bounce.localScale.x > squash) squash = bounce.localScale.x;
+			}
+			float speed = Build.Get<float>(physics, "speed"), fullSpeed = Build.Get<float>(physics, "maxDegreeSpeed");
+			Assert.True(speed < fullSpeed);
+			Assert.Equal(1 + Build.Get<float>(physics, "maxDegree") * speed / fullSpeed, squash, 3);
 		}
 
 		[Theory]
