@@ -6,6 +6,7 @@ public class IntroBackGround : MonoBehaviour
 
 	private void Start()
 	{
+		this.backGround = base.GetComponent<Renderer>();
 	}
 
 	public void BlurBackGround(float time)

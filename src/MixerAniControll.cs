@@ -26,10 +26,10 @@ public class MixerAniControll : MonoBehaviour {
 			if(!ifFirstStatePlayed) {
 				animation.PlayQueued("MixerAniState1", QueueMode.PlayNow);
 				animation.PlayQueued("MixerAniState2", QueueMode.CompleteOthers);
-				ifSecondStatePlayed = true;
 		} else {
 			animation.PlayQueued("MixerAniState2", QueueMode.CompleteOthers);
 			}
+				ifSecondStatePlayed = true;
 	} else if (progress >= 0.6f && progress < 1f) {
 			if(!ifSecondStatePlayed) {
 				animation.PlayQueued("MixerAniState1", QueueMode.PlayNow);

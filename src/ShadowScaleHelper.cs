@@ -7,7 +7,7 @@ public class ShadowScaleHelper : MonoBehaviour {
         Vector3 shadowLocalScale = transform.localScale;
 
         // Width is scaled by the screen aspect relative to 16:9; at 16:9 x equals y.
-        shadowLocalScale.x = (shadowLocalScale.y * Screen.width / Screen.height / 9) * 16;
+        shadowLocalScale.x = (shadowLocalScale.y * Screen.width / Screen.height / 16) * 9;
 
         transform.localScale = shadowLocalScale;
 	}
