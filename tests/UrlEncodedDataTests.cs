@@ -1,4 +1,3 @@
-using System;
 using VelvaVo;
 using Xunit;
 
@@ -24,18 +23,14 @@ namespace Tests
 		[InlineData("a=1&")]
 		[InlineData("a=1&=2")]
 		[InlineData("a=1&b=2=3")]
+		[InlineData("a=1&a=2")]
+		[InlineData("kept=yes")]
 		public void AMalformedPairClearsEverything(string text)
 		{
 			DeploymentURLEncodedData data = new DeploymentURLEncodedData();
 			data.Set("kept", "no");
 			Assert.False(data.Load(text));
 			Assert.Empty(data.ToDictionary());
-		}
-
-		[Fact]
-		public void ARepeatedKeyThrows()
-		{
-			Assert.Throws<ArgumentException>(() => new DeploymentURLEncodedData().Load("a=1&a=2"));
 		}
 	}
 }

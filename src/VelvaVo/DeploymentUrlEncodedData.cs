@@ -25,7 +25,11 @@ namespace VelvaVo
         public bool Load(string data)
         {
             // Parses "a=1&b=x%20y"; on any bad pair the whole store is cleared and false is
-            // returned.
+            // returned. Empty text, as an empty store writes it, holds no pairs.
+            if (data.Length == 0)
+            {
+                return true;
+            }
             string[] array = data.Split(new char[]
             {
                 '&'
@@ -46,7 +50,7 @@ namespace VelvaVo
                     bool result = false;
                     return result;
                 }
-                if (array2[0].Length == 0)
+                if (array2[0].Length == 0 || this.dictionary.ContainsKey(array2[0]))
                 {
                     Debug.LogError("Url encoded data malformed @ " + text);
                     this.dictionary.Clear();
@@ -55,7 +59,7 @@ namespace VelvaVo
                 }
                 // Only values are unescaped; keys are used as written.
                 array2[1] = WWW.UnEscapeURL(array2[1]);
-                // Adds to existing entries, so a key already present throws.
+                // Adds to existing entries; a key already present is a bad pair (checked above).
                 this.dictionary.Add(array2[0], array2[1]);
             }
             return true;
