@@ -171,5 +171,6 @@ public class AnimalHeadMoveChecker : MonoBehaviour {
         distanceList.Clear();
         timeList.Clear();
         speed = 0;
+        oldPosition = InputChecker.GetTouchPosition() / Screen.height;
     }
 }

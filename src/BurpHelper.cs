@@ -39,9 +39,11 @@ public class BurpHelper : MonoBehaviour
     {
         for (int i = 0; i < splashes.Length; i++)
         {
+            LeanTween.cancel(splashes[i].gameObject);
             splashes[i].ShowSplash(color);
         }
-        // Splashes hold for one second before fading.
+        // Splashes hold for one second before fading; an earlier splash's fade is dropped.
+        CancelInvoke("FadeOut");
         Invoke("FadeOut", 1f);
     }
 

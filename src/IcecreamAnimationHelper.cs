@@ -34,7 +34,7 @@ public class IcecreamAnimationHelper : MonoBehaviour
 			return;
 		}
 
-		amount = Mathf.Clamp(amount, 0, models.Length + 1);
+		amount = Mathf.Clamp(amount, 0, models.Length);
 
 		for (int i = 0; i < models.Length; ++i)
 		{

@@ -104,7 +104,6 @@ public class IcecreamDecoration : MonoBehaviour, DestoryableObject
         // freeze
         float delay = 0.15f - Mathf.Clamp(rigidbody.velocity.magnitude / 30, 0, 0.15f);
         Invoke("Freeze", delay);
-        Freeze();
     }
 
     private void Freeze()

@@ -36,7 +36,7 @@ public class KitchenContainerMovementController : MonoBehaviour {
 	}
 	
 	public void SetUnlock(){
-		lockLid.transform.localPosition.CopyChangeZ(lockOriginalZ);
+		lockLid.transform.localPosition = lockLid.transform.localPosition.CopyChangeZ(lockOriginalZ);
 		lockLid.renderer.enabled = false;
 	}
 	

@@ -128,7 +128,11 @@ public class SoundManager
 			{
 				foreach (AudioSource audioSource in container.GetSoundDictionary().Values)
 				{
-					if (audioSource.isPlaying)
+					if (audioSource.isPlaying && fadeOutTime > 0.01f)
+					{
+						audioSource.GetComponent <AudioVolumeControl>().FadeOut (fadeOutTime, false);
+					}
+					else if (audioSource.isPlaying)
 					{
 						audioSource.Stop ();
 					}

@@ -39,6 +39,12 @@ public class Sprinkle : MonoBehaviour
     enableSound = true;
   }
 
+  private void OnDestroy()
+  {
+    // A pending EnableSound dies with this sprinkle, so the shared flag is set back here.
+    enableSound = true;
+  }
+
   private bool TryAttachTo(IcecreamBallTouchReceiver ball)
   {
     bool attached = false;

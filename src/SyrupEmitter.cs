@@ -90,6 +90,12 @@ public class SyrupEmitter : IcecreamEmitter
 		enableSound = true;
 	}
 
+	private void OnDestroy()
+	{
+		// A pending EnableSound dies with this emitter, so the shared flag is set back here.
+		enableSound = true;
+	}
+
 	private void ChangeSkyColor()
 	{
 		IcecreamSkyController.Instance.SetSkyColor (colors[colorIndex]);
