@@ -44,9 +44,11 @@ namespace Play
 		}
 
 		/// <summary>Presses the first object, moves the finger to the second over a few frames, and lifts it.</summary>
-		public static void Drag(string from, string to)
+		public static void Drag(string from, string to) { Drag(ScreenPointOf(from), ScreenPointOf(to)); }
+
+		/// <summary>The same between two screen points.</summary>
+		public static void Drag(Vector3 a, Vector3 b)
 		{
-			Vector3 a = ScreenPointOf(from), b = ScreenPointOf(to);
 			Input.mousePosition = a;
 			Input.SetMouseButton(true);
 			Frames(1);

@@ -54,16 +54,7 @@ namespace Tests
 		{
 			Vector3 from = Player.ScreenPointOf("Container0");
 			Vector3 over = IcecreamHelper.Instance.IcecreamCamera.WorldToScreenPoint(Icecream.Instance.transform.Find("Cone").position + new Vector3(x, 0, 0));
-			Vector3 to = new Vector3(over.x, Player.ScreenPointOf("ReleasePanel").y, 0);
-			Input.mousePosition = from;
-			Input.SetMouseButton(true);
-			Player.Frames(1);
-			for (int i = 1; i <= 10; i++)
-			{
-				Input.mousePosition = Vector3.Lerp(from, to, i / 10f);
-				Player.Frames(1);
-			}
-			Player.Release();
+			Player.Drag(from, new Vector3(over.x, Player.ScreenPointOf("ReleasePanel").y, 0));
 			return IcecreamBall.GetIcecreamBalls().Last();
 		}
 
