@@ -128,13 +128,16 @@ public class SoundManager
 			{
 				foreach (AudioSource audioSource in container.GetSoundDictionary().Values)
 				{
-					if (audioSource.isPlaying && fadeOutTime > 0.01f)
+					if (audioSource.isPlaying)
 					{
-						audioSource.GetComponent <AudioVolumeControl>().FadeOut (fadeOutTime, false);
-					}
-					else if (audioSource.isPlaying)
-					{
-						audioSource.Stop ();
+						if (fadeOutTime > 0.01f)
+						{
+							audioSource.GetComponent <AudioVolumeControl>().FadeOut (fadeOutTime, false);
+						}
+						else
+						{
+							audioSource.Stop ();
+						}
 					}
 				}
 
