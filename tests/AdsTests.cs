@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 11, ads, and job 12, purchases, through the ads managers that the in-game UI level holds.</summary>
+	/// <summary>Ads and purchases, through the ads managers that the in-game UI level holds.</summary>
 	public class AdsTests : GameTest
 	{
 		static SuperAwesomeManager SuperAwesomeAds { get { return SuperAwesomeManager.Instance; } }

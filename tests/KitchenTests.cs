@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 6: a new taste blended in the kitchen, baked and put into the chosen shop container.</summary>
+	/// <summary>A new taste blended in the kitchen, baked and put into the chosen shop container.</summary>
 	public class KitchenTests : GameTest
 	{
 		/// <summary>The kitchen, reached by a quick tap on the shop's empty container 3.</summary>

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 1, launch and intro, and job 16, the intro's animation events.</summary>
+	/// <summary>Launch and intro, and the intro's animation events.</summary>
 	public class LaunchTests : GameTest
 	{
 		[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 7: Home, and the device back key.</summary>
+	/// <summary>Home, and the device back key.</summary>
 	public class NavigationTests : GameTest
 	{
 		[Fact]

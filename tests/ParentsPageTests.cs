@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 8, the parents page, and job 9, the intro's reset button.</summary>
+	/// <summary>The parents page, and the intro's reset button.</summary>
 	public class ParentsPageTests : GameTest
 	{
 		static AudioSource IntroMusic()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 10: the save file in the data folder, the shipped default and its version rule, money.</summary>
+	/// <summary>The save file in the data folder, the shipped default and its version rule, money.</summary>
 	public class SaveDataTests : GameTest, IDisposable
 	{
 		readonly string gameData;

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 17: the shop's sky, clouds and passers-by, and the scenery parts that no level holds.</summary>
+	/// <summary>The shop's sky, clouds and passers-by, and the scenery parts that no level holds.</summary>
 	public class SceneryTests : GameTest
 	{
 		[Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The rules the shop jobs rest on: swiping between sights, the page dots, balls landing and the customer's coins.</summary>
+	/// <summary>The shop's rules: swiping between sights, the page dots, balls landing and the customer's coins.</summary>
 	public class ShopRuleTests : GameTest
 	{
 		static void Swipe(float pixels)

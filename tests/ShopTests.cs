@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs 2 to 5: make, decorate, eat and pay, in the shop.</summary>
+	/// <summary>Make, decorate, eat and pay, in the shop.</summary>
 	public class ShopTests : GameTest
 	{
 		/// <summary>At the intro, fills a shop container as the kitchen would: a taste, balls and a baked texture.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Job 13: sounds and music through SoundManager and the dictionaries the sound loader activates.</summary>
+	/// <summary>Sounds and music through SoundManager and the dictionaries the sound loader activates.</summary>
 	public class SoundTests : GameTest
 	{
 		internal static AudioSource Source(string dictionary, string sound)
