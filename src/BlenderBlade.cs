@@ -35,8 +35,8 @@ public class BlenderBlade : MonoBehaviour {
 			}
 		}
 		
-		// The upper bound is always met after the clamp above; a small negative speed left from
-		// the last decay step skips rotation.
+		// A speed that overshoots maxSpeed on its last acceleration step, or a small negative speed
+		// left from the last decay step, skips rotation for that frame.
 		if(currentSpeed > 0 && currentSpeed <= maxSpeed){
 			bladeModel.transform.Rotate(rotateAxis*currentSpeed*Time.deltaTime);
 		}

@@ -54,8 +54,8 @@ public class CashRegister : MonoBehaviour {
             coins[i].FlyTo(position, i * 0.02f);
         }
 
-        // Waits for the last coin's delay plus 1.5 s to settle; five coins close the drawer after
-        // 0.08 + 1.5 = 1.58 s.
+        // Waits 0.02 s per coin plus 1.5 s to settle; five coins close the drawer after
+        // 0.1 + 1.5 = 1.6 s.
         Invoke("CloseDrawer", coins.Length * 0.02f + 1.5f);
     }
 

@@ -34,8 +34,8 @@ public class IcecreamPhysicsHelper : MonoBehaviour {
     // recent distances and frame times
     private List<float> distanceList = new List<float>();
     /// <summary>
-    /// Only full windows give a speed, so the first recordCount frames after a reset leave speed at
-    /// 0.
+    /// Only full windows give a speed, so speed stays at 0 after a reset until recordCount frames
+    /// are recorded.
     /// </summary>
     private List<float> timeList = new List<float>();
     // number of recent records kept

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Hints the Done button every hintInterval seconds until a ball is built.
+/// Once a ball is built, hints the Done button every hintInterval seconds.
 /// </summary>
 public class ShopDoneButtonHintHelper : MonoBehaviour 
 {
