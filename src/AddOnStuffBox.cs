@@ -47,13 +47,10 @@ public class AddOnStuffBox : MonoBehaviour {
 	}
 	
 	private AddOnStuff GetPrefabByType(){
-		AddOnStuff prefab;
 		// The prefab path is built from the type name; a missing resource makes the next line
 		// fail.
 		GameObject prefabObject = Resources.Load("prefab/addonstuff/"+data.type.ToString()) as GameObject;
-		prefab = prefabObject.GetComponent<AddOnStuff>();
-		
-		return prefab;
+		return prefabObject.GetComponent<AddOnStuff>();
 	}
 	
 	private void HandleOnTouch(UnityInputDetectorTouch touch){

@@ -361,8 +361,7 @@ public class AnimalHeadMoveHelper : MonoBehaviour {
         float clampAngle = Vector3.Angle(targetDir, headBackDir);
         // The direction is scaled back toward the rest direction by maxAngle over the actual
         // angle; for example, with a 90° limit and a 120° target the factor is 0.75.
-        Vector3 newDirection = Vector3.Lerp(headBackDir, targetDir, maxHeadAngle / clampAngle);
-        return newDirection;
+        return Vector3.Lerp(headBackDir, targetDir, maxHeadAngle / clampAngle);
     }
     
     /// <summary>
@@ -370,8 +369,7 @@ public class AnimalHeadMoveHelper : MonoBehaviour {
     /// </summary>   
     private Vector3 EyeRotateAngleLimit(Vector3 targetDir, Vector3 backDir) {
         float clampAngle = Vector3.Angle(targetDir, backDir);
-        Vector3 newDirection = Vector3.Lerp(backDir, targetDir, maxEyeAngle / clampAngle);
-        return newDirection;
+        return Vector3.Lerp(backDir, targetDir, maxEyeAngle / clampAngle);
     }
 
     /// <summary>
@@ -412,8 +410,7 @@ public class AnimalHeadMoveHelper : MonoBehaviour {
         // RotateTowards takes a step in radians, so headSpeed is radians per second; turning is
         // limited to this step each frame.
         float step = headSpeed * Time.deltaTime;
-        Vector3 newDir = Vector3.RotateTowards(headBone.forward, direction, step, 0.0f);
-        return newDir;
+        return Vector3.RotateTowards(headBone.forward, direction, step, 0.0f);
     }
     
     /// <summary>
@@ -422,8 +419,7 @@ public class AnimalHeadMoveHelper : MonoBehaviour {
     /// <param name="direction">指定的目標方向</param>
     private Vector3 GetLeftEyesRotateDirection(Vector3 direction) {
         float step = eyesSpeed * Time.deltaTime;
-        Vector3 newDir = Vector3.RotateTowards(leftEyeBone.forward, direction, step, 0.0f);
-        return newDir;
+        return Vector3.RotateTowards(leftEyeBone.forward, direction, step, 0.0f);
     }
     
     /// <summary>
@@ -432,7 +428,6 @@ public class AnimalHeadMoveHelper : MonoBehaviour {
     /// <param name="direction">指定的目標方向</param>
     private Vector3 GetRightEyesRotateDirection(Vector3 direction) {
         float step = eyesSpeed * Time.deltaTime;
-        Vector3 newDir = Vector3.RotateTowards(rightEyeBone.forward, direction, step, 0.0f);
-        return newDir;
+        return Vector3.RotateTowards(rightEyeBone.forward, direction, step, 0.0f);
     }
 }

@@ -15,13 +15,13 @@ public class BackGroundSoundHelper : MonoBehaviour, EventReceiver {
     void Start () 
     {
         // Humming repeats every 5 to 9 whole seconds, as the int Random.Range excludes 10.
-        Invoke("PlayHummingSound", (float)Random.Range(5, 10));
+        Invoke("PlayHummingSound", Random.Range(5, 10));
 	}
 
     void PlayHummingSound()
     {
         humming.Play();
-        Invoke("PlayHummingSound", (float)Random.Range(5, 10));
+        Invoke("PlayHummingSound", Random.Range(5, 10));
     }
 
     /// <summary>

@@ -100,8 +100,7 @@ public class NewTaste : MonoBehaviour {
 		List<IcecreamBallType> ballTypes = new List<IcecreamBallType> ((IcecreamBallType[])System.Enum.GetValues (typeof(IcecreamBallType)));
 		// None is removed so the random pick is always a real scoop style.
 		ballTypes.Remove (IcecreamBallType.None);
-		IcecreamBallType randomType = ballTypes [UnityEngine.Random.Range (0, ballTypes.Count)];
-		return randomType;
+		return ballTypes [UnityEngine.Random.Range (0, ballTypes.Count)];
 
 	}
 

@@ -34,7 +34,7 @@ public class SaveDataReader
         TextAsset textAsset = Resources.Load(this.defaultSaveDataPath) as TextAsset;
 		this.saveData = (SaveData) this.DeserializeObject(textAsset.text);
 		// An empty local file leaves the built-in default in place.
-		if(_data.ToString() != string.Empty) {
+		if(_data != string.Empty) {
 			SaveData temp = (SaveData) this.DeserializeObject(_data);
 			if(temp.version >= saveData.version)
 				this.saveData = temp;
@@ -52,15 +52,13 @@ public class SaveDataReader
 	private string UTF8ByteArrayToString(byte[] characters)
 	{
 		UTF8Encoding wnCoding = new UTF8Encoding();
-		string _constructedString = wnCoding.GetString(characters);
-		return (_constructedString);
+		return wnCoding.GetString(characters);
 	}
 
 	private byte[] StringToUTF8ByteArray(string pXmlString)
 	{
 		UTF8Encoding wnCoding = new UTF8Encoding();
-		Byte[] byteArray = wnCoding.GetBytes(pXmlString);
-		return byteArray;
+		return wnCoding.GetBytes(pXmlString);
 	}
 
 	private string SerializeObject(object pObject)

@@ -48,7 +48,7 @@ SAVideoAdInterface
 			// that new object as the instance.
 			if (instance == null) {
 				GameObject go = new GameObject();
-				instance = go.AddComponent<SuperAwesomeManager>() as SuperAwesomeManager;
+				instance = go.AddComponent<SuperAwesomeManager>();
 				go.name = "SuperAwesomeManager";
 				DontDestroyOnLoad(go);
 			}
