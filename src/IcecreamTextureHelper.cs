@@ -51,8 +51,8 @@ public class IcecreamTextureHelper
 	private void LoadAddOnStuffTexture()
 	{
 		IcecreamTextureHelper.addOnTextureList = new List<Texture>();
-		AddOnSutffType[] array = Enum.GetValues(typeof(AddOnSutffType)) as AddOnSutffType[];
-		foreach (AddOnSutffType addOnSutffType in array)
+		AddOnSutffType[] addOnTypes = Enum.GetValues(typeof(AddOnSutffType)) as AddOnSutffType[];
+		foreach (AddOnSutffType addOnSutffType in addOnTypes)
 		{
 			// The resource path is the lowercased enum name. A missing asset is skipped, so its
 			// getter later returns null.
@@ -67,20 +67,20 @@ public class IcecreamTextureHelper
 	private void LoadBallTypeTexture()
 	{
 		IcecreamTextureHelper.ballTextureList = new List<Texture>();
-		IcecreamBallType[] array = Enum.GetValues(typeof(IcecreamBallType)) as IcecreamBallType[];
-		foreach (IcecreamBallType icecreamBallType in array)
+		IcecreamBallType[] ballTypes = Enum.GetValues(typeof(IcecreamBallType)) as IcecreamBallType[];
+		foreach (IcecreamBallType icecreamBallType in ballTypes)
 		{
 			// Each ball type may have a 2-colour and a 3-colour variant. For example, a type named
 			// Cone would load "cone2color" and "cone3color".
-			Texture texture = Resources.Load("texture/balltype/" + icecreamBallType.ToString().ToLower() + "2color") as Texture;
-			if (texture != null)
+			Texture texture2Color = Resources.Load("texture/balltype/" + icecreamBallType.ToString().ToLower() + "2color") as Texture;
+			if (texture2Color != null)
 			{
-				IcecreamTextureHelper.ballTextureList.Add(texture);
+				IcecreamTextureHelper.ballTextureList.Add(texture2Color);
 			}
-			Texture texture2 = Resources.Load("texture/balltype/" + icecreamBallType.ToString().ToLower() + "3color") as Texture;
-			if (texture2 != null)
+			Texture texture3Color = Resources.Load("texture/balltype/" + icecreamBallType.ToString().ToLower() + "3color") as Texture;
+			if (texture3Color != null)
 			{
-				IcecreamTextureHelper.ballTextureList.Add(texture2);
+				IcecreamTextureHelper.ballTextureList.Add(texture3Color);
 			}
 		}
 	}
@@ -89,18 +89,18 @@ public class IcecreamTextureHelper
 	{
 		IcecreamTextureHelper.containerTextureList = new List<Texture>();
 		// Containers reuse the IcecreamBallType names under a different folder.
-		IcecreamBallType[] array = Enum.GetValues(typeof(IcecreamBallType)) as IcecreamBallType[];
-		foreach (IcecreamBallType icecreamBallType in array)
+		IcecreamBallType[] ballTypes = Enum.GetValues(typeof(IcecreamBallType)) as IcecreamBallType[];
+		foreach (IcecreamBallType icecreamBallType in ballTypes)
 		{
-			Texture texture = Resources.Load("texture/containertype/" + icecreamBallType.ToString().ToLower() + "2color") as Texture;
-			if (texture != null)
+			Texture texture2Color = Resources.Load("texture/containertype/" + icecreamBallType.ToString().ToLower() + "2color") as Texture;
+			if (texture2Color != null)
 			{
-				IcecreamTextureHelper.containerTextureList.Add(texture);
+				IcecreamTextureHelper.containerTextureList.Add(texture2Color);
 			}
-			Texture texture2 = Resources.Load("texture/containertype/" + icecreamBallType.ToString().ToLower() + "3color") as Texture;
-			if (texture2 != null)
+			Texture texture3Color = Resources.Load("texture/containertype/" + icecreamBallType.ToString().ToLower() + "3color") as Texture;
+			if (texture3Color != null)
 			{
-				IcecreamTextureHelper.containerTextureList.Add(texture2);
+				IcecreamTextureHelper.containerTextureList.Add(texture3Color);
 			}
 		}
 	}
@@ -108,8 +108,8 @@ public class IcecreamTextureHelper
 	private void LoadTasteTexture()
 	{
 		IcecreamTextureHelper.tasteTextureList = new List<Texture>();
-		TasteType[] array = Enum.GetValues(typeof(TasteType)) as TasteType[];
-		foreach (TasteType tasteType in array)
+		TasteType[] tasteTypes = Enum.GetValues(typeof(TasteType)) as TasteType[];
+		foreach (TasteType tasteType in tasteTypes)
 		{
 			Texture texture = Resources.Load("texture/tastetype/" + tasteType.ToString().ToLower()) as Texture;
 			if (texture != null)
@@ -122,8 +122,8 @@ public class IcecreamTextureHelper
 	private void LoedIcecreamTexture()
 	{
 		IcecreamTextureHelper.icecreamTextureList = new List<Texture>();
-		TasteType[] array = Enum.GetValues(typeof(TasteType)) as TasteType[];
-		foreach (TasteType tasteType in array)
+		TasteType[] tasteTypes = Enum.GetValues(typeof(TasteType)) as TasteType[];
+		foreach (TasteType tasteType in tasteTypes)
 		{
 			Texture texture = Resources.Load("texture/icecreamtexture/" + tasteType.ToString().ToLower()) as Texture;
 			if (texture != null)
@@ -152,8 +152,7 @@ public class IcecreamTextureHelper
 	public static Color GetTasteColor(TasteType type)
 	{
 		// Throws KeyNotFoundException for any TasteType that LoadTasteColor does not add.
-		Color result = IcecreamTextureHelper.colors[type];
-		return result;
+		return IcecreamTextureHelper.colors[type];
 	}
 
 	public static Texture GetAddOnStuffTexture(AddOnSutffType type)
@@ -179,10 +178,10 @@ public class IcecreamTextureHelper
 		{
 			colorCount = 2;
 		}
-		string text = type.ToString().ToLower() + colorCount + "color";
+		string textureName = type.ToString().ToLower() + colorCount + "color";
 		foreach (Texture texture in IcecreamTextureHelper.ballTextureList)
 		{
-			if (texture.name.ToLower() == text)
+			if (texture.name.ToLower() == textureName)
 			{
 				result = texture;
 				break;
@@ -198,10 +197,10 @@ public class IcecreamTextureHelper
 		{
 			colorCount = 2;
 		}
-		string text = type.ToString().ToLower() + colorCount + "color";
+		string textureName = type.ToString().ToLower() + colorCount + "color";
 		foreach (Texture texture in IcecreamTextureHelper.containerTextureList)
 		{
-			if (texture.name.ToLower() == text)
+			if (texture.name.ToLower() == textureName)
 			{
 				result = texture;
 				break;
@@ -236,17 +235,17 @@ public class IcecreamTextureHelper
 		// LoadImage resizes the texture to the stored PNG, so 512x512 is only a starting size.
 		// ReadAllBytes throws if the file is absent.
 		Texture2D texture2D = new Texture2D(512, 512, TextureFormat.RGB24, false);
-		string str = Application.persistentDataPath + "/texture/" + name;
-		byte[] data = File.ReadAllBytes(str);
+		string path = Application.persistentDataPath + "/texture/" + name;
+		byte[] data = File.ReadAllBytes(path);
 		texture2D.LoadImage(data);
 		return texture2D;
 	}
 
 	public static void ClearBakedIcecreanTexture(string name)
 	{
-		string str = Application.persistentDataPath + "/texture/" + name;
+		string path = Application.persistentDataPath + "/texture/" + name;
 		// File.Delete does nothing when the file is missing, but throws if the texture folder does
 		// not exist.
-		File.Delete(str);
+		File.Delete(path);
 	}
 }

@@ -18,8 +18,7 @@ namespace VelvaVo
 
         public bool TryGetValue(string key, out string val)
         {
-            bool result = dictionary.TryGetValue(key, out val);
-            return result;
+            return dictionary.TryGetValue(key, out val);
         }
 
         public bool Load(string data)
@@ -30,37 +29,29 @@ namespace VelvaVo
             {
                 return true;
             }
-            string[] array = data.Split(new char[]
+            string[] pairs = data.Split('&');
+            foreach (string pair in pairs)
             {
-                '&'
-            });
-            foreach (string text in array)
-            {
-                string[] array2 = text.Split(new char[]
-                {
-                    '='
-                });
+                string[] parts = pair.Split('=');
 
                 // Rejects pairs with no "=" or more than one, including empty segments such as a
                 // trailing "&".
-                if (array2.Length != 2)
+                if (parts.Length != 2)
                 {
-                    Debug.LogError("Url encoded data malformed @ " + text);
+                    Debug.LogError("Url encoded data malformed @ " + pair);
                     this.dictionary.Clear();
-                    bool result = false;
-                    return result;
+                    return false;
                 }
-                if (array2[0].Length == 0 || this.dictionary.ContainsKey(array2[0]))
+                if (parts[0].Length == 0 || this.dictionary.ContainsKey(parts[0]))
                 {
-                    Debug.LogError("Url encoded data malformed @ " + text);
+                    Debug.LogError("Url encoded data malformed @ " + pair);
                     this.dictionary.Clear();
-                    bool result = false;
-                    return result;
+                    return false;
                 }
                 // Only values are unescaped; keys are used as written.
-                array2[1] = WWW.UnEscapeURL(array2[1]);
+                parts[1] = WWW.UnEscapeURL(parts[1]);
                 // Adds to existing entries; a key already present is a bad pair (checked above).
-                this.dictionary.Add(array2[0], array2[1]);
+                this.dictionary.Add(parts[0], parts[1]);
             }
             return true;
         }
@@ -85,19 +76,19 @@ namespace VelvaVo
         {
             fileText = string.Empty;
             first = true;
-            foreach (KeyValuePair<string, string> current in dictionary)
+            foreach (KeyValuePair<string, string> entry in dictionary)
             {
-                AddToFileText(current.Key, current.Value);
+                AddToFileText(entry.Key, entry.Value);
             }
             return fileText;
         }
 
-        private void AddToFileText(string key, string val)
+        private void AddToFileText(string key, string value)
         {
             // Puts "&" only between pairs, never before the first.
             fileText += (first ? string.Empty : "&");
 
-            fileText = fileText + key + "=" + WWW.EscapeURL(val);
+            fileText = fileText + key + "=" + WWW.EscapeURL(value);
             first = false;
         }
 
