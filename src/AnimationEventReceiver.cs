@@ -11,9 +11,9 @@ public class AnimationEventReceiver : MonoBehaviour {
     private void OnAnimationEvent (string eventName) {
         // The component is looked up on every event, and events are dropped when the receiver has
         // no EventReceiver.
-        var temp = receiver.GetComponent(typeof(EventReceiver)) as EventReceiver;
-        if(temp != null) {
-            temp.OnAnimationEvent(eventName);
+        var eventReceiver = receiver.GetComponent(typeof(EventReceiver)) as EventReceiver;
+        if(eventReceiver != null) {
+            eventReceiver.OnAnimationEvent(eventName);
         }
     }
 }

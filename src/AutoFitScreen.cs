@@ -49,8 +49,8 @@ public class AutoFitScreen : MonoBehaviour
             // Keeps the object's current depth from the camera, so only its x and y move;
             // positionInView is in viewport units, 0 to 1 across the screen, e.g. (0.5, 0.5) is
             // the centre.
-            Vector3 screenPosition = new Vector3(positionInView.x, positionInView.y, fitCamera.WorldToViewportPoint(transform.position).z);
-            transform.position = fitCamera.ViewportToWorldPoint(screenPosition);
+            Vector3 viewportPosition = new Vector3(positionInView.x, positionInView.y, fitCamera.WorldToViewportPoint(transform.position).z);
+            transform.position = fitCamera.ViewportToWorldPoint(viewportPosition);
         }
         else
         {

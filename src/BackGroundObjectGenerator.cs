@@ -41,7 +41,7 @@ public class BackGroundObjectGenerator : MonoBehaviour {
         {
             string path = "prefab/backgroundobject/" + GetObjectName();
             // The prefab name must match a file under Resources/prefab/backgroundobject.
-            Object o = Resources.Load(path);
+            Object prefab = Resources.Load(path);
 
             Vector3 startPosition;
             Vector3 endPosition;
@@ -61,7 +61,7 @@ public class BackGroundObjectGenerator : MonoBehaviour {
                 eularAngle = new Vector3(0, -90, 5);
             }
 
-            GameObject go = Instantiate(o, startPosition, transform.rotation) as GameObject;
+            GameObject go = Instantiate(prefab, startPosition, transform.rotation) as GameObject;
             BackGroundObject newObjcet = go.GetComponent<BackGroundObject>();
             // Time equals distance over speed; e.g. 20 units at speed 4 gives a 5 second walk.
             float waitTime = Vector3.Distance(startPosition, endPosition) / newObjcet.Speed;

@@ -24,10 +24,10 @@ public class BakeTextureScene : GameScene
 	
 	private void BakeTexture()
 	{
-		string texturePath = IcecreamTextureHelper.GetBakedIcecreamTextureNameByContainerId(IcecreamSaveDataManager.chosenContainerId);
+		string textureName = IcecreamTextureHelper.GetBakedIcecreamTextureNameByContainerId(IcecreamSaveDataManager.chosenContainerId);
 		
 		BakeTextureHelper helper = GetComponentInChildren<BakeTextureHelper>();
-		helper.BakeTexture(texturePath);
+		helper.BakeTexture(textureName);
 	}
 	
 	private void GoToShopScene()

@@ -123,9 +123,9 @@ public class Blender : MonoBehaviour
         }
 
         List<Color> colors = new List<Color>();
-        foreach (OriginalTaste tasteType in tasteList)
+        foreach (OriginalTaste taste in tasteList)
         {
-            Color color = IcecreamTextureHelper.GetTasteColor(tasteType.GetTasteType());
+            Color color = IcecreamTextureHelper.GetTasteColor(taste.GetTasteType());
             colors.Add(color);
         }
         // Colours follow the order in which the tastes went in.

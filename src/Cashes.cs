@@ -140,7 +140,7 @@ public class Cashes : MonoBehaviour {
 
     CashRegister OnCashRegister()
     {
-        CashRegister returnValue = null;
+        CashRegister register = null;
         Ray ray = Camera.main.ScreenPointToRay(InputChecker.GetTouchPosition());
 
         // Only colliders on the raycastreceiver layer count; the first hit carrying a CashRegister
@@ -148,14 +148,14 @@ public class Cashes : MonoBehaviour {
         RaycastHit[] hits = Physics.RaycastAll(ray, 50, 1 << LayerMask.NameToLayer("raycastreceiver"));
         foreach (RaycastHit hit in hits)
         {
-            returnValue = hit.transform.GetComponent<CashRegister>();
-            if (returnValue != null)
+            register = hit.transform.GetComponent<CashRegister>();
+            if (register != null)
             {
                 break;
             }
         }
 
-        return returnValue;
+        return register;
     }
 
     void MoveCashToRegister(CashRegister register)

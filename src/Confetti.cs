@@ -15,7 +15,7 @@ public class Confetti : MonoBehaviour
     private bool showing = false;
     private Color[] currentColors;
 
-    private GameObject currentConfettiPrefab;
+    private GameObject currentConfetti;
     private List<ParticleSystem> currentConfettiList = new List<ParticleSystem>();
 
     void Update()
@@ -48,12 +48,12 @@ public class Confetti : MonoBehaviour
     {
         // The previous burst is destroyed before the new one, so only one confetti object exists
         // at a time.
-        Destroy(currentConfettiPrefab);
+        Destroy(currentConfetti);
         currentConfettiList.Clear();
-        currentConfettiPrefab = Instantiate(confettiPrefab, confettiPosition.position, confettiPosition.rotation) as GameObject;
-        currentConfettiPrefab.transform.parent = transform;
+        currentConfetti = Instantiate(confettiPrefab, confettiPosition.position, confettiPosition.rotation) as GameObject;
+        currentConfetti.transform.parent = transform;
 
-        foreach (ParticleSystem system in currentConfettiPrefab.GetComponentsInChildren<ParticleSystem>())
+        foreach (ParticleSystem system in currentConfetti.GetComponentsInChildren<ParticleSystem>())
         {
             system.Play();
             currentConfettiList.Add(system);

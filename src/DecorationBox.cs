@@ -65,12 +65,12 @@ public class DecorationBox : MonoBehaviour {
 
     void CreateNewDecoration()
     {
-        GameObject obj = Instantiate(decorationPrefab.gameObject, decorationTran.position, decorationTran.rotation) as GameObject;
-        obj.transform.parent = decorationParent;
+        GameObject decoration = Instantiate(decorationPrefab.gameObject, decorationTran.position, decorationTran.rotation) as GameObject;
+        decoration.transform.parent = decorationParent;
         string id = currentId.ToString();
         // The decoration name is the lower-case type plus the id, as in "candy3".
-        obj.GetComponent<IcecreamDecoration>().Initialize(dragPlane, type.ToString().ToLower() + id, soundEffectName);
-        obj.GetComponent<Drag>().OnDragStart += DecorationDragStart;
+        decoration.GetComponent<IcecreamDecoration>().Initialize(dragPlane, type.ToString().ToLower() + id, soundEffectName);
+        decoration.GetComponent<Drag>().OnDragStart += DecorationDragStart;
 
         currentId++;
            

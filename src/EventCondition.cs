@@ -27,31 +27,31 @@ public class EventCondition
 			{
 				// Int parameters support all six comparison modes.
 				case EventConditionParamTypes.Int:
-					int value = animator.GetInteger(cond.conditionParam);
+					int intParam = animator.GetInteger(cond.conditionParam);
 					switch (cond.conditionMode)
 					{
 						case EventConditionModes.Equal:
-							if (value != cond.intValue)
+							if (intParam != cond.intValue)
 								return false;
 							break;
 						case EventConditionModes.NotEqual:
-							if (value == cond.intValue)
+							if (intParam == cond.intValue)
 								return false;
 							break;
 						case EventConditionModes.GreaterThan:
-							if (value <= cond.intValue)
+							if (intParam <= cond.intValue)
 								return false;
 							break;
 						case EventConditionModes.LessThan:
-							if (value >= cond.intValue)
+							if (intParam >= cond.intValue)
 								return false;
 							break;
 						case EventConditionModes.GreaterEqualThan:
-							if (value < cond.intValue)
+							if (intParam < cond.intValue)
 								return false;
 							break;
 						case EventConditionModes.LessEqualThan:
-							if (value > cond.intValue)
+							if (intParam > cond.intValue)
 								return false;
 							break;
 					}
@@ -59,15 +59,15 @@ public class EventCondition
 				// Float parameters test only GreaterThan and LessThan; any other mode lets the
 				// entry pass.
 				case EventConditionParamTypes.Float:
-					float value2 = animator.GetFloat(cond.conditionParam);
+					float floatParam = animator.GetFloat(cond.conditionParam);
 					switch (cond.conditionMode)
 					{
 						case EventConditionModes.GreaterThan:
-							if (value2 <= cond.floatValue)
+							if (floatParam <= cond.floatValue)
 								return false;
 							break;
 						case EventConditionModes.LessThan:
-							if (value2 >= cond.floatValue)
+							if (floatParam >= cond.floatValue)
 								return false;
 							break;
 					}
@@ -75,8 +75,8 @@ public class EventCondition
 				case EventConditionParamTypes.Boolean:
 					// Boolean parameters ignore conditionMode and test only equality with
 					// boolValue.
-					bool value3 = animator.GetBool(cond.conditionParam);
-					if (value3 != cond.boolValue)
+					bool boolParam = animator.GetBool(cond.conditionParam);
+					if (boolParam != cond.boolValue)
 						return false;
 					break;
 			}

@@ -22,7 +22,7 @@ public class Icecream : MonoBehaviour
 	public bool IcecreamMade {get {return icecreamMade;}}
 
 	private bool icecreamMade;
-	private bool firstBallEaten;
+	private bool awaitingFirstBite;
 	private int price;
 
 	List<TasteType> tasteTypeList = new List<TasteType>();
@@ -59,7 +59,7 @@ public class Icecream : MonoBehaviour
 		price = 0;
 		icecreamMade = false;
 		// While true, the first eaten ball schedules physics for the rest.
-		firstBallEaten = true;
+		awaitingFirstBite = true;
 		IcecreamBall.ResetBallInstances();
 		IcecreamDecoration.ResetDecorationQueue();
 	}
@@ -150,10 +150,10 @@ public class Icecream : MonoBehaviour
 	public void OnIcecreamBallEaten(IcecreamBall ball)
 	{
 		// Runs once per ice cream. The remaining balls get eat physics 0.5 s after the first bite.
-		if (firstBallEaten)
+		if (awaitingFirstBite)
 		{
 			Invoke("EnableAllBallsPhysics", .5f);
-			firstBallEaten = false;
+			awaitingFirstBite = false;
 		}
 
 		if (OnBallEaten != null)

@@ -98,9 +98,9 @@ public class IcecreamAnimalManager
         // Candidates exclude None, the previous type, Giraffe and the background animal, so the
         // customer never repeats back to back. Random.Range with ints excludes the max, so every
         // remaining index is reachable; an empty list would throw.
-        AnimalType[] list = (AnimalType[])Enum.GetValues(typeof(AnimalType));
+        AnimalType[] allTypes = (AnimalType[])Enum.GetValues(typeof(AnimalType));
 
-        List<AnimalType> candidates = new List<AnimalType>(list);
+        List<AnimalType> candidates = new List<AnimalType>(allTypes);
 
         candidates.Remove(AnimalType.None);
         candidates.Remove(previousAnimalType);

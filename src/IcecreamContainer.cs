@@ -293,9 +293,9 @@ public class IcecreamContainer : MonoBehaviour {
         RaycastHit hit;
 
         // NameToLayer gives a layer index, so it is shifted into a bit mask for the raycast.
-        int mask = LayerMask.NameToLayer("touchpanel");
+        int touchPanelLayer = LayerMask.NameToLayer("touchpanel");
 
-        if (Physics.Raycast(ray, out hit, 20, 1 << mask))
+        if (Physics.Raycast(ray, out hit, 20, 1 << touchPanelLayer))
         {
             if (hit.collider == inputDetector.collider)
             {

@@ -65,7 +65,7 @@ public abstract class IcecreamEmitter : MonoBehaviour
     protected virtual bool GetStartPosition(out Vector3 startPosition)
     {
         startPosition = Vector3.zero;
-        bool b = false;
+        bool found = false;
         // Casts from the camera through the tool to find the point on the release panel below it.
         Ray ray = new Ray(Camera.main.transform.position, transform.position - Camera.main.transform.position);
         RaycastHit[] hits = Physics.RaycastAll(ray, 50, 1 << LayerMask.NameToLayer("releasepanel"));
@@ -74,11 +74,11 @@ public abstract class IcecreamEmitter : MonoBehaviour
             if(hit.transform.GetComponent<IcecreamReleasePanel>() != null)
             {
                 startPosition = hit.point;
-                b = true;
+                found = true;
                 break;
             }
         }
 
-        return b;
+        return found;
     }
 }

@@ -35,8 +35,8 @@ public class ObjectDestroier : MonoBehaviour {
 	/// </summary>
 	void CheckObject(GameObject g){
 		
-		DestoryableObject obj = g.GetComponent(typeof(DestoryableObject)) as DestoryableObject;
-		if(obj != null){
+		DestoryableObject destroyable = g.GetComponent(typeof(DestoryableObject)) as DestoryableObject;
+		if(destroyable != null){
 			Destroy(g);
 		}
 	}

@@ -38,12 +38,12 @@ public class ObjectDestroier2D : MonoBehaviour {
 	
 	void CheckObject(GameObject g){
 		
-		DestoryableObject2D obj = g.GetComponent(typeof(DestoryableObject2D)) as DestoryableObject2D;
-		if(obj != null){
-			// Destroy is deferred to the end of the frame, so obj can still be notified after this
-			// call.
+		DestoryableObject2D destroyable = g.GetComponent(typeof(DestoryableObject2D)) as DestoryableObject2D;
+		if(destroyable != null){
+			// Destroy is deferred to the end of the frame, so destroyable can still be notified after
+			// this call.
 			Destroy(g);
-			obj.DestroyByDestroier();
+			destroyable.DestroyByDestroier();
 		}
 	}
 }

@@ -156,7 +156,7 @@ public class SoundManager
 
 	public static bool IsPlayingSound (string dictionaryName)
 	{
-		bool val = false;
+		bool playing = false;
 
 		foreach (SoundDictionaryContainer container in soundContainers)
 		{
@@ -166,7 +166,7 @@ public class SoundManager
 				{
 					if (audioSource.isPlaying)
 					{
-						val = true;
+						playing = true;
 						break;
 					}
 				}
@@ -176,7 +176,7 @@ public class SoundManager
 			}
 		}
 
-		return val;
+		return playing;
 	}
 
 	private static AudioSource GetAudioSource (string soundName, string dictionaryName)

@@ -13,16 +13,16 @@ public class SprinkleEmitter : IcecreamEmitter
 
 	protected override bool MoveTrigger ()
 	{
-		bool ret = false;		
+		bool triggered = false;		
 
 		// Speed in world units per second; emission triggers only when the bottle moves at least
 		// triggerSpeed.
-		ret = (Vector2.Distance (transform.position, lastPosition) / Time.deltaTime) >= triggerSpeed;
+		triggered = (Vector2.Distance (transform.position, lastPosition) / Time.deltaTime) >= triggerSpeed;
 
 		// Updated on every call, so the next check measures only the movement since this frame.
 		lastPosition = transform.position;
 
-		return ret;
+		return triggered;
 	}
 
 	protected override void TryEmitNewObject ()

@@ -110,11 +110,11 @@ public class SwapPageDragChecker : MonoBehaviour {
 		Vector3 mousePosition = InputChecker.GetTouchPosition();
 		// Both screen points are projected at the distance measured in Start. If they differ by
 		// (2, 0.5, 0), the object ends 2 units right of the checker's position at touch down.
-		Vector3 taravoPerPoint = Camera.main.ScreenToWorldPoint(new Vector3(mousePosition.x, mousePosition.y,distanceToCamera)) - Camera.main.ScreenToWorldPoint(new Vector3(startMousePosition.x, startMousePosition.y, distanceToCamera));
+		Vector3 dragOffset = Camera.main.ScreenToWorldPoint(new Vector3(mousePosition.x, mousePosition.y,distanceToCamera)) - Camera.main.ScreenToWorldPoint(new Vector3(startMousePosition.x, startMousePosition.y, distanceToCamera));
 		// Only horizontal drag is kept.
-		taravoPerPoint.y = taravoPerPoint.z = 0;
+		dragOffset.y = dragOffset.z = 0;
 		
-		Vector3 targetPosition = startPosition + taravoPerPoint;
+		Vector3 targetPosition = startPosition + dragOffset;
 		transform.position = targetPosition;
 	}
 	
